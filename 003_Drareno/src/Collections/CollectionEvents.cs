@@ -1,0 +1,19 @@
+namespace Drareno.Collections
+{
+	#region CollectionOp
+
+	public enum CollectionOpCode
+	{
+		/// <summary>
+		/// Values start at zero and follow in declaration order.
+		/// </summary>
+		ItemAdded = 0,
+		ItemRemoved,
+		ItemChanged,
+		Cleared
+	}
+
+	public delegate void CollectionEvent(object source, CollectionEventArgs args);
+
+	#endregion
+}

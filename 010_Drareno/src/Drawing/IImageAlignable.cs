@@ -1,0 +1,8 @@
+namespace Drareno.Drawing 
+{
+	/// <summary>
+	/// Zusammenfassung für IImagediAlignable.
+	/// </summary>
+	public interface IImageAlignable : IAlignable
+	{}
+}

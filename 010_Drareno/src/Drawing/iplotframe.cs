@@ -1,0 +1,21 @@
+using System.Drawing.Design;
+
+using Drareno.Plotting;
+using XmlFormat;
+using XmlElem=System.Xml.XmlElement;
+
+
+namespace Drareno.Drawing 
+{
+	/// <summary>
+	/// Zusammenfassung für IPlotFrame.
+	/// </summary>
+
+	public interface IPlotFrame : IPageRef, IFrame
+	{
+		/// <summary>
+		/// Frame that holds a set of plots.
+		/// </summary>
+		PlotCollection Plots {get;}
+	}
+}

@@ -1,0 +1,7 @@
+namespace Drareno.Plotting
+{
+	/// <summary>
+	/// Zusammenfassung für PlotEvents.
+	/// </summary>
+	public delegate void PlotEventHandler(object source);
+}

@@ -1,0 +1,106 @@
+using System;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace Drareno.Applic {
+	/// <summary>
+	/// Run a Windows Forms UI in another thread, avoiding lockups of the main thread & application.
+	/// </summary>
+	/// <remarks>
+	/// The given ApplicationInit delegate is invoked on the new thread,
+	/// before that thread enters its message loop.
+	/// </remarks>
+	public class ApplicationStarter {
+		#region Constructor
+
+		/// <summary>
+		/// Defaults to blocking, so the caller returns only after init has run on the new thread.
+		/// </summary>
+		public ApplicationStarter(string name, ApplicationInit init)
+			: this(name, init, true)
+		{
+		}
+
+		/// <summary>
+		/// Instantiate one starter object, that combines Thread-Start & App-Run
+		/// in one single operation.
+		/// </summary>
+		/// <param name="blocking">
+		/// <c>true</c>: (default!) the constructor blocks until the
+		/// 	ApplicationInit delegate has run on the new thread.
+		///	<c>false</c>:
+		///		the constructor returns right after the thread has been started.
+		/// </param>
+		public ApplicationStarter(string name, ApplicationInit init, bool blocking)
+		{
+			if (blocking) {
+				Debug("<ctor>", init, "create Event");
+				_event = new ManualResetEvent(false);
+			}
+
+			// start own thread
+			//
+			_init = init;
+			Debug("<ctor>", init, "start Thread");
+			Thread t = new Thread(new ThreadStart(this.Run));
+			t.Name = name;
+			t.Start();
+
+			// wait for return of main thread
+			//
+			if (blocking) {
+				Debug("<ctor>", init, "wait for Event...");
+				// Waiting here guarantees init is finished before the event is closed and
+				// released.
+				_event.WaitOne();
+				_event.Close();
+				_event = null;
+			}
+			Debug("<ctor>", init, "done.");
+		}
+		private void Run()
+		{
+			//
+			//	Init App:
+			//
+			ApplicationInit init = _init;
+			Debug("Run", init, "init Application");
+			// Init runs on the new thread before the event is set, so any window created there
+			// belongs to this thread's message loop.
+			_init();
+			_init = null;	
+			// The event only exists in blocking mode; in non-blocking mode nothing waits.
+			if (_event != null) {
+				Debug("Run", init, "set Event");
+				_event.Set();
+			}
+			
+			//
+			//	Message Loop
+			//
+			Debug("Run", init, "start Message Loop");	
+			// Exceptions from the message loop are swallowed so the thread ends quietly instead of
+			// taking the process down.
+			try {
+				// Runs without a main form, so the loop continues until Application.ExitThread or
+				// Exit is called on this thread.
+				Application.Run();
+			}
+			catch (System.Exception) {
+				// do nothing !!
+			}
+			Debug("Run", init, "Thread terminating.");	
+		}
+		#endregion Constructor
+
+		#region private/internal
+
+		private void Debug(string m, ApplicationInit i, string s)
+		{
+		}
+		private ManualResetEvent _event;
+		private ApplicationInit _init;
+
+#endregion
+	}
+}

@@ -12,21 +12,31 @@ namespace RalraNor.Gear.CylinderGear.Lib
 		/// Insert new members only at the end.
 		/// </summary>
 		Spur,
-		Helix
+		Helix,
+		Helical = Helix, SpurGear = Spur, cpgeaSpurGear = Spur, GEARTYPE_STRAIGHT = Spur
 	}
 
 	/// <summary>GearUnit is the enumeration for unit used for gear dimensions. </summary>
 	public enum CYGearUnit
 	{
 		inch,
-		mm
+		mm,
+		Inch = inch, INCH = inch, English = inch, cpgeaUnitInch = inch,
+		MM = mm, Mm = mm, Metric = mm, METRIC = mm, MilliMeter = mm, Millimeter = mm, Millimeters = mm,
+		CYG_MM = mm, CYGEAR_UNIT_MM = mm, cpgeaUnitMM = mm
 	}
 
 	/// <summary>GearOrientation is the enumerations that indicates the orientation of gear. Internal or External.</summary>
 	public enum CYGearOrientation
 	{
 		External,
-		Internal
+		Internal,
+		// Other spellings of the screens. Space/Concave: the probe works in the tooth space
+		// (space width, concave flanks); Right: probe vector mirrored to -X. RightHand: profile
+		// start below end diameter (FormCYGEval.2).
+		ExternalGear = External, cpgeaOutter = External, CYG_CONVEX = External, RightHand = External, ORIENTATION_UP = External,
+		InternalGear = Internal, cpgeaInner = Internal, Concave = Internal, Space = Internal, HelicalSpace = Internal,
+		Right = Internal, RIGHT = Internal
 	}
 
 	/// <summary>Specify whether the helix direction is right, left or none.</summary>
@@ -34,7 +44,10 @@ namespace RalraNor.Gear.CylinderGear.Lib
 	{
 		Left,
 		Right,
-		None
+		None,
+		LeftHand = Left, LeftHelix = Left, CYG_LEFT_HELIXDIR = Left,
+		RightHand = Right, RightHelix = Right, RIGHT = Right, CYG_RIGHT_HELIXDIR = Right,
+		NONE = None, Straight = None, Spur = None, Undefined = None, CYG_LEFT_RIGHT_HELIXDIR = None
 	}
 
 	/// <summary>Specify whether the side is right or left.</summary>
@@ -54,7 +67,13 @@ namespace RalraNor.Gear.CylinderGear.Lib
 		Sphere,
 		Cylinder,
 		Cone,
-		OldStype
+		OldStype,
+		// Spellings of the boundary combo (index = value) and of the scan commands.
+		cpgeaRectangle = Plane, cpgeaCirCumscribeValue = Sphere, cpgeaCirIncribeValue = Cylinder, cpgeaAverageValue = Cone, cpgeaAddendumExtend1 = OldStype,
+		WholeTooth = Plane, RectangularArea = Sphere, DoubleWindow = Cylinder, RollingBoundary = Cone, RectangularBoundary = OldStype,
+		Render_Only = Plane, Process_Clean_Old = Sphere, Process_Clean_ALL = Cylinder, Process_Mark_Each = Cone, Render_Delete = OldStype,
+		SplitLoop4Planes = Plane, FullP = Sphere, SplitLoop3Planes = Cone,
+		Above = Plane, Initial = Plane, Below = Sphere, Left = Cylinder, Right = Cone
 	}
 
 	/// <summary>
@@ -65,7 +84,8 @@ namespace RalraNor.Gear.CylinderGear.Lib
 		AGMA,
 		DIN,
 		ISO,
-		JIS
+		JIS,
+		CYG_AGMA2000_B88 = AGMA, CYG_ISO1328_1975 = DIN, CYG_ISO1328_1997 = ISO, CYG_BEVELMTWZ_STD = JIS, AAM = JIS
 	}
 
 	#endregion

@@ -12,7 +12,7 @@ namespace RalraNor.Gear.SpiralBevelGear.Lib
 	//=
 	/// <summary> Units used in the program. </summary>
 	//=
-	public enum BevelUnit				{inch, mm};
+	public enum BevelUnit				{inch, mm, INCH = inch, Inch = inch, English = inch, MM = mm, Metric = mm};
 
 	//=
 	/// <summary>FeatureType is the enumeration that indicates various measurement items.</summary>
@@ -24,9 +24,12 @@ namespace RalraNor.Gear.SpiralBevelGear.Lib
 																/// None are probe shapes. Code that switches on it
 																/// must treat the two ranges separately.
 																/// </summary>
-																Plane, Cylinder, Circle, Point, Cone, Line, Sphere};	// For measuring probe shape.
+																Plane, Cylinder, Circle, Point, Cone, Line, Sphere,	// For measuring probe shape.
+																Masterflank = MasterFlank, Unknown = None};
 	/// <summary>Evaluation standards specify the standard method of evaluation results for sprical bevel and hypoid gears.</summary>
-	public enum EvaluationStandards		{AGMA_2009, AGMA_390_03A, DIN_3965};
+	public enum EvaluationStandards		{AGMA_2009, AGMA_390_03A, DIN_3965,
+										AGMA2009 = AGMA_2009, ANSI_AGMA_2009 = AGMA_2009, AGMA390 = AGMA_390_03A, AGMA290 = AGMA_390_03A, AGMA_290 = AGMA_390_03A,
+										DIN3965 = DIN_3965, ISO_1328_2 = DIN_3965};
 
 	//=
 	/// <summary>EvalType is the enumeration that indicates evaluation method for pitch results. </summary>
@@ -41,7 +44,7 @@ namespace RalraNor.Gear.SpiralBevelGear.Lib
 	}
 
 	/// <summary>PointType is the enumeration that indicates measurement method of probing.</summary>
-	public enum PointType				{ TouchPoint, MovePoint };
+	public enum PointType				{ TouchPoint, MovePoint, Topography = TouchPoint, Clearance = MovePoint };
 
 	//=
 	/// <summary>MeasureMode indicates the measuring method, scanning or step by step.</summary>
@@ -51,7 +54,8 @@ namespace RalraNor.Gear.SpiralBevelGear.Lib
 	//=
 	/// <summary>TipAssignmentType indicates how the probe tips are assigned for measuring.</summary>
 	//=
-	public enum TipAssignmentType		{ OneTip, StarTips, AutoAlign };
+	public enum TipAssignmentType		{ OneTip, StarTips, AutoAlign,
+										AssignBySigleTip = OneTip, AssignTipByMinimalDistance = StarTips, AssignTipByAbsenceError = AutoAlign };
 
 	//=============================================================
 	//=
@@ -61,7 +65,10 @@ namespace RalraNor.Gear.SpiralBevelGear.Lib
 	//=
 	/// <summary> GearType is the enumeration that indicates the type of gear.</summary>
 	//=
-	public enum GearType				{ BevelGear, CylinderGear};
+	public enum GearType				{ BevelGear, CylinderGear,
+										Bevel = BevelGear, bevel = BevelGear, SpiralBevelGear = BevelGear, spiralBevel = BevelGear,
+										// FormMain.8 closes the cylindrical dialogs under the name Spiral.
+										Cylindrical = CylinderGear, CylindricalGear = CylinderGear, CylGear = CylinderGear, cylinder = CylinderGear, Spiral = CylinderGear};
 
 
 	//=
@@ -76,7 +83,7 @@ namespace RalraNor.Gear.SpiralBevelGear.Lib
 	//=
 	/// <summary>OrientType is the enumeration for indicating the external and internal orientation of gear. </summary>
 	//=
-	public enum GearOrientation			{ External, Internal};
+	public enum GearOrientation			{ External, Internal, external = External, Right = External, Left = Internal};
 
 	//=============================================================
 	//=
@@ -86,12 +93,15 @@ namespace RalraNor.Gear.SpiralBevelGear.Lib
 	//=
 	/// <summary> BevelGearType specifies the type of single bevel gear. </summary>
 	//=
-	public enum SpiralBevelType			{Gear, Pinion};
+	public enum SpiralBevelType			{Gear, Pinion, ringGear = Gear, pinion = Pinion,
+										// The gear type combo lists Spiral/pinion at index 0 and Hypoid/ring gear at index 1.
+										Spiral = Pinion, Hypoid = Gear, Bevel = Spiral};
 
 	//=
 	/// <summary>FlankMode is the enumeration for indicating the measurint flank of concave or convex. </summary>
 	//=
-	public enum FlankMode				{ ConvexFlank, ConcaveFlank, BothFlanks };
+	public enum FlankMode				{ ConvexFlank, ConcaveFlank, BothFlanks,
+										Convex = ConvexFlank, Concave = ConcaveFlank, Both = BothFlanks, ConvexAndConcave = BothFlanks, Convex_Concave = BothFlanks };
 
 	//=
 	/// <summary> TopographEvalParams defines the tolerances for calculation of topography results. </summary>
@@ -187,7 +197,9 @@ namespace RalraNor.Gear.SpiralBevelGear.Lib
 	//=
 	/// <summary>ManualDCCMode indicates the measuring location is manual or DCC.</summary>
 	//=
-	public enum ManualDCCMode			{Manual, DCC};
+	public enum ManualDCCMode			{Manual, DCC, ManualMode = Manual, DCCMode = DCC, CYL_MAN_MODE = Manual, CYL_DCC_MODE = DCC, ManualFullDCC = DCC,
+										// Neither mode: the mode command is inserted without text.
+										MANUALDCCMODE_INIT};
 
 	//=
 	/// <summary>GenerateMode indicates the method of data generation of tool surface points.</summary>

@@ -71,7 +71,7 @@ namespace RalraNor.Gear.SpiralBevelGear.Plot
 
 				// The server is started only when no PloSrv process is running. Otherwise the
 				// existing one is reused.
-				if (Process.GetProcessesByName("PloSrv").Length==0)
+				if (ServerProcesses().Length==0)
 				{
 					
 					// The event is created before the server starts, and its name is passed on the
@@ -80,7 +80,7 @@ namespace RalraNor.Gear.SpiralBevelGear.Plot
 					this.socketClient = new Socket(AddressFamily.InterNetwork,SocketType.Stream,ProtocolType.Tcp);
 					IPAddress serverIpAdress = IPAddress.Parse("127.0.0.1");
 					System.Diagnostics.Process theDaemonProcess;					
-					theDaemonProcess = Process.Start(stringServerFileName,"Quindos6 PloSrv 47111174");
+					theDaemonProcess = Process.Start(new ProcessStartInfo(stringServerFileName,"Quindos6 PloSrv 47111174"){WorkingDirectory=System.IO.Path.GetDirectoryName(stringServerFileName)});
 
 					// This waits up to 10 seconds for that signal. The result does not stop the
 					// connect that follows.
@@ -88,7 +88,7 @@ namespace RalraNor.Gear.SpiralBevelGear.Plot
 					if (ret !=0)
 					{
 					}
-					RegistryKey registryKey = Registry.CurrentUser.OpenSubKey(@"Software\DRARENO\Quindos6\Quindos\Environments\PloSrv\PloSrv",true);
+					RegistryKey registryKey = Registry.CurrentUser.CreateSubKey(@"Software\DRARENO\Quindos6\Quindos\Environments\PloSrv\PloSrv");
 					// The port is the text after the last space. The default " 2004" gives port
 					// 2004, and Convert.ToInt32 accepts the leading space.
 					string stringServerAdress = registryKey.GetValue("ServerAddress", " 2004").ToString();
@@ -103,7 +103,7 @@ namespace RalraNor.Gear.SpiralBevelGear.Plot
 					// already running.
 					if(!boolAlreadyConnected)
 					{
-						RegistryKey registryKey = Registry.CurrentUser.OpenSubKey(@"Software\DRARENO\Quindos6\Quindos\Environments\PloSrv\PloSrv",true);
+						RegistryKey registryKey = Registry.CurrentUser.CreateSubKey(@"Software\DRARENO\Quindos6\Quindos\Environments\PloSrv\PloSrv");
 						string stringServerAdress = registryKey.GetValue("ServerAddress", " 2004").ToString();
 						iPort = Convert.ToInt32(stringServerAdress.Substring(stringServerAdress.LastIndexOf(" ")));
 
@@ -120,6 +120,21 @@ namespace RalraNor.Gear.SpiralBevelGear.Plot
 				return false;
 		}
 
+		/// <summary>
+		/// The running PloSrv processes. Under Mono the server runs as "mono Plosrv.exe", so its process
+		/// name is mono's: there it is found by the program file on its command line.
+		/// </summary>
+		private static Process[] ServerProcesses()
+		{
+			ArrayList found = new ArrayList(Process.GetProcessesByName("PloSrv"));
+			if (found.Count == 0 && System.IO.Directory.Exists("/proc"))
+				foreach (Process p in Process.GetProcesses())
+					try { foreach (string arg in System.IO.File.ReadAllText("/proc/" + p.Id + "/cmdline").Split('\0'))
+						if (String.Compare(System.IO.Path.GetFileNameWithoutExtension(arg), "PloSrv", true) == 0 && arg.EndsWith(".exe")) { found.Add(p); break; } }
+					catch (Exception) { }
+			return (Process[])found.ToArray(typeof(Process));
+		}
+
 		public bool CloseServer()
 		{
 			return closeServer();
@@ -128,7 +143,7 @@ namespace RalraNor.Gear.SpiralBevelGear.Plot
 		private bool closeServer()
 		{
 			Process[] theProcesses;
-			theProcesses = Process.GetProcessesByName("PloSrv");
+			theProcesses = ServerProcesses();
 			foreach(Process ThisProcess in theProcesses)
 			{
 				// Each process gets up to 500 ms to exit and is then killed either way.

@@ -39,7 +39,7 @@ namespace RalraNor.Gear.SpiralBevelGear.Plot
             this.plotServer=new BevelPlotServer();
             // The server executable is expected to sit in the same folder as the layout XML files
             // that the report methods load from pathPlotServer.
-            this.plotServer.ServerFileName=pathPlotServer+"\\Plosrv.exe";
+            this.plotServer.ServerFileName=System.IO.Path.Combine(pathPlotServer,"Plosrv.exe");
             plotServer.ConnectServer();
             PageNumber=0;
         }
@@ -67,7 +67,7 @@ namespace RalraNor.Gear.SpiralBevelGear.Plot
         private void initialize(string pathPlotServer)
         {
             this.pathPlotServer=pathPlotServer;
-            this.plotServer.ServerFileName=pathPlotServer+"\\Plosrv.exe";
+            this.plotServer.ServerFileName=System.IO.Path.Combine(pathPlotServer,"Plosrv.exe");
             plotServer.ConnectServer();
             PageNumber=0;
 
@@ -100,7 +100,7 @@ namespace RalraNor.Gear.SpiralBevelGear.Plot
         /// </summary>
         private void FillTittle(BevelGear bevelgearSpiral,PlotInformation informationPlot)
         {
-            this.plotServer.AddString("T1",((Orientation)bevelgearSpiral.BasicParams.Orientation).ToString(),1,3);
+            this.plotServer.AddString("T1",((GearOrientation)bevelgearSpiral.BasicParams.Orientation).ToString(),1,3);
             this.plotServer.AddString("T1",bevelgearSpiral.BasicParams.ToothNum.ToString(),2,3);
             this.plotServer.AddString("T1",bevelgearSpiral.BasicParams.NormModule.ToString(),3,3);
             this.plotServer.AddString("T1",bevelgearSpiral.BasicParams.MeanSpiralAngle.ToString(),4,3);
@@ -216,7 +216,7 @@ namespace RalraNor.Gear.SpiralBevelGear.Plot
             }
             // Loading the frame has to come before FillTittle and all drawing, because the tables
             // and the "PLOFLD1" field used below come from this layout.
-            this.plotServer.LoadFrame(pathPlotServer+"\\SpiralBevelTopographyLayout_en.XML");
+            this.plotServer.LoadFrame(System.IO.Path.Combine(pathPlotServer,"SpiralBevelTopographyLayout_en.XML"));
             this.plotServer.SetMargins(0,17.0f,15.0f,12.0f,9.0f);
             this.FillTittle(bevelgearSpiral,informationPlot);
 
@@ -703,7 +703,7 @@ namespace RalraNor.Gear.SpiralBevelGear.Plot
                     tmpNumber=0;
                 // Each pass loads a fresh frame, so every tooth lands on its own page. PageNumber
                 // is incremented once per pass.
-                this.plotServer.LoadFrame(pathPlotServer+"\\SpiralBevelTopographyLayout_en.XML");
+                this.plotServer.LoadFrame(System.IO.Path.Combine(pathPlotServer,"SpiralBevelTopographyLayout_en.XML"));
                 this.plotServer.SetMargins(0,17.0f,15.0f,12.0f,9.0f);
                 this.FillTittle(bevelgearSpiral,informationPlot);
 
@@ -1104,7 +1104,7 @@ namespace RalraNor.Gear.SpiralBevelGear.Plot
         /// </summary>
         private void createReports(BevelGear bevelgearSpiral,PlotInformation informationPlot,Pitch pitch)
         {
-            this.plotServer.LoadFrame(pathPlotServer+"\\SpiralBevelPitchRunoutLayout_en.XML");
+            this.plotServer.LoadFrame(System.IO.Path.Combine(pathPlotServer,"SpiralBevelPitchRunoutLayout_en.XML"));
             this.plotServer.SetMargins(0,17.0f,15.0f,12.0f,9.0f);
             this.FillTittle(bevelgearSpiral,informationPlot);
 
@@ -1283,7 +1283,7 @@ namespace RalraNor.Gear.SpiralBevelGear.Plot
 
             // This rewrites the first six rows of column 3 in T1 with the same values FillTittle
             // has already placed there.
-            this.plotServer.AddString("T1",((Orientation)bevelgearSpiral.BasicParams.Orientation).ToString(),1,3);
+            this.plotServer.AddString("T1",((GearOrientation)bevelgearSpiral.BasicParams.Orientation).ToString(),1,3);
             this.plotServer.AddString("T1",bevelgearSpiral.BasicParams.ToothNum.ToString(),2,3);
             this.plotServer.AddString("T1",bevelgearSpiral.BasicParams.NormModule.ToString(),3,3);
             this.plotServer.AddString("T1",bevelgearSpiral.BasicParams.MeanSpiralAngle.ToString(),4,3);

@@ -15,6 +15,10 @@ namespace RalraNor.Gear.SpiralBevelGear.Plot
         Yellow = 513, 
         Orange = 514, 
         GreenYellow = 515, 
-        Cyan = 516
+        Cyan = 516,
+        // The spellings of FormCYGEval. Its profile page draws the measured curve and the range
+        // marks in FIFTHCURVE and the fitted line in SIXTHCURVE, where its helix page uses 312
+        // and 512 for the same curves.
+        BLUE = Blue, FIFTHCURVE = Red, SIXTHCURVE = Blue
    }
 }

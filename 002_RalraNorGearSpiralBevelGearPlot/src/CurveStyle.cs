@@ -17,6 +17,11 @@ namespace RalraNor.Gear.SpiralBevelGear.Plot
         /// </summary>
         DrawCurve = 0x01, 
         /// <summary>
+        /// The spellings of FormCYGEval. BevelPlotServer sends every style other than BarChart
+        /// with the same attributes, so these draw as DrawCurve.
+        /// </summary>
+        SIMPLE = DrawCurve, CS_SOLID_LINES = DrawCurve, DASHDOT = DrawCurve,
+        /// <summary>
         /// 0x02
         /// Draw developed curve
         /// </summary>

@@ -3,8 +3,6 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using System.Security;
 using KCommandTable;
-using KINTERNALTYPES;
-using ServiceApi;
 
 
 

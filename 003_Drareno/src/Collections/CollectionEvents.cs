@@ -10,7 +10,9 @@ namespace Drareno.Collections
 		ItemAdded = 0,
 		ItemRemoved,
 		ItemChanged,
-		Cleared
+		Cleared,
+		Add = ItemAdded, Insert = ItemAdded, Remove = ItemRemoved,
+		Update = ItemChanged, Replace = ItemChanged, Changed = ItemChanged, Clear = Cleared
 	}
 
 	public delegate void CollectionEvent(object source, CollectionEventArgs args);

@@ -14,7 +14,9 @@ namespace Drareno.Drawing
 		None = 0,
 		Left,
 		Center,
-		Right
+		Right,
+		Inherit = None, Unknown = None, Unused = None,
+		LEFT = Left, RIGHT = Right
 	}
 	public enum VertAlign
 	{
@@ -25,7 +27,8 @@ namespace Drareno.Drawing
 		/// </summary>
 		Top = 16,
 		Middle = 32,
-		Bottom = 48
+		Bottom = 48,
+		Inherit = None, Unknown = None, Unused = None
 	}
 	public enum Align
 	{
@@ -53,7 +56,8 @@ namespace Drareno.Drawing
 		/// Bottom.
 		/// </summary>
 		_HorBitMask = 0xF,
-		_VertBitMask = 0xF0
+		_VertBitMask = 0xF0,
+		Unknown = None, Unused = None, DEFAULT = None
 	}
 	public enum LineOrientation
 	{
@@ -63,7 +67,9 @@ namespace Drareno.Drawing
 		TopLeft = Align.TopLeft,
 		TopRight = Align.TopRight,
 		BottomLeft = Align.BottomLeft,
-		BottomRight = Align.BottomRight
+		BottomRight = Align.BottomRight,
+		TopLeftBottomRight = TopLeft, TopRightBottomLeft = TopRight,
+		BottomLeftTopRight = BottomLeft, BottomRightTopLeft = BottomRight
 	}
 
 	[TypeConverter(typeof(ExpandableObjectConverter))]
@@ -82,7 +88,9 @@ namespace Drareno.Drawing
 		Horizontal,
 		Vertical,
 		Rectangle,
-		Note
+		Note,
+		HorizLines = Horizontal, VertLines = Vertical, Rounded = Rectangle,
+		Folded = Note, Surround = Note, Separator = Horizontal
 	}
 
 	[Flags]
@@ -93,7 +101,13 @@ namespace Drareno.Drawing
 		/// </summary>
 		Outside = 1,
 		Inside = 2,
-		Both = 3
+		Both = 3,
+		/// <summary>
+		/// Frame draws only the outer border (the default), Client only the inner one, the
+		/// others both.
+		/// </summary>
+		Frame = Outside, AnyFirst = Outside, Client = Inside,
+		Section = Both, Rectangle = Both, Area = Both
 	}
 
 	#endregion

@@ -50,7 +50,7 @@ public class AlignedAttrib : IAlignable
 	{
 		// Adding works because the horizontal values occupy the low nibble and the vertical values
 		// the next nibble, as the masks below assume.
-		return (Align)(hor + vert);
+		return (Align)((int)hor + (int)vert);
 	}
 
 	public static HorAlign ToHorAlign(Align align)

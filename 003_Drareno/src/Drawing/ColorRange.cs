@@ -80,7 +80,7 @@ namespace Drareno.Drawing
 			// Clamping keeps every channel inside 0..255, so Color.FromArgb cannot throw. With
 			// Base R 184 and Bright R 255, a key of 0.5 gives 184 + 71 * 0.5 = 219 after
 			// truncation.
-			key = Math.Min(Math.Max(key, -1.0), 1.0);
+			key = System.Math.Min(System.Math.Max(key, -1.0), 1.0);
 
 			int a, r, g, b;
 			if (key > 0)

@@ -17,7 +17,8 @@ namespace Drareno.Drawing
 		FlipY = 0x0600,
 		FlipXY = 0x0700,
 		Plain = 0x0800,
-		_ImageBitMask = 0x0F00
+		_ImageBitMask = 0x0F00,
+		Unknown = None, Unused = None, ImageLeft = None
 	}
 
 	public interface IImageFormat

@@ -9,7 +9,15 @@ namespace Drareno.Drawing
 		Scientific,
 		Fixpoint,
 		General,
-		Angle
+		Angle,
+		Unknown = None, Unused = None,
+		/// <summary>
+		/// The spellings of UnitAttrib, joined by how it formats them: Decimal (its default,
+		/// written as Partial) is mantissa*10**exp, Exponential "E", FortranExponential "F",
+		/// GeneralFloat "G".
+		/// </summary>
+		Decimal = Fortran, Partial = Fortran, Exponential = Scientific,
+		FortranExponential = Fixpoint, GeneralFloat = General
 	}
 
 	public interface INumberFormat

@@ -35,7 +35,7 @@ namespace Drareno.Drawing {
         /// returned bitmap. The Graphics object is not disposed here.
         /// </summary>
         public static Bitmap CreateNotFoundImage (int w, int h) {
-            Bitmap bmp = new Bitmap (Math.Max (w, 32), Math.Max (h, 32));
+            Bitmap bmp = new Bitmap (System.Math.Max (w, 32), System.Math.Max (h, 32));
             // "P306" is taken as it stands from the pen registry.
             Pen pen = PenContainer.Instance["P306"];
             Graphics gr = Graphics.FromImage (bmp);

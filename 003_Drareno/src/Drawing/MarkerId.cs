@@ -29,6 +29,7 @@ namespace Drareno.Drawing
 		Plus, Minus,
 		Smiley, Grumpey, IndiffSmiley,
 		Lightning, RefPoint, Pentagram,
-		HorLine, VertLine
+		HorLine, VertLine,
+		M00 = None, Point = None, Rect = Box, Square = Box, RTriang = Triangle, TrArrow = Arw
 	}
 }

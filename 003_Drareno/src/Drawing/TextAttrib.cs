@@ -324,7 +324,7 @@ namespace Drareno.Drawing {
 			
 			HorAlign hor = HorAlign != HorAlign.Inherit ? HorAlign : aa.HorAlign;
 			VertAlign vert = VertAlign != VertAlign.Inherit ? VertAlign : aa.VertAlign;
-			TextStyle style = TextStyle != TextStyle.Inherit ? TextStyle : aa.TextStyle;
+			TextStyle style = TextStyle != TextStyle.None ? TextStyle : aa.TextStyle;
 			
 			if (f__ == null)
 				return;

@@ -5,19 +5,6 @@ using Drareno.Services;
 
 namespace Drareno.Drawing {
 
-    /// <summary>
-    /// Bit flags; they can be combined.
-    /// </summary>
-    public enum XmlFormatOptions : int {
-        None = 0x00,
-        IncludeBrushes = 0x01,
-        IncludePlotAttribs = 0x02,
-        IncludePages = 0x04,
-        IncludeDrawContext = 0x08,
-        IncludePens = 0x10,
-        IncludeImages = 0x20
-    }
-
     public class XmlFormatUtil {
 
         public static readonly String OPTIONS = "Options";

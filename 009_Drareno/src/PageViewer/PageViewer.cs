@@ -4,20 +4,13 @@ using System.Data;
 using System.Windows.Forms;
 
 using Drareno.Drawing;
-using Drareno.Drawing.Format;
 using Drareno.Applic;
 using Drareno.Applic.Xml;
-using Drareno.Axn;
-using Drareno.Cntl;
 using Drareno.Util;
-using Drareno.Xml.Ssx;
 using Drareno.Services;
 using Drareno.Services.Log;
-using Drareno.Services.Data;
-using Drareno.Services.Axn;
 using Drareno.Services.Plotting;
 using Drareno.Services.Pages;
-using Drareno.Power;
 using Drareno.PageViewer.View;
 using Drareno.PageViewer.Xml;
 using Drareno.Icons;
@@ -25,9 +18,6 @@ using Drareno.Xml;
 
 namespace Drareno.PageViewer
 {
-  delegate void PageDelegate(IPage page);
-  delegate void VoidDelegate();
-
   /// <summary>
   /// Single page viewer application that shows pages in tabs and serves as the IPageHandler.
   /// </summary>

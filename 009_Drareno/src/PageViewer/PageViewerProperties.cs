@@ -28,12 +28,12 @@ namespace Drareno.PageViewer.View {
         
     	// fields
 
-        public SourceLayoutProperties Layout;
-        public XmlFormatOptions       Options;
-        public DrawContext            DrawContext;
-        public RulerInfo              RulerInfo;
-        public Int32[]                ToolBarStatus;
-        public DockStyle              ToolBarDock;
+        public SourceLayoutProperties Layout = new SourceLayoutProperties();
+        public XmlFormatOptions       Options = XmlFormatOptions.Default;
+        public DrawContext            DrawContext = new DrawContext(true);
+        public RulerInfo              RulerInfo = new RulerInfo();
+        public Int32[]                ToolBarStatus = new Int32[0];
+        public DockStyle              ToolBarDock = DockStyle.Top;
 
         public Boolean                AlwaysOnTop;
 
@@ -48,16 +48,16 @@ namespace Drareno.PageViewer.View {
         /// <summary>
         /// Width or height in pixels of the last export, depending on paper orientation.
         /// </summary>
-        public Int32                  ImageSize;
-        public Int32                  MruLength;
-        public Int32                  MenuLength;
+        public Int32                  ImageSize = 1000;
+        public Int32                  MruLength = 5;
+        public Int32                  MenuLength = 25;
         /// <summary>
         /// Delay before a repaint after a page change, passed as the timer's due time in
         /// milliseconds; later changes within it restart the wait.
         /// </summary>
-        public Int32                  RepaintTimeout;
+        public Int32                  RepaintTimeout = 250;
 
-        public String[]               RecentFiles;
+        public String[]               RecentFiles = new String[0];
         public Size				      DialogSize;
     }
 }

@@ -1300,7 +1300,7 @@ namespace Drareno.PageViewer {
 					// A negative factor is relative: -2 doubles the current zoom and -0.5 halves
 					// it. A positive factor sets the zoom absolutely.
 					if (factor < 0) {
-						tab.ImagePanel.ScaleFactor *= Math.Abs (factor);
+						tab.ImagePanel.ScaleFactor *= System.Math.Abs (factor);
 					}
 					else {
 						tab.ImagePanel.ScaleFactor  = factor;

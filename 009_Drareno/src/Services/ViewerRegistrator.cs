@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using Drareno.Applic;
 using Drareno.Services.Pages;
-using Drareno.Services.Appearance;
 
 using Drareno.PageViewer;
 

@@ -149,7 +149,7 @@ namespace Drareno.Collections {
         /// A size below 1 is treated as 1, so a row always keeps at least one item.
         /// </summary>
         internal void Resize(int size) {
-            int prevCnt = Math.Max( size, 1 );
+            int prevCnt = System.Math.Max( size, 1 );
             int curCnt  = _items.Count;
             if (prevCnt > curCnt) {
                 for (int k = curCnt; k < prevCnt; k++) {

@@ -26,7 +26,7 @@ namespace Drareno.Collections {
 		/// <returns>A value between 0 and 100.</returns>
 		public static float NormPercent( float v ) {
 			// Example: -5 gives 0, 150 gives 100, 37.5 stays 37.5.
-			return Math.Min( Math.Max( v, 0f ), 100f );
+			return System.Math.Min( System.Math.Max( v, 0f ), 100f );
 		}
 		#endregion
 
@@ -59,8 +59,8 @@ namespace Drareno.Collections {
 		/// </summary>
 		public Table( int rows, int cols ) {
 			// Sizes below 1 are raised to 1, so a table is never empty.
-			_rows		= Math.Max( rows, 1 );
-			_cols		= Math.Max( cols, 1 );
+			_rows		= System.Math.Max( rows, 1 );
+			_cols		= System.Math.Max( cols, 1 );
 			
 			_list		= new RowList( _rows );
 			_columns	= new ColumnList( _cols );
@@ -362,8 +362,8 @@ namespace Drareno.Collections {
 				LockEventLevel( EventLevel.Table );
 				// Despite the prefix, these hold the new clamped sizes; rows and columns are never
 				// reduced below 1.
-				int prev_rows	= Math.Max( rows, 1 );
-				int prev_cols	= Math.Max( cols, 1 );
+				int prev_rows	= System.Math.Max( rows, 1 );
+				int prev_cols	= System.Math.Max( cols, 1 );
 
 				if (_rows < prev_rows) {
 					for (int k = _rows; k < prev_rows; k++) 

@@ -177,10 +177,10 @@ namespace Drareno.Collections {
 				if (ti != null) {
 					Row r			= _t.GetRow( _r );
 					Column c		= _t.GetColumn( _c );
-					return (ti.TextStyle == TextStyle.Unknown) ?
-						((r.TextStyle == TextStyle.Unknown)	? (c.TextStyle == TextStyle.Unknown ? _t.TextStyle : c.TextStyle )	: r.TextStyle)	: ti.TextStyle;
+					return (ti.TextStyle == TextStyle.None) ?
+						((r.TextStyle == TextStyle.None)	? (c.TextStyle == TextStyle.None ? _t.TextStyle : c.TextStyle )	: r.TextStyle)	: ti.TextStyle;
 				}
-				return TextStyle.Unknown;
+				return TextStyle.None;
 			}
             set { }
 		}

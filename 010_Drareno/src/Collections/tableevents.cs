@@ -17,6 +17,7 @@ namespace Drareno.Collections
 	public enum ItemOrient
 	{
 		None,
+		Normal = None,
 		Rotate0,
 		Rotate90,
 		Rotate180,

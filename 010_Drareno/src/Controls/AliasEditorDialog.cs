@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.IO;
 using Drareno.Alias;
-using Drareno.Collections.Specialized;
 using Drareno.Drawing;
 using Drareno.Icons;
 using Drareno.Services;
@@ -66,7 +65,7 @@ namespace Drareno.Controls
 
 			this.ok = new Button();
 
-			this.editGrid = new Xml.Design.XmlPropertyGrid();
+			this.editGrid = new Drareno.Xml.Design.XmlPropertyGrid();
 			this.create = new Button();
 			this.export = new Button();
 			this.import = new Button();
@@ -142,7 +141,7 @@ namespace Drareno.Controls
 			leftPanel.Dock = DockStyle.Left;
 			leftPanel.Location = new System.Drawing.Point(8, 8);
 			leftPanel.Size = new System.Drawing.Size(200, 392);
-			leftPanel.BorderStyle = BorderStyle.Fixed3D;
+			leftPanel.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
 			leftPanel.Name = "leftPanel";
 			leftPanel.TabIndex = 0;
 			// 
@@ -164,7 +163,7 @@ namespace Drareno.Controls
 			this.treeView.Location = new System.Drawing.Point(0, 24);
 			this.treeView.Size = new System.Drawing.Size(200, 368);
 			this.treeView.LabelEdit = false;
-			this.treeView.BorderStyle = BorderStyle.None;
+			this.treeView.BorderStyle = System.Windows.Forms.BorderStyle.None;
 			this.treeView.AfterSelect += new TreeViewEventHandler(OnAfterSelect);
 			this.treeView.TabIndex = 1;
 			// 
@@ -186,7 +185,7 @@ namespace Drareno.Controls
 			rightPanel.Dock = DockStyle.Fill;
 			rightPanel.Location = new System.Drawing.Point(216, 8);
 			rightPanel.Size = new System.Drawing.Size(328, 392);
-			rightPanel.BorderStyle = BorderStyle.Fixed3D;
+			rightPanel.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
 			rightPanel.Name = "rightPanel";
 			rightPanel.TabIndex = 2;
 			// 

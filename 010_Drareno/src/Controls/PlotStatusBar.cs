@@ -168,7 +168,7 @@ namespace Drareno.Controls
       /// <summary>
       /// The value is rounded to whole degrees, so 89.6 shows as "90°".
       /// </summary>
-      public double Rotation { set { if (!_view.Exiting) { int angle = (int) Math.Round(value); rotPanel.Text = angle.ToString("0°"); } } }
+      public double Rotation { set { if (!_view.Exiting) { int angle = (int) System.Math.Round(value); rotPanel.Text = angle.ToString("0°"); } } }
       /// <summary>
       /// A dash is shown when there is no grid, its size is zero or less, or it aligns neither
       /// positions nor sizes.

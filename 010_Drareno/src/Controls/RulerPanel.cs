@@ -69,9 +69,9 @@ namespace Drareno.Controls
             // The shaded colour is the background darkened by 32 per channel, floored at 0, with
             // alpha 200. For example (240,240,240) becomes (208,208,208).
             Color shadedClr = Color.FromArgb(200,
-               Math.Max( baseClr.R - 32, 0),
-               Math.Max( baseClr.G - 32, 0),
-               Math.Max( baseClr.B - 32, 0)
+               System.Math.Max( baseClr.R - 32, 0),
+               System.Math.Max( baseClr.G - 32, 0),
+               System.Math.Max( baseClr.B - 32, 0)
                );
 
             return new SolidBrush(shadedClr);
@@ -331,7 +331,7 @@ namespace Drareno.Controls
             float p2 = _bounds.X + _bounds.Width;
             while ( true )
             {
-               int a = Math.Abs(mm) % 10;
+               int a = System.Math.Abs(mm) % 10;
                pos = (mm*f + ndh) - 1f;
                if (pos > p2) break;
                // At 180 and 270 degrees the position is mirrored across _bounds, so the scale runs
@@ -485,7 +485,7 @@ namespace Drareno.Controls
             float p2 = _bounds.Y + _bounds.Height;
             while ( true )
             {
-               int a = Math.Abs(mm) % 10;
+               int a = System.Math.Abs(mm) % 10;
                pos = (mm*f + ndh) - 1f;
                if (pos > p2) break;
                // The vertical scale is mirrored at 90 and 180 degrees, unlike the horizontal one

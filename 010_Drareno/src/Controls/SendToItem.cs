@@ -59,7 +59,7 @@ namespace Drareno.Controls {
 
 					// avoid sending to our own page service.
 					if (pageService != _service) {
-						item = new IconMenuItem (pageService.Name, pageService.Image);
+						item = new IconMenuItem (((IApplication)pageService).Name, ((IApplication)pageService).Image);
 						item.Click += new EventHandler (OnClickSendTo);
 						MenuItems.Add (item);
 						_pageServices.Add (pageService);

@@ -92,7 +92,7 @@ namespace Drareno.Controls {
 			set {
 				// The value is clamped to the current range before display, so 0.05 with a minimum
 				// of 0.1 shows "10".
-				double scale = Math.Min (Math.Max (value, _minScale), _maxScale);
+				double scale = System.Math.Min (System.Math.Max (value, _minScale), _maxScale);
 				box.Text = Strings.Format(scale * 100d);
 			}
 		}
@@ -101,13 +101,13 @@ namespace Drareno.Controls {
 			get { return _minScale; }
 			// The lower limit never goes below 1 / MAX_SCALE, that is 0.001, nor above the current
 			// maximum.
-			set { _minScale = Math.Min (Math.Max (value, 1d / MAX_SCALE), _maxScale); }
+			set { _minScale = System.Math.Min (System.Math.Max (value, 1d / MAX_SCALE), _maxScale); }
 		}
 
 		public double MaxScale {
 			get { return _maxScale; }
 			// The upper limit never goes below the current minimum nor above MAX_SCALE.
-			set { _maxScale = Math.Min (Math.Max (value, _minScale), MAX_SCALE); }
+			set { _maxScale = System.Math.Min (System.Math.Max (value, _minScale), MAX_SCALE); }
 		}
 
 		private void OnTextChanged (object sender, EventArgs e) {

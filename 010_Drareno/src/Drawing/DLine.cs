@@ -8,7 +8,7 @@ using Math = Drareno.Util.Math;
 
 namespace Drareno.Drawing
 {
-    [XmlFormatter(typeof(Xml.DLineFormatter))]
+    [XmlFormatter(typeof(Xml.LineFormatter))]
     ////////////////////
     // Class: DLine
     ////////////////////

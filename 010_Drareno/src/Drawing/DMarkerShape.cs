@@ -5,7 +5,7 @@ using Drareno.Xml;
 
 namespace Drareno.Drawing
 {
-  [XmlFormatter(typeof(Xml.DMarkerShapeFormatter))]
+  [XmlFormatter(typeof(Xml.MarkerFormatter))]
   /////////////////////////
   // Class: DMarkerShape
   /////////////////////////

@@ -6,7 +6,7 @@ using Drareno.Xml;
 
 namespace Drareno.Drawing
 {
-  [XmlFormatter(typeof(Xml.DNumberShapeFormatter))]
+  [XmlFormatter(typeof(Xml.NumberShapeFormatter))]
   /////////////////////////
   // Class: DNumberShape
   /////////////////////////

@@ -8,7 +8,7 @@ using Math = Drareno.Util.Math;
 
 namespace Drareno.Drawing
 {
-  [XmlFormatter(typeof(Xml.DPointFormatter))]
+  [XmlFormatter(typeof(Xml.ShapeFormatter))]
   //////////////////////
   // Class: DPoint
   //////////////////////

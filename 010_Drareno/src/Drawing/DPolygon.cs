@@ -13,7 +13,7 @@ using Math = Drareno.Util.Math;
 
 namespace Drareno.Drawing
 {
-  [XmlFormatter(typeof(Xml.DPolygonFormatter))]
+  [XmlFormatter(typeof(Xml.PolygonFormatter))]
   ////////////////////
   // Class: DPolygon
   ////////////////////
@@ -244,6 +244,20 @@ namespace Drareno.Drawing
     }
 
     ///////////////////////////////////
+
+    /// <summary>
+    /// The points in list order, in the shape's own coordinates.
+    /// </summary>
+    public PointF[] ToPointArray()
+    {
+      PointF[] points = new PointF[_list.Count];
+      for (int i = 0; i < _list.Count; i++)
+      {
+        IPoint p = (IPoint)_list[i];
+        points[i] = new PointF(p.X, p.Y);
+      }
+      return points;
+    }
 
     protected override GraphicsPath GetPath()
     {

@@ -7,7 +7,6 @@ using System.Drawing.Drawing2D;
 
 using Drareno.Util;
 using Drareno.Services;
-using Drareno.Drawing.Serialization;
 using Drareno.Drawing.Design;
 using Drareno.Alias;
 

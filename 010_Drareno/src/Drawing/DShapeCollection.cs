@@ -4,7 +4,6 @@ using System.Collections;
 using System.Drawing;
 
 using Drareno.Collections;
-using Drareno.Collections.Specialized;
 using Drareno.Drawing.Design;
 using Drareno.Util;
 

@@ -6,11 +6,11 @@ using Drareno.Xml;
 
 namespace Drareno.Drawing
 {
-  [XmlFormatter(typeof(Xml.DTextShapeFormatter))]
+  [XmlFormatter(typeof(Xml.TextShapeFormatter))]
   ////////////////////////
   // Class: DTextShape
   ////////////////////////
-  public class DTextShape : DTextShapeBase
+  public class DTextShape : DTextShapeBase, ITextShape
   {
     public DTextShape() : base()
     {

@@ -3,6 +3,6 @@ namespace Drareno.Drawing
 	/// <summary>
 	/// Zusammenfassung für IImagediAlignable.
 	/// </summary>
-	public interface IImageAlignable : IAlignable
+	public interface IImageAlignable : IAlignable, IImageFormat
 	{}
 }

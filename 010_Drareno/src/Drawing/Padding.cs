@@ -54,7 +54,7 @@ namespace Drareno.Drawing {
 			get { return (float)_x; }
 			// Negative values are clamped to zero here; the constructor and Set(float, float) do
 			// not clamp.
-			set { _x = Math.Max (0, value); }
+			set { _x = System.Math.Max (0, value); }
 		}
 
 		/// <summary>
@@ -70,7 +70,7 @@ namespace Drareno.Drawing {
 		/// 
 		public float Y {
 			get { return (float)_y; }
-			set { _y = Math.Max (0, value); }
+			set { _y = System.Math.Max (0, value); }
 		}
 
 		/// <summary>
@@ -89,7 +89,7 @@ namespace Drareno.Drawing {
 				else return _x;
 			} 
 			// Both values are clamped to zero or more and set together.
-			set { _x = _y = Math.Max (0, value); }
+			set { _x = _y = System.Math.Max (0, value); }
 		}
 
 		/// <summary>

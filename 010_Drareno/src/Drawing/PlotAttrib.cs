@@ -26,6 +26,11 @@ namespace Drareno.Drawing {
 		private bool _peak;
 
 		public PlotAttrib() : base() {}
+		public PlotAttrib(Pen pen, int mark, bool peak) : base() {
+			_pen = pen;
+			_marker.Id = mark;
+			_peak = peak;
+		}
 
 		[TypeConverter(typeof(PenConverterNoStd)), Editor(typeof(PenEditor), typeof(System.Drawing.Design.UITypeEditor))]
 		public Pen Pen {

@@ -1,4 +1,3 @@
-using XmlFormat;
 using XmlElem=System.Xml.XmlElement;
 
 namespace Drareno.Drawing

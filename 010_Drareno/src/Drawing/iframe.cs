@@ -2,7 +2,6 @@ using System.Drawing;
 
 using Drareno.Alias;
 using Drareno.Plotting;
-using XmlFormat;
 using System.Xml.Serialization;
 
 using XmlElem=System.Xml.XmlElement;

@@ -1,5 +1,4 @@
 using Drareno.Plotting;
-using XmlFormat;
 using XmlElem=System.Xml.XmlElement;
 
 

@@ -1,6 +1,5 @@
 using Drareno.Alias;
 using Drareno.Plotting;
-using XmlFormat;
 using XmlElem=System.Xml.XmlElement;
 
 namespace Drareno.Drawing 

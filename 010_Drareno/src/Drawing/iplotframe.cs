@@ -1,7 +1,6 @@
 using System.Drawing.Design;
 
 using Drareno.Plotting;
-using XmlFormat;
 using XmlElem=System.Xml.XmlElement;
 
 

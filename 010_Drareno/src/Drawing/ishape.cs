@@ -8,7 +8,7 @@ namespace Drareno.Drawing
 	/// </summary>
 
 	[TypeConverter(typeof(ExpandableObjectConverter))]
-	public interface IShape : IDrawable
+	public interface IShape : IDrawable, Drareno.Alias.IAlias
 	{
 		/// <summary>
 		/// Base shape with position, angle, brush, pen and shadow.

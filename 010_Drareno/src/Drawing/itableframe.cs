@@ -1,7 +1,6 @@
 using Drareno.Plotting;
 using Drareno.Alias;
 using Drareno.Collections;
-using XmlFormat;
 
 using XmlElem=System.Xml.XmlElement;
 

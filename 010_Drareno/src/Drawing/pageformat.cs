@@ -22,6 +22,8 @@ namespace Drareno.Drawing
 	public enum PaperFormat
 	{
 		Userdef,
+		Custom = Userdef,
+		DEFAULT = Userdef,
 		A0,
 		A1,
 		A2,

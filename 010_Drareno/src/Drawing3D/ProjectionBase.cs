@@ -105,6 +105,11 @@ namespace Drareno.Drawing3D
 			float y = -p.Y * _vpScale + _yOffset;
 			return new PointF(x,y);
 		}
+		public void ProjectToScreen(PointF[] pa)
+		{
+			for (int i = 0; i < pa.Length; i++)
+				pa[i] = ProjectToScreen(pa[i]);
+		}
 
 		private float _xmin;
 		private float _xmax;

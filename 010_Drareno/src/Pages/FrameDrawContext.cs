@@ -276,7 +276,7 @@ namespace Drareno.Pages
     private TextStyle GetTextStyle()
     {
       TextStyle style = _frame.Alignment.TextStyle;
-      if ( style == TextStyle.Unused )
+      if ( style == TextStyle.None )
       {
         FrameDrawContext pdc = Parent as FrameDrawContext;
         if ( pdc != null )

@@ -5,12 +5,9 @@ using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.IO;
-using PersistenceNet;
-using Drareno.Engine;
 using Drareno.Drawing;
 using Drareno.Util;
 using Drareno.Xml;
-using Drareno.Reporting;
 using Drareno.Pages.Hpgl;
 
 /// <summary>

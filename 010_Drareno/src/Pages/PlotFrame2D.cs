@@ -4,8 +4,6 @@ using MpcMath = System.Math;
 using System;
 using System.ComponentModel;
 using System.Drawing;
-using PersistenceNet;
-using Drareno.Engine;
 using Drareno.Drawing;
 using Drareno.Util;
 using Drareno.Drawing.Design;

@@ -2,8 +2,6 @@ namespace Drareno.Pages
 {
 using MpcMath = System.Math;
 using System;
-using PersistenceNet;
-using Drareno.Engine;
 using Drareno.Drawing;
 using Drareno.Plotting;
 using Drareno.Util;

@@ -3,8 +3,6 @@ namespace Drareno.Pages
 using MpcMath = System.Math;
 using System;
 using System.Collections;
-using PersistenceNet;
-using Drareno.Engine;
 using Drareno.Drawing;
 using Drareno.Collections;
 

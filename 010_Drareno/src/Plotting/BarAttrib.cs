@@ -6,13 +6,10 @@ using System.Drawing;
 using System.Drawing.Design;
 using System.Drawing.Drawing2D;
 using System.ComponentModel;
-using Drareno.Engine;
 using Drareno.Util;
 using Drareno.Alias;
 using Drareno.Drawing;
 using Drareno.Drawing.Design;
-using Drareno.Reporting;
-using PersistenceNet;
 
 /// <summary>
 /// Bar or tick attribute whose value sits in a FloatRef. AliasValue hands out that same reference.

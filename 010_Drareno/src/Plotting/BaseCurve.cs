@@ -10,7 +10,6 @@ using Drareno.Collections;
 using Drareno.Drawing.Xml;
 using Drareno.Drawing;
 using Drareno.Drawing.Design;
-using Drareno.Test;
 using Drareno.Alias;
 
 namespace Drareno.Plotting 
@@ -22,7 +21,7 @@ namespace Drareno.Plotting
   /// </summary>
   [TypeConverter(typeof(ExpandableObjectConverter))]
   public abstract class BaseCurve: IAlias {
-		private LegendCollection _legends;	
+		private LegendCollection _legends = new LegendCollection();	
 		private float _xOfs, _yOfs;
     private UseForScaleMode _useForScale;
     #region implementation

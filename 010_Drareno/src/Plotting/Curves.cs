@@ -5,7 +5,6 @@ using Drareno.Util;
 using Drareno.Collections;
 using Drareno.Drawing;
 using Drareno.Drawing.Design;
-using Drareno.Drawing.Filters;
 
 namespace Drareno.Plotting 
 {

@@ -4,12 +4,9 @@ using MpcMath = System.Math;
 using System;
 using System.Drawing.Drawing2D;
 using System.ComponentModel;
-using Drareno.Engine;
 using Drareno.Util;
 using Drareno.Drawing;
 using Drareno.Drawing.Design;
-using Drareno.Reporting;
-using PersistenceNet;
 
 /// <summary>
 /// Marker at a line end, with a mode and an alignment. The empty state is id 0, mode 0, centred

@@ -30,7 +30,7 @@ namespace Drareno.Plotting
     /// </summary>
     public override void DrawBar(Graphics g, float x, float y)
     {
-      float length = Math.Abs(P(_bar.Value) - P(0f));
+      float length = System.Math.Abs(P(_bar.Value) - P(0f));
       _bar.DrawX(g, x, y, length);
     }
 
@@ -41,7 +41,7 @@ namespace Drareno.Plotting
     protected override float GetGridDelta(Tick tic, float delta)
     {
       float m0 = tic.GetFirstM(_m1, _m2);
-      return Math.Abs(P(m0) - P(m0 + delta));
+      return System.Math.Abs(P(m0) - P(m0 + delta));
     }
 
     protected override void DrawGridLine(Graphics gc, float c0, float c1, float c2)
@@ -67,7 +67,7 @@ namespace Drareno.Plotting
         Boolean draw = false;
         // The major tick spacing is derived from the full value span; minor levels then subdivide
         // the level above, so they must run in order 0, 1, 2.
-        tic.AutomaticRaster(Math.Abs(_m2 - _m1));
+        tic.AutomaticRaster(System.Math.Abs(_m2 - _m1));
         int n = tic.Tics(_m1, _m2);
         // The grid follows the major ticks only and is drawn before the tick marks so the marks
         // stay on top.

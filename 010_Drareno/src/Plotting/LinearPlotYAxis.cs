@@ -47,7 +47,7 @@ namespace Drareno.Plotting
     /// </summary>
     public override void DrawBar(Graphics gc, float x, float y)
     {
-      float length = Math.Abs(P(_bar.Value) - P(0f));
+      float length = System.Math.Abs(P(_bar.Value) - P(0f));
 
       _bar.DrawY(gc, x, y, length);
     }
@@ -78,7 +78,7 @@ namespace Drareno.Plotting
         Boolean draw = false;
         // Tick levels are rastered in order: major from the value span, each minor from the level
         // above it.
-        tic.AutomaticRaster(Math.Abs(_m2 - _m1));
+        tic.AutomaticRaster(System.Math.Abs(_m2 - _m1));
         int n = tic.Tics(_m1, _m2);
         if (n > 0)
         {

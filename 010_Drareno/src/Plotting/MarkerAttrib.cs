@@ -3,12 +3,9 @@ namespace Drareno.Plotting
 using MpcMath = System.Math;
 using System;
 using System.ComponentModel;
-using Drareno.Engine;
 using Drareno.Util;
 using Drareno.Drawing;
 using Drareno.Drawing.Design;
-using Drareno.Reporting;
-using PersistenceNet;
 
 /// <summary>
 /// Marker placed at an X/Y offset. Id and Marker read through the proxy, which must be set first.
@@ -17,6 +14,15 @@ using PersistenceNet;
 [TypeConverter(typeof(ExpandableObjectConverter))]
 public class MarkerAttrib: AttribBase
 {
+public MarkerAttrib() {}
+
+public MarkerAttrib(int id, float x, float y)
+{
+   Id = id;
+   X  = x;
+   Y  = y;
+}
+
 [TypeConverter(typeof(MarkerConverter))] public int Id
    { get { return _marker.Id; } set { _marker.Id = value; } }
 public IMarker Marker { get { return _marker.Marker; } }

@@ -3,8 +3,6 @@ namespace Drareno.Plotting
 using MpcMath = System.Math;
 using System;
 using System.ComponentModel;
-using PersistenceNet;
-using Drareno.Engine;
 using Drareno.Util;
 using Drareno.Drawing;
 

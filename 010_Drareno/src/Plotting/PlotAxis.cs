@@ -8,8 +8,6 @@ using Drareno.Alias;
 using Drareno.Collections;
 using Drareno.Drawing;
 using Drareno.Drawing.Design;
-using Drareno.IO;
-using Drareno.Reflection;
 using Drareno.Util;
 using Math = Drareno.Util.Math;
 

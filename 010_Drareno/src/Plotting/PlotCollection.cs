@@ -5,7 +5,6 @@ using System.Drawing;
 using Drareno.Alias;
 using Drareno.Collections;
 using Drareno.Drawing;
-using Drareno.IO;
 using Drareno.Pages;
 using Drareno.Util;
 using Math = Drareno.Util.Math;

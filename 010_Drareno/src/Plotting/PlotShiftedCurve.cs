@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Security.Permissions;
 using Drareno.Drawing;
-using Drareno.ServiceReg;
 using Drareno.Util;
 using Drareno.Xml;
 

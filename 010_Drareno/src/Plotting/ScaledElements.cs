@@ -2,7 +2,6 @@ using System;
 using System.Security.Permissions;
 using Drareno.Collections;
 using Drareno.Drawing;
-using Drareno.ServiceReg;
 using Drareno.Util;
 using Drareno.Xml;
 

@@ -3,11 +3,9 @@ namespace Drareno.Plotting
 using MpcMath = System.Math;
 using System;
 using System.ComponentModel;
-using Drareno.Engine;
 using Drareno.Util;
 using Drareno.Drawing;
 using Drareno.Drawing.Design;
-using PersistenceNet;
 
 /// <summary>
 /// Begin and end marker ids for a plot section. 0 means not set.
@@ -18,6 +16,12 @@ public class SectionMarkers
 {
 
 public SectionMarkers() {}
+
+public SectionMarkers(int begin, int end)
+{
+   Begin = begin;
+   End   = end;
+}
 
 [TypeConverter(typeof(MarkerConverter))] public int Begin
    { get { return _begin.Id; } set { _begin.Id = value; } }

@@ -104,7 +104,7 @@ namespace Drareno.Plotting3D
             {
                 float left = _spacing.Left;
                 float right = _w - _spacing.Right;
-                return Math.Max(0f, right - left);
+                return System.Math.Max(0f, right - left);
             }
         }
 
@@ -117,7 +117,7 @@ namespace Drareno.Plotting3D
             {
                 float top = _spacing.Top;
                 float bottom = _h - _spacing.Bottom;
-                return Math.Max(0f, bottom - top);
+                return System.Math.Max(0f, bottom - top);
             }
         }
 

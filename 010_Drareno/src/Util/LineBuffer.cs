@@ -11,6 +11,16 @@ namespace Drareno.Util {
     /// </summary>
     internal class LineBuffer {
 
+        /// <summary>
+        /// Draws on gc; the start pen only ever draws the empty path, so nothing shows until Add.
+        /// </summary>
+        internal LineBuffer(Graphics gc) {
+            _gc = gc;
+            _path = new GraphicsPath();
+            _pen = Pens.Black;
+            _last = new PointF(float.NaN, float.NaN);
+        }
+
         internal void Add(Pen p, float x, float y) {
             if (PenContainer.IsEmpty(p)) {
                 // An empty pen ends the current run: the buffered path is drawn and the next point

@@ -214,7 +214,9 @@ namespace Drareno.Util {
                         // different casing leaves both versions in the archive.
                         if (!_entries.Contains(z.Name)) {
                             Stream zis = zfile.GetInputStream(z);
-                            _stream.PutNextEntry(new ZipEntry(z));
+                            ZipEntry ze = new ZipEntry(z.Name);
+                            ze.DateTime = z.DateTime;
+                            _stream.PutNextEntry(ze);
                             byte[] buffer = new byte[32 * 1024];
                             int count;
                             while ((count = zis.Read(buffer, 0, buffer.Length)) > 0) {

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Collections;
 
-using Drareno.Generics;
 using Drareno.Icons;
 using Drareno.Serial;
 using Drareno.Services;

@@ -44,6 +44,8 @@ namespace Drareno.Applic {
 			Debug("<ctor>", init, "start Thread");
 			Thread t = new Thread(new ThreadStart(this.Run));
 			t.Name = name;
+			// Windows Forms needs STA threads (file dialogs, clipboard, help).
+			t.SetApartmentState(ApartmentState.STA);
 			t.Start();
 
 			// wait for return of main thread

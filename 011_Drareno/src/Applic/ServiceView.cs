@@ -241,7 +241,7 @@ namespace Drareno.Applic
             RegisterInBar(null);
         }
 
-        protected void RegisterInBar(MenuItem[] items)
+        protected void RegisterInBar(params MenuItem[] items)
         {
             ContextMenu menu = new ContextMenu();
             menu.Popup += OnNotifyPopup;

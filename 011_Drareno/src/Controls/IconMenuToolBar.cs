@@ -1,6 +1,5 @@
 using System;
 using Drareno.Logging;
-using Drareno.Settings;
 using WinForms = System.Windows.Forms;
 
 namespace Drareno.Controls

@@ -2,10 +2,10 @@ using Drareno.Logging;
 using System;
 using System.Text.RegularExpressions;
 using WinForms = System.Windows.Forms;
-using Drawing = System.Drawing;
 
 namespace Drareno.Controls
 {
+    using Drawing = System.Drawing;
     /// <summary>
     /// Modeless find dialog that searches a TextBoxBase by regular expression and reports the
     /// match's row and column in its status bar.

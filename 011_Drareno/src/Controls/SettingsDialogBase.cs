@@ -1,11 +1,10 @@
 using Drareno.Logging;
 using System.Windows.Forms;
 using WinForms = System.Windows.Forms;
-using Drareno.Settings;
-using Drawing = System.Drawing;
 
 namespace Drareno.Controls
 {
+    using Drawing = System.Drawing;
     /// <summary>
     /// Base for tabbed settings dialogs: subclasses add pages with AddTabPage, and OK and Cancel
     /// close with matching DialogResult values.

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using Drareno.Attributes;
 
 namespace Drareno.Forms
 {

@@ -33,6 +33,17 @@ namespace Drareno.Logging
 			new LogService();
 		}
 
+		/// <summary>
+		/// XmlFacade.RegisterLogger hands the logger of the XML classes in here. They log through
+		/// the static methods of this class, so only a LogService is taken as the instance.
+		/// </summary>
+		internal static void Init(object logger)
+		{
+			LogService service = logger as LogService;
+			if(service != null)
+				_instance = service;
+		}
+
 		internal static void Destroy()
 		{
 			// The instance is cleared only when a view exists. Afterwards the static methods drop

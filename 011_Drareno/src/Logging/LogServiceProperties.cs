@@ -12,6 +12,9 @@ namespace Drareno.Logging
 	/// </summary>
 	internal class LogServiceProperties : ViewProperties
 	{
+		public System.Drawing.Color ForeColor = System.Drawing.SystemColors.ControlDarkDark;
+		public System.Drawing.Color BackColor = System.Drawing.SystemColors.Window;
+		public System.Drawing.Font Font = new System.Drawing.Font("Courier New", 9F);
 		public int MaxLines = 1000;
 		public int MinLines = 500;
 		public int MaxRetries = 10;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using Drareno.Xml;
 using Drareno.Icons;
-using Drareno.XmlFormat;
 
 namespace Drareno.Logging
 {

@@ -7,11 +7,9 @@ using System.Text;
 using System.IO;
 using Drareno.Controls;
 using Drareno.Applic;
-using Drareno.Core;
 using Drareno.Resources;
 using Drareno.Serial;
 using Drareno.Persistence;
-using Drareno.Language;
 using Drareno.Services.Log;
 
 namespace Drareno.Logging
@@ -208,10 +206,10 @@ namespace Drareno.Logging
             get { return FileService.GetPath(_logFile); }
             set
             {
-                // Only the part after the last backslash is kept, because _logFile is relative to
-                // LogDirectory; a value with no backslash is taken whole (LastIndexOf gives -1, so
-                // idx is 0).
-                int idx = value.LastIndexOf('\\') + 1;
+                // Only the part after the last directory separator is kept, because _logFile is
+                // relative to LogDirectory; a value with no separator is taken whole (LastIndexOf
+                // gives -1, so idx is 0).
+                int idx = value.LastIndexOf(Path.DirectorySeparatorChar) + 1;
                 int len = value.Length - idx;
                 string name = value.Substring(idx, len);
                 if (name != _logFile)

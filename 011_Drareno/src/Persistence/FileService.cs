@@ -67,9 +67,9 @@ namespace Drareno.Persistence
             }
 
             String fullName = GetPath(name);
-            // Takes the part before the last backslash, so the name needs at least one backslash
+            // Takes the part before the last directory separator, so the name needs at least one
             // in the full path; the folder is created on demand.
-            String path = fullName.Substring(0, fullName.LastIndexOf('\\'));
+            String path = fullName.Substring(0, fullName.LastIndexOf(Path.DirectorySeparatorChar));
             if (!Directory.Exists(path))
             {
                 Directory.CreateDirectory(path);

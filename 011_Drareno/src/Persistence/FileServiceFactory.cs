@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.IO;
-using Drareno.Core;
 using Drareno.Services.Persistence;
 using Drareno.Services.Log;
 using Drareno.Logging;

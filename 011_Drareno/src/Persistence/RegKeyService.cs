@@ -1,6 +1,5 @@
 using System;
 using Microsoft.Win32;
-using Drareno.Core;
 using Drareno.Services.Persistence;
 using Drareno.Services.Log;
 using Drareno.Logging;

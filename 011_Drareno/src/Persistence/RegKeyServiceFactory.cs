@@ -1,5 +1,4 @@
 using System;
-using Drareno.Core;
 using Drareno.Services.Persistence;
 using Drareno.Services.Log;
 using Drareno.Logging;

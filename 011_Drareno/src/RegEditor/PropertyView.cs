@@ -12,7 +12,7 @@ namespace Drareno.RegEditor
     /// <summary>
     /// Implements a tab page displaying the service property browser.
     /// </summary>
-    internal class PropertyView : TabPage
+    internal partial class PropertyView : TabPage
     {
         /// <summary>
         /// Declare enumeration type with indices to node icons in the image list.

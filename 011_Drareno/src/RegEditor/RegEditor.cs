@@ -9,7 +9,6 @@ using System.Xml.Serialization;
 using Drareno.Controls;
 using Drareno.Icons;
 using Drareno.Logging;
-using Drareno.Utilities;
 using Drareno.Applic;
 using Drareno.Services;
 using Drareno.Serial;

@@ -70,7 +70,7 @@ namespace Drareno.Drawing.Xml {
             if(!ColorContainer.IsEmpty(s.TextColor)) {
                 XmlFormatter.Append(doc, node, "TextColor", s.TextColor);
             }
-            if(s.TextStyle != TextStyle.Normal) {
+            if(s.TextStyle != TextStyle.None) {
                 XmlFormatter.Append(doc, node, "TextStyle", s.TextStyle);
             }
             if(s.Align != Align.TopLeft) {

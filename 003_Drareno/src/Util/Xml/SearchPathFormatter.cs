@@ -1,7 +1,4 @@
-using Drareno.Serialization;
-using Drareno.Xml.Util;
 using Drareno.Xml.Formatter;
-using Drareno.Xml.IO;
 
 namespace Drareno.Util.Xml {
     /// <summary>

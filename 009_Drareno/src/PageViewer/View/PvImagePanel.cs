@@ -70,7 +70,7 @@ namespace Drareno.PageViewer.View
 			}
 		}
 
-		public int Rotation { get { return _rotated; } }
+		public int Rotation { get { return _rotated; } set { SetRotation(value); } }
 		public double ScaleFactor
 		{
 			get { return _scale; }

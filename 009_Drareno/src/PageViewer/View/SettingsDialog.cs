@@ -2,7 +2,6 @@ using Drareno.Controls;
 using Drareno.Controls.Tab;
 using System.Windows.Forms;
 using Drareno.Drawing;
-using Drareno.Drawing.Format;
 using Drareno.Util;
 
 namespace Drareno.PageViewer.View

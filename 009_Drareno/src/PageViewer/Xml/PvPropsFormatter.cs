@@ -1,6 +1,5 @@
 using Drareno.PageViewer.View;
 using Drareno.Applic.Xml;
-using Drareno.Xml.Ssx;
 
 namespace Drareno.PageViewer.Xml
 {

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Xml;
 using Drareno;
-using Drareno.Services.Collections;
 using Drareno.Alias;
 using Drareno.Drawing;
 using Drareno.Xml;

@@ -1,6 +1,5 @@
 using System.Drawing;
 using System.Xml;
-using Drareno.Services.Collections;
 using Drareno.Services.Drawing;
 using Drareno;
 using Drareno.Alias;

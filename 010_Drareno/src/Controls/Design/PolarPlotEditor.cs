@@ -4,7 +4,6 @@ namespace Drareno.Controls.Design {
 	using System.Drawing;
 
 	using Drareno.Controls;
-	using Drareno.Controls.Playground;
 	using Drareno.Plotting;
 
 	/// <summary>

@@ -102,7 +102,7 @@ namespace Drareno.Controls.Design {
 			// 
 			list.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 			list.BackColor = Color.WhiteSmoke;
-			list.BorderStyle = BorderStyle.FixedSingle;
+			list.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
 			list.SelectionMode = SelectionMode.One;
 			list.ItemHeight = 16;
 			list.Location = new Point(0, 0);

@@ -362,7 +362,7 @@ namespace Drareno.Controls.Tab {
       // sizeBox
       // 
       sizeBox.BackColor = SystemColors.Window;
-      sizeBox.BorderStyle = BorderStyle.Fixed3D;
+      sizeBox.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
       sizeBox.Location = new Point(8, 22);
       sizeBox.Size = new Size(64, 22);
       sizeBox.TextAlign = ContentAlignment.MiddleRight;
@@ -456,7 +456,7 @@ namespace Drareno.Controls.Tab {
       createTimeLabel.Text = "Created:";
       createTimeLabel.TextAlign = ContentAlignment.MiddleLeft;
       createTimeBox.BackColor = SystemColors.Window;
-      createTimeBox.BorderStyle = BorderStyle.Fixed3D;
+      createTimeBox.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
       createTimeBox.Location = new Point(8, 40);
       createTimeBox.Size = new Size(216, 22);
       createTimeBox.TextAlign = ContentAlignment.MiddleLeft;
@@ -470,7 +470,7 @@ namespace Drareno.Controls.Tab {
       lastAccessLabel.Text = "Last Access:";
       lastAccessLabel.TextAlign = ContentAlignment.MiddleLeft;
       lastAccessBox.BackColor = SystemColors.Window;
-      lastAccessBox.BorderStyle = BorderStyle.Fixed3D;
+      lastAccessBox.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
       lastAccessBox.Location = new Point(8, 88);
       lastAccessBox.Size = new Size(216, 22);
       lastAccessBox.TextAlign = ContentAlignment.MiddleLeft;
@@ -484,7 +484,7 @@ namespace Drareno.Controls.Tab {
       lastWriteLabel.Text = "Last Write:";
       lastWriteLabel.TextAlign = ContentAlignment.MiddleLeft;
       lastWriteBox.BackColor = SystemColors.Window;
-      lastWriteBox.BorderStyle = BorderStyle.Fixed3D;
+      lastWriteBox.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
       lastWriteBox.Location = new Point(8, 136);
       lastWriteBox.Size = new Size(216, 22);
       lastWriteBox.TextAlign = ContentAlignment.MiddleLeft;

@@ -365,7 +365,7 @@ namespace Drareno.Controls.Tab
 				_changeScale = true;
 				// Clamped before UpdateScale, because the slider mapping below it works from
 				// _scale.
-				_scale = Math.Min(Math.Max(value, Scaling.DefaultMinScale), Scaling.DefaultMaxScale);
+				_scale = System.Math.Min(System.Math.Max(value, Scaling.DefaultMinScale), Scaling.DefaultMaxScale);
 				UpdateScale(0);
 				_changeScale = false;
 			}
@@ -510,7 +510,7 @@ namespace Drareno.Controls.Tab
 				// gives 50, 0.5 gives -50. The result is assigned straight to the slider, so a
 				// scale whose position falls outside -150..150 would be rejected by the TrackBar.
 				int track =
-				   (int)Math.Round(25 * Math.Log(_scale) / Math.Log(SQRT_2));
+				   (int)System.Math.Round(25 * System.Math.Log(_scale) / System.Math.Log(SQRT_2));
 				scaleTrack.Value = track;
 			}
 			_changeScale = false;
@@ -523,7 +523,7 @@ namespace Drareno.Controls.Tab
 			if (!_changeScale)
 			{
 				// Update effective scaling factor
-				_scale = Math.Pow(SQRT_2, scaleTrack.Value / 25.0);
+				_scale = System.Math.Pow(SQRT_2, scaleTrack.Value / 25.0);
 				// Mode 2 rewrites only the text box, so the slider is not set again from a rounded
 				// value.
 				UpdateScale(2);
@@ -560,6 +560,6 @@ namespace Drareno.Controls.Tab
 
 		// Some constants
 
-		static readonly double SQRT_2 = Math.Sqrt(2.0);
+		static readonly double SQRT_2 = System.Math.Sqrt(2.0);
 	}
 }

@@ -508,7 +508,7 @@ namespace Drareno.Controls.Tab
 
 				if( keyBox.Items.Count > 0 )
 				{
-					index = Math.Min(index, keyBox.Items.Count - 1);
+					index = System.Math.Min(index, keyBox.Items.Count - 1);
 					keyBox.SelectedIndex = index;
 				}
 				else
@@ -547,7 +547,7 @@ namespace Drareno.Controls.Tab
 			{
 				// Row top in list box coordinates, one pixel up and clamped at 0. With ItemHeight
 				// 13, row 2 gives y = 25.
-				int y = Math.Max(0, folderBox.ItemHeight * _actFolder - 1);
+				int y = System.Math.Max(0, folderBox.ItemHeight * _actFolder - 1);
 				// buttonPanel is a child of folderBox, so these coordinates are relative to the
 				// list. Width - 68 places the 64-wide panel just inside the right edge.
 				buttonPanel.Location = new Point(folderBox.Width - 68, y);

@@ -11,12 +11,9 @@ using Drareno.Attributes;
 using Drareno.Pages;
 using Drareno.Drawing;
 using Drareno.Drawing.Design;
-using Drareno.EventDispatching;
 using Drareno.Printing;
 using Drareno.Pages.Design;
 using Drareno.Services;
-using Drareno.Test;
-using Drareno.Text;
 
 namespace Drareno.Drawing.Design
 {
@@ -140,7 +137,7 @@ namespace Drareno.Drawing.Design
 		
 		private int ToScreenCoord(float x)
 		{
-			return (int)Math.Round(x * ScreenScale);
+			return (int)System.Math.Round(x * ScreenScale);
 		}
 
 		protected void SetScreenBounds(double x, double y, double w, double h)
@@ -159,17 +156,17 @@ namespace Drareno.Drawing.Design
 			
 			// Model coordinates are multiplied by the scale and rounded; a positive width or
 			// height gets one extra pixel, e.g. 10.0 at scale 2 gives 21.
-			int xx = (int) Math.Round(_xx * rs);
-      int yy = (int) Math.Round(_yy * rs);
-      int ww = (int) Math.Round(_ww * rs);
+			int xx = (int) System.Math.Round(_xx * rs);
+      int yy = (int) System.Math.Round(_yy * rs);
+      int ww = (int) System.Math.Round(_ww * rs);
       if(ww > 0) ww +=1;
-      int hh = (int) Math.Round(_hh * rs);
+      int hh = (int) System.Math.Round(_hh * rs);
       if(hh > 0) hh +=1;
       
       // The flag stops SetBoundsCore from converting these screen bounds back into model
       // coordinates.
       _changeBounds = true;
-			Bounds = new Rectangle(xx, yy, ww, hh);
+			Bounds = new System.Drawing.Rectangle(xx, yy, ww, hh);
       _changeBounds = false;
       
       if(recursive)

@@ -44,7 +44,7 @@ namespace Drareno.Pages.Design
     /// </summary>
     protected override void ConvertCoord(bool val)
     {
-      PageBase _page = Frame.Page;
+      PageBase _page = (PageBase)Frame.Page;
       float phi = GetRelativePhi(this);
       if (val)
       {

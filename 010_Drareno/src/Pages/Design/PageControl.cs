@@ -169,7 +169,7 @@ namespace Drareno.Pages.Design
 
     protected override void OnLocationChanged(EventArgs e)
     {
-      Point p = Location;
+      System.Drawing.Point p = Location;
       bool c = false;
       // The page may scroll to negative positions but never moves right of or below the origin.
       if (p.X > 0)

@@ -6,7 +6,6 @@ using Drareno.Xml.Formatter;
 using Drareno.Collections;
 using Drareno.Plotting;
 using Drareno.Plotting.Xml;
-using Drareno.Plotting.Xml.Collections;
 using Drareno.Plotting3D;
 using Drareno.Plotting3D.Xml;
 

@@ -4,7 +4,6 @@ using Drareno.Xml.Formatter;
 using Drareno.Plotting;
 using Drareno.Plotting.Xml;
 using Drareno.Drawing;
-using Drareno.Drawing3.Xml;
 
 namespace Drareno.Pages.Xml
 {

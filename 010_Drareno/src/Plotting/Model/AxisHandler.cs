@@ -111,7 +111,7 @@ namespace Drareno.Plotting.Model
 				+ id+", x0=" + Format(x0)+", y0=" + Format(y0));
 
 			PlotAxis ax	= GetPlotAxis(path, x, y, axis);		
-			MarkerAttrib m	= new MarkerAttrib(id, x0, y0);
+			Plotting.MarkerAttrib m	= new Plotting.MarkerAttrib(id, x0, y0);
 
 			if(ax!=null)
 			{

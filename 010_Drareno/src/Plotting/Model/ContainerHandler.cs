@@ -6,7 +6,6 @@ using System.IO;
 using Drareno.Collections;
 using Drareno.Drawing;
 
-using Diag = Drareno.Diagnostics;
 
 namespace Drareno.Plotting.Model
 {

@@ -5,7 +5,6 @@ using System.Drawing.Drawing2D;
 using Drareno.Collections;
 using Drareno.Drawing;
 
-using Diag = Drareno.Diagnostics;
 
 namespace Drareno.Plotting.Model
 {

@@ -6,7 +6,6 @@ using Drareno.Pages;
 using Drareno.Drawing;
 using Drareno.Drawing3D;
 using Drareno.Services.Plotting;
-using Drareno.Plotting.View;
 using Drareno.Plotting3D;
 using Drareno.Plotting3D.Cyl;
 
@@ -93,7 +92,7 @@ namespace Drareno.Plotting.Model {
                case 0:
                   // Only the frame-wide setting is a tri-state. The single views take a plain
                   // bool.
-                  frame.Views.Clip = clip ? CylPlotViews.TriState.TRUE : CylPlotViews.TriState.FALSE;
+                  frame.Views.Clip = clip ? CylPlotViews.TriState.True : CylPlotViews.TriState.False;
                   break;
                case 1:
                   frame.Views.ProjectView.Clip = clip;

@@ -12,10 +12,7 @@ using Drareno.Services.Plotting;
 using Drareno.Services.Pages;
 using Drareno.Drawing;
 using Drareno.Pages;
-using Drareno.EventDispatching;
-using Drareno.Plotting.View;
 using Drareno.Printing;
-using Drareno.Tables;
 
 namespace Drareno.Plotting.Model
 {
@@ -272,7 +269,7 @@ namespace Drareno.Plotting.Model
 			_list.Add(page.PageNumber, page);
 			// Keeps _maxPageNr at least as high as any explicitly chosen number, so later
 			// generated numbers do not collide.
-			_maxPageNr = Math.Max(_maxPageNr, page.PageNumber);
+			_maxPageNr = System.Math.Max(_maxPageNr, page.PageNumber);
 			// Every newly added page becomes the current page.
 			_current = page;
 			_viewerReg.AddPage(page);
@@ -323,7 +320,7 @@ namespace Drareno.Plotting.Model
 			// the list is now empty.
 			int max = 0;
 			foreach(int key in _list.Keys)
-				max = Math.Max(max, key);
+				max = System.Math.Max(max, key);
 			if(_current == page)
 			{
 				if(max != 0)

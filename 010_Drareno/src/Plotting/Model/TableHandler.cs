@@ -750,7 +750,7 @@ namespace Drareno.Plotting.Model
 
 
 		public bool AddTblMrkItem(string path, int row, int col, string marker, bool filled, string pen, string brush) {
-			MarkerId mrkVal = MarkerAttrib.ParseMarkerId (marker);
+			MarkerId mrkVal = Drawing.MarkerAttrib.ParseMarkerId (marker);
 
 			Debug ("AddTblMrkItem", FormatTable(path, row, col) + ", mrk=" + mrkVal + ", fill=" + filled + ", pen=" + pen + ", brush=" + brush);
 
@@ -762,7 +762,7 @@ namespace Drareno.Plotting.Model
 					TableItem itemAttrib = rowAttrib[col - 1];
 
 					if (itemAttrib != null) {
-						MarkerAttrib mrkAttrib = new MarkerAttrib(mrkVal);
+						Drawing.MarkerAttrib mrkAttrib = new Drawing.MarkerAttrib(mrkVal);
 						mrkAttrib.Pen = GetPen(pen);
 						// Both pen and brush are set whatever the value of filled.
 						mrkAttrib.Brush = GetBrush(brush);

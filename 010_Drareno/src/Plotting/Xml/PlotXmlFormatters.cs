@@ -234,7 +234,7 @@ namespace Drareno.Plotting.Xml
 			childelt.SetAttribute( "AllowRev", axis.AllowRev.ToString());
 
 			XmlFormatter.Append( doc, elt, "AutoScale", axis.AutoScale);
-			if ( axis.ScaleMode != ScaleMode.Linear)
+			if ( axis.ScaleMode != ScaleMode.Lin)
 				XmlFormatter.Append( doc, elt, "ScaleMode", axis.ScaleMode);
 			FormatPen( doc, elt, "Pen", axis.Pen);
 			XmlFormatter.Append( doc, elt, "Position", axis.Position);

@@ -3,7 +3,6 @@ using System.Drawing;
 using Drareno.Drawing3D;
 using Drareno.Drawing;
 using Drareno.Plotting3D;
-using Drareno.Stats;
 
 namespace Drareno.Plotting3D.Cyl {
   public partial class BasisView: HorCylPlotView {
@@ -121,6 +120,47 @@ namespace Drareno.Plotting3D.Cyl {
         font.Dispose();
       }
 
+    }
+
+    /// <summary>
+    /// Draws one axis of the basis: a line from the centre of the view to pt, the end point of
+    /// the projected unit vector, with an arrow head len pixels long (a quarter of that wide)
+    /// ending at pt, and the label centred hb pixels beyond pt in the same direction. An axis
+    /// that points straight at the viewer has no direction on screen and gets only its label.
+    /// </summary>
+    private void DrawArrow(Graphics g, string text, PointF pt, Pen pen, Font font, float hb, float len) {
+      if(pen == null) { return; }
+      float cx = ClientWidth/2f;
+      float cy = ClientHeight/2f;
+      float dx = pt.X-cx;
+      float dy = pt.Y-cy;
+      float dist = (float)System.Math.Sqrt(dx*dx+dy*dy);
+      if(Drareno.Util.Math.GreaterEps(dist)) {
+        dx /= dist;
+        dy /= dist;
+        float l = System.Math.Min(len,dist);
+        float tail = l*0.25f;
+        PointF b = new PointF(pt.X-dx*l, pt.Y-dy*l);
+        DrawLine(g,pen,cx,cy,b.X,b.Y);
+        PointF[] head = new PointF[] {
+          pt,
+          new PointF(b.X-dy*tail, b.Y+dx*tail),
+          new PointF(b.X+dy*tail, b.Y-dx*tail)
+        };
+        FillPolygon(g,pen.Brush,head);
+        DrawPolygon(g,pen,head);
+      } else {
+        dx = 0;
+        dy = 0;
+      }
+      if(font != null) {
+        try {
+          g.DrawString(text,font,pen.Brush,pt.X+dx*hb,pt.Y+dy*hb,_format);
+        }
+        catch(Exception e) {
+          Drareno.Services.Logger.LogError(this,"DrawArrow","text="+text,e);
+        }
+      }
     }
 
     #endregion

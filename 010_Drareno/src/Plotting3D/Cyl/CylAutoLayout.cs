@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.ComponentModel;
-using Drareno.Stats;
 using Drareno.Drawing;
 
 namespace Drareno.Plotting3D.Cyl {

@@ -4,10 +4,8 @@ using System.Drawing.Design;
 using System.ComponentModel;
 
 using Drareno.Util;
-using Drareno.Stats;
 using Drareno.Drawing;
 using Drareno.Drawing.Design;
-using Drareno.PlotData;
 using Drareno.Plotting3D;
 using Drareno.Services.Drawing;
 using Drareno.Plotting;

@@ -7,7 +7,6 @@ namespace Drareno.Plotting3D.Cyl
    
   using Drareno.Alias;
   using Drareno.Collections;
-  using Drareno.ComponentModel;
   using Drareno.Drawing;
   using Drareno.Drawing3D;
 

@@ -5,7 +5,6 @@ using Drareno.Collections;
 
 using Drareno.Drawing;
 using Drareno.Drawing.Design;
-using Drareno.Drawing.Graphical;
 using Drareno.Plotting;
 using Drareno.Util;
 using Drareno.Drawing3D;

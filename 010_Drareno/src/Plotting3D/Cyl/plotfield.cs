@@ -21,6 +21,7 @@ namespace Drareno.Plotting3D.Cyl
 	public enum CylVertAlign
 	{
 		ProBas = 0,
+		TopBottom = ProBas,
 		BasProj
 	}
 }

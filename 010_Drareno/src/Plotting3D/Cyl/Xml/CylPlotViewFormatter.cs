@@ -31,7 +31,7 @@ namespace Drareno.Plotting3D.Cyl.Xml
             XmlFormatter.Append(doc, child, "TextColor", pv.TextColor);
             // TextStyle is left out when Regular and Font when null, so on parse the view keeps
             // its own values for those.
-            if (pv.TextStyle != Drareno.Drawing.TextStyle.Regular)
+            if (pv.TextStyle != Drareno.Drawing.TextStyle.None)
                  XmlFormatter.Append(doc, child, "TextStyle", pv.TextStyle);
             if (pv.Font != null)
                  XmlFormatter.Append(doc, child, "Font", pv.Font);

@@ -1,0 +1,14 @@
+namespace Drareno.Services
+{
+	/// <summary>
+	/// Life cycle of the ServiceRegistry: Created, Initializing, Started, Terminating, Stopped.
+	/// </summary>
+	public enum RegistryState
+	{
+		Created,
+		Initializing,
+		Started,
+		Terminating,
+		Stopped
+	}
+}

@@ -1,0 +1,7 @@
+namespace Drareno.Services
+{
+	/// <summary>
+	/// Handler of the RegistryEvents.
+	/// </summary>
+	public delegate void ServiceEvent(object source, ServiceEventArgs args);
+}

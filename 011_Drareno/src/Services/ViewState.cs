@@ -1,0 +1,12 @@
+namespace Drareno.Services
+{
+	/// <summary>
+	/// State of the view of a service application.
+	/// </summary>
+	public enum ViewState
+	{
+		None,
+		Start,
+		Stop
+	}
+}

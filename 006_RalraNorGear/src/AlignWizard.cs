@@ -1066,8 +1066,7 @@ namespace RalraNor.Gear
             object institle = null;
             // PointData is created through its COM ProgID because TransformDataBack needs a COM
             // point object.
-            typeFromProgID = System.Type.GetTypeFromProgID("PCDLRN.PointData");
-            institle = Activator.CreateInstance(typeFromProgID);
+            institle = Microsoft.VisualBasic.Interaction.CreateObject("PCDLRN.PointData");
             PointData ptCore = institle as PointData;
 
             ptCore.X = point.X;
@@ -1669,7 +1668,7 @@ namespace RalraNor.Gear
                  double angleStart = System.Convert.ToDouble(this.txtStartAng.Text);
                  double angleEnd = System.Convert.ToDouble(this.txtEndAng.Text);
                  NewHits = CalcHitPoints(0,pln, rad, PntNm, angleStart, angleEnd, true);
-                prtWrapper.InsertPlaneCommand(HitNum, ID,false);
+                pCmd = prtWrapper.InsertPlaneCommand(HitNum, ID,false);
 
                 for (int j = 1; j <= HitNum; j++)
                 {

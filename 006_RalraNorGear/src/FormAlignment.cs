@@ -965,8 +965,7 @@ namespace RalraNor.Gear
 			object pcdObject =  null;
 			try
 			{
-				ObjectType = Type.GetTypeFromProgID("PCDLRN.Application");
-				pcdObject = Activator.CreateInstance(ObjectType);
+				pcdObject = Microsoft.VisualBasic.Interaction.CreateObject("PCDLRN.Application");
 			}
 			catch(System.Exception err)
 			{
@@ -1098,7 +1097,7 @@ namespace RalraNor.Gear
             mp.alnZAxisFeat = this.txtZAxisID.Text;
             mp.alnXOrigFeat = this.txtXOriginID.Text;
             mp.alnYOrigFeat = this.txtYOriginID.Text;
-            mp.alnZAxisFeat = this.txtZOriginID.Text;
+            mp.alnZOrigFeat = this.txtZOriginID.Text;
             mp.alnZOffsetDist = Convert.ToDouble(this.txtZOriginOffSet.Text);
             // SelectedIndex is -1 when a combo has no selection, so -1 can reach the parameters.
             mp.alnZAxis = this.comboZAxis.SelectedIndex;

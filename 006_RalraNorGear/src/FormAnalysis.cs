@@ -297,17 +297,17 @@ namespace RalraNor.Gear {
 		{
 			FormMain	main = (FormMain) this.MdiParent;	
 			TopographEvalParams params_ = main.evaBevel.bvMeasure.measFeatures.featTopograph.EvalParams;
-			FormMeasParameter dlg = new FormMeasParameter((FormMain) this.MdiParent);
+			FormGearParams dlg = new FormGearParams(((FormMain) this.MdiParent).evaBevel.bvMeasure.bvGear.BasicParams, ((FormMain) this.MdiParent).evaBevel.bvMeasure.bvGear.MasterFlk);
 			
 			// Remove TangoNC pages that is not needed.
-			dlg.tabControlParams.TabPages.Clear();
+			dlg.tabCtrlParams.TabPages.Clear();
 			// After the clear, only the topography page is shown.
-			dlg.tabControlParams.TabPages.Add(dlg.tabPageTopography);			
+			dlg.tabCtrlParams.TabPages.Add(dlg.tabPageTopography);			
 			// Only the evaluation values are edited here, so the measurement group is locked.
 			dlg.grpTopographMeas.Enabled = false;
 			
 			// Topography Analysis parameters
-			dlg.chkDefEvalParamsTopograph.Checked = true;
+			dlg.chkTopoMeasureNow.Checked = true;
 			dlg.grpTopographEval.Enabled = true;
 			// Values are written with ToString and read back with Convert under the same culture,
 			// so an unchanged field reads back the same number.
@@ -346,20 +346,20 @@ namespace RalraNor.Gear {
 		private void btnPitchParams_Click(object sender, System.EventArgs e)
 		{
 			FormMain	main = (FormMain) this.MdiParent;
-			FormMeasParameter dlg = new FormMeasParameter((FormMain) this.MdiParent);
+			FormGearParams dlg = new FormGearParams(((FormMain) this.MdiParent).evaBevel.bvMeasure.bvGear.BasicParams, ((FormMain) this.MdiParent).evaBevel.bvMeasure.bvGear.MasterFlk);
 			
 			PitchRunoutEvalParams	epp = main.evaBevel.bvMeasure.measFeatures.featPitch.EvaParams;
 
 			// Remove TangoNC pages that is not needed.
-			dlg.tabControlParams.TabPages.Clear();
+			dlg.tabCtrlParams.TabPages.Clear();
 			// The pitch page also holds the runout tolerance, so one page covers both.
-			dlg.tabControlParams.TabPages.Add(dlg.tabPagePitch);
+			dlg.tabCtrlParams.TabPages.Add(dlg.tabPagePitch);
 			
 			// Measurement path is not needed.
 			dlg.grpPitchMeas.Enabled = false;
 				
 			// Pitch Analysis parameters
-			dlg.chkDefEvalParamsPitch.Checked = true;
+			dlg.chkCYGPitchMeasureNow.Checked = true;
 			dlg.grpPitchEval.Enabled = true;
 			dlg.txtPitchEvalTolTotalIndexVariationCV.Text = epp.tolPitch.totalIndexVariationCV.ToString();	
 			dlg.txtPitchEvalTolTotalIndexVariationCC.Text = epp.tolPitch.totalIndexVariationCC.ToString();	
@@ -428,7 +428,7 @@ namespace RalraNor.Gear {
 
 		private void btnFaceRootParams_Click(object sender, EventArgs e)
 		{
-			FormMeasParameter dlg = new FormMeasParameter((FormMain) this.MdiParent);
+			FormGearParams dlg = new FormGearParams(((FormMain) this.MdiParent).evaBevel.bvMeasure.bvGear.BasicParams, ((FormMain) this.MdiParent).evaBevel.bvMeasure.bvGear.MasterFlk);
 			dlg.ShowDialog();
 		}	// btnFaceRootParams_Click()
 		/// <summary>
@@ -522,7 +522,7 @@ namespace RalraNor.Gear {
 			main.evaBevel.plotInfo.Inspector    = this.txtInspector.Text;
 			main.evaBevel.plotInfo.MachineID    = this.txtMachineID.Text;
 			main.evaBevel.plotInfo.Notation     = this.txtNotation.Text;
-			main.evaBevel.plotInfo.PartNumber   = this.txtProgNumber.Text;
+			main.evaBevel.plotInfo.ProgramNo    = this.txtProgNumber.Text;
 			main.evaBevel.plotInfo.SerialNumber = this.txtSerialNumber.Text;
 			main.evaBevel.plotInfo.DrawingNo = this.txtDrawingNo.Text;
 			main.evaBevel.plotInfo.PartNumber = this.txtPartMachineNo.Text;

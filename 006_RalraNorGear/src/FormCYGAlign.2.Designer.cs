@@ -96,7 +96,8 @@ namespace RalraNor.Gear
 			this.cboGearType.Items.AddRange(new object[] {
 				resources.GetString("cboGearType.Items"),
 				resources.GetString("cboGearType.Items1"),
-				resources.GetString("cboGearType.Items2")});
+				resources.GetString("cboGearType.Items2"),
+				resources.GetString("cboGearType.Items3")});
 			this.cboGearType.Name = "cboGearType";
 			this.cboGearType.SelectedIndexChanged += new System.EventHandler(this.cboGearType_SelectedIndexChanged);
 			// lblGearType

@@ -7,8 +7,8 @@ using System.Resources;
 using System.Threading;
 using RalraNor.Gear.CylinderGear.Lib;
 using RalraNor.Gear.SpiralBevelGear.Lib;
-using RalraNor.Globals;
 using PCDLRN;
+using Application = System.Windows.Forms.Application;
 
 namespace RalraNor.Gear
 {

@@ -3,10 +3,8 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 
 
-using RalraNor.Gear.Lib;
 using RalraNor.Gear.CylinderGear.Lib;
 using RalraNor.Gear.SpiralBevelGear.Lib;
-using RalraNor.Gear.SpiralBevelGear.Forms;
 using PCDLRN;
 namespace RalraNor.Gear
 {

@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Resources;
 using PCDLRN;
+using Application = System.Windows.Forms.Application;
 using RalraNor.Gear.CylinderGear.Lib;
 using RalraNor.Gear.SpiralBevelGear.Lib;
 

@@ -37,7 +37,7 @@ public partial class FormCYGAlign : Form
 		CylinderGear.Lib.CylGear cylinderGear = formMain.cylinderGear;
 		CylinderGear.Lib.CYGBasicParam basicParams = cylinderGear.BasicParams;
 		CYGMeasure mesCylGear = formMain.mesCylGear;
-		CYGMeasProfel featProfile = mesCylGear.measFeatures.featProfile;
+		CYGProfile featProfile = mesCylGear.measFeatures.featProfile;
 		double diamPitch = 0.0;
 		double helixAngle = 0.0;
 		double transvPitch = 0.0;
@@ -175,8 +175,7 @@ public partial class FormCYGAlign : Form
 		object pcdObject = null;
 		try
 		{
-			type = Type.GetTypeFromProgID("PCDLRN.Application");
-			pcdObject = Activator.CreateInstance(type);
+			pcdObject = Microsoft.VisualBasic.Interaction.CreateObject("PCDLRN.Application");
 		}
 		catch (Exception ex)
 		{

@@ -25,7 +25,7 @@ namespace RalraNor.Gear
             CylGear gear = mainWindow.cylinderGear;
             CYGBasicParam gearProcessParams = gear.BasicParams;
             CYGMeasure mesCylGear = mainWindow.mesCylGear;
-            MeasParams measParams = mesCylGear.measParams;
+            CYGMeasParams measParams = mesCylGear.measParams;
             ASCIIEncoding ue = new ASCIIEncoding();
 
             CYGPitch pitchresult = mesCylGear.measFeatures.featPitch;

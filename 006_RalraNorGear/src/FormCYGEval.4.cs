@@ -3,13 +3,9 @@ using System.Collections;
 using System.Windows.Forms;
 
 using RalraNor.Gear.SpiralBevelGear.Lib;
-using RalraNor.Gear.SpiralBevelGear.Measurement;
-using RalraNor.Gear.SpiralBevelGear.MachineTool;
-using RalraNor.Gear.SpiralBevelGear.Kernel;
 using RalraNor.Gear.SpiralBevelGear.Plot;
 
 using RalraNor.Gear.CylinderGear.Lib;
-using RalraNor.Gear.CylinderGear.Measurement;
 
 namespace RalraNor.Gear
 {
@@ -30,7 +26,7 @@ namespace RalraNor.Gear
 			CYGMeasure objMeasurementCYParams=fmMain.mesCylGear;
 
 			//server
-			LPlotServer PlotServer=fmMain.svrBevelReport.plotServer;
+			SpiralBevelGear.Plot.BevelPlotServer PlotServer=fmMain.svrBevelReport.plotServer;
 
 			//measured profile
 			CYGProfile objProfile = objMeasurementCYParams.measFeatures.featProfile;
@@ -246,10 +242,10 @@ namespace RalraNor.Gear
 			string itoothxstring=objProfile.TeethList;
 			// The tooth count is re-read from the list text. iTeethNo was sized from TeethNumber,
 			// so the list must not name more teeth than that.
-			numteethaval=GetToothNumberFromList(itoothxstring);
+			numteethaval=FormCYGParamsDef.GetToothNumberFromList(itoothxstring);
 			for(toothNo=0; toothNo < numteethaval; toothNo++)
 			{
-				iTeethNo[toothNo] = GetToothNoFromString(itoothxstring,toothNo);
+				iTeethNo[toothNo] = FormCYGParamsDef.GetToothNoFromString(itoothxstring,toothNo);
 			}
 			
 			for(pageIndex=0; pageIndex < numProfilesInPage; pageIndex++)

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Text;
 using System.Windows.Forms;
 using RalraNor.Gear.CylinderGear.Lib;
-using RalraNor.Gear.CypMeasParam;
 
 using RalraNor.Gear.SpiralBevelGear.Plot;
 using RalraNor.Gear.SpiralBevelGear.Lib;
@@ -27,7 +26,7 @@ namespace RalraNor.Gear
 			CylGear cgear          = fm.cylinderGear;
             CYGBasicParam basicP   = cgear.BasicParams;
 			CYGMeasure cyMeas      = fm.mesCylGear;
-			CYGMeasureParams mparm = cyMeas.measParams;
+			CYGMeasParams mparm = cyMeas.measParams;
 			CYGHelix helix         = cyMeas.measFeatures.featHelix;
 
 			int num = m_numHelixsInPage;
@@ -38,7 +37,7 @@ namespace RalraNor.Gear
 
 			double dirat=1e-13;
 
-			double[] var = cgear.BasicParams.AddendumModifier;
+			double var = cgear.BasicParams.AddendumModifier;
 			string qlt;
 			double lenUnit       = cgear.BasicParams.FaceWidth;
 			int Lunit            = (cgear.BasicParams.Unit == CYGearUnit.CYG_MM?1:0);
@@ -278,10 +277,10 @@ namespace RalraNor.Gear
 
 			int ixx   = -1;
 			string teethStr  = helix.TeethList;
-			int numTeeth  = GetToothNumberFromList(teethStr);
+			int numTeeth  = FormCYGParamsDef.GetToothNumberFromList(teethStr);
 			for (int u=0;u<numTeeth;u++)
 			{
-				toothno[u]=GetToothNoFromString(teethStr,u);
+				toothno[u]=FormCYGParamsDef.GetToothNoFromString(teethStr,u);
 			}
 				
 			for (int i=0;i<num;i++)         

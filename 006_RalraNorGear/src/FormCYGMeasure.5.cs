@@ -1,4 +1,5 @@
 using System;
+using RalraNor.Gear.SpiralBevelGear.Lib;
 using System.Windows.Forms;
 using RalraNor.Gear;
 using RalraNor.Gear.CylinderGear.Lib;

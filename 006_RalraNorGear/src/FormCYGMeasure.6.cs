@@ -1,9 +1,6 @@
 using System;
 using System.Windows.Forms;
 using RalraNor.Gear.CylinderGear.Lib;
-using RalraNor.MachineCenter.Lib.PartProgram;
-using RalraNor.MachineCenter.Lib.Exceptions;
-using RalraNor.MachineCenter.Lib.GpsInterface;
 using RalraNor.Gear.SpiralBevelGear.Lib;
 using PCDLRN;
 using System.IO;
@@ -42,8 +39,7 @@ namespace RalraNor.Gear
 
             // PointData is created through its COM ProgID because GetData fills it by ref; the
             // same object is reused for every feature read below.
-            typeEleTita = Type.GetTypeFromProgID("PCDLRN.PointData");
-            objEleTita = Activator.CreateInstance(typeEleTita);
+            objEleTita = Microsoft.VisualBasic.Interaction.CreateObject("PCDLRN.PointData");
             ptEleTita = objEleTita as PCDLRN.PointData;
 
             PCDLRN.FeatCmd featCmd;

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 
 
 using Microsoft.Win32;
-using RalraNor.Gear.Bevel.Lib;
 using System.Threading;
 using RalraNor.Gear.CylinderGear.Lib;
 using PCDLRN;
@@ -32,7 +31,7 @@ namespace RalraNor.Gear {
 			CYGBasicParam cylinderBasicParam = cylinderGear.BasicParams;
 
 			CYGMeasure measCylGear = mainForm.mesCylGear;
-			CYGMeasureParam measParams = measCylGear.measParams;
+			CYGMeasParams measParams = measCylGear.measParams;
 
 			
 			PCDLRN.Application appPcd = mainForm.pcdApplication;
@@ -138,7 +137,7 @@ namespace RalraNor.Gear {
 			CYGBasicParam cylinderBasicParam = cylinderGear.BasicParams;
 
 			CYGMeasure measCylGear = mainForm.mesCylGear;
-			CYGMeasureParam measParams = measCylGear.measParams;
+			CYGMeasParams measParams = measCylGear.measParams;
 
 			
 			PCDLRN.Application appPcd = mainForm.pcdApplication;
@@ -390,6 +389,7 @@ namespace RalraNor.Gear {
 			mainForm.mesCylGear.measParams.MoveSpeed = Convert.ToDouble(txtCYGMoveSpeed.Text);
 			mainForm.mesCylGear.measParams.ClearanceDistance = Convert.ToDouble(txtClearDist.Text);
 			mainForm.mesCylGear.measParams.ChangeProbeHeight = Convert.ToDouble(txtClearHeight.Text);
+			mainForm.mesCylGear.measParams.ClearanceHeight = Convert.ToDouble(txtClearHeight.Text);
 			mainForm.mesCylGear.measParams.FlyMode = chkCYGFlyOn.Checked;
 			mainForm.mesCylGear.measParams.FlyRad = Convert.ToDouble(txtFlyRad.Text);
 
@@ -406,6 +406,7 @@ namespace RalraNor.Gear {
 			mainForm.mesCylGear.measParams.ProbeHasWrist = chkCYGProbeHasWrist.Checked;
 
 			mainForm.mesCylGear.measParams.AlignmentFile = txtCYGAlnFile.Text;
+			mainForm.mesCylGear.measParams.AlignFileName = txtCYGAlnFile.Text;
 			mainForm.mesCylGear.measParams.IsPCDOffline = chkPCDOffline.Checked;
 			mainForm.mesCylGear.measParams.AutoEvaluate = chkAutoEval.Checked;
 			mainForm.mesCylGear.measParams.AutoSaveMeasData = chkAutoSave.Checked;
@@ -439,7 +440,7 @@ namespace RalraNor.Gear {
 					break;
 			}
 
-			if (mainForm.mesCylGear.measParams.Unit == CYGearUnit.cpgeaUnitInch) {
+			if (mainForm.cylinderGear.BasicParams.Unit == CYGearUnit.cpgeaUnitInch) {
 				if (mainForm.cylinderGear.BasicParams.Orientation == CYGearOrientation.cpgeaInner) {
 					// TCirD is signed by orientation: inner gears get a negative value and outer
 					// gears a positive one. For inch units NormModule is divided into the factor,

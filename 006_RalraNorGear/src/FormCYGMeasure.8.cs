@@ -34,6 +34,7 @@ namespace RalraNor.Gear
 			main.mesCylGear.measParams.MoveSpeed          = Convert.ToDouble(txtCYGMoveSpeed.Text);
 			main.mesCylGear.measParams.ClearanceDistance  = Convert.ToDouble(txtClearDist.Text);
 			main.mesCylGear.measParams.ClearanceHeight    = Convert.ToDouble(txtClearHeight.Text);
+			main.mesCylGear.measParams.ChangeProbeHeight  = Convert.ToDouble(txtClearHeight.Text);
 		
 			main.mesCylGear.measParams.FlyMode            = chkCYGFlyOn.Checked;
 			main.mesCylGear.measParams.FlyRad             = Convert.ToDouble(txtFlyRad.Text);
@@ -51,6 +52,7 @@ namespace RalraNor.Gear
 			main.mesCylGear.measParams.ProbeHasWrist      = chkCYGProbeHasWrist.Checked;
 			
 			main.mesCylGear.measParams.AlignFileName      = txtCYGAlnFile.Text;
+			main.mesCylGear.measParams.AlignmentFile      = txtCYGAlnFile.Text;
 			main.mesCylGear.measParams.PartProgramFile    = txtCYGProgramFile.Text;
 			main.mesCylGear.measParams.CreateNewPartProgram = rdoCreateNewPP.Checked;
 			main.mesCylGear.measParams.IsPCDOffline       = chkPCDOffline.Checked;

@@ -1,5 +1,7 @@
 using System;
+using RalraNor.Gear.SpiralBevelGear.Lib;
 using System.Windows.Forms;
+using RalraNor.Gear.CylinderGear.Lib;
 
 namespace RalraNor.Gear
 {
@@ -81,8 +83,7 @@ namespace RalraNor.Gear
 
 			try
 			{
-				pcdAppType = Type.GetTypeFromProgID("PCDLRN.Application");
-				pcdApp = Activator.CreateInstance(pcdAppType);
+				pcdApp = Microsoft.VisualBasic.Interaction.CreateObject("PCDLRN.Application");
 			}
 			catch(Exception exc)
 			{

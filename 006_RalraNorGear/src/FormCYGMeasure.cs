@@ -655,6 +655,7 @@ namespace RalraNor.Gear
             }
         }
         
+#if SCANTROL_VARIANT // the other variant's handlers (scantrol, Util.Common, ResourceStr, FormCommonReport); this program's are in .7, .8 and .Design.cs
         private void txtControl_TextChanged(object sender, EventArgs e)
         {
             TextBox textBox = (TextBox)sender;
@@ -1212,5 +1213,6 @@ namespace RalraNor.Gear
                     main.lblGearPrfNo.Text = "Helix No. : " + strPPNo;
             }
         }
+#endif
     }
 }

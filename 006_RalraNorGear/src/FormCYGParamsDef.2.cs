@@ -5,9 +5,6 @@ using System.Xml.XPath;
 using System.ComponentModel;
 using System.Windows.Forms.VisualStyles;
 using PCDLRN;
-using RalraNor.Bevel;
-using RalraNor.CustomControls;
-using RalraNor.Gear.Bevel;
 
 
 namespace RalraNor.Gear

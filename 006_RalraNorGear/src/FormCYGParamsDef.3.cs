@@ -4,11 +4,7 @@ using System.Collections;
 using System.Windows.Forms;
 using System.Resources;
 using System.Reflection;
-using RalraNor.MeasEval;
-using RalraNor.Gear.CylinderGear.CoordMeas;
-using RalraNor.Gear.InvoluteCurve.Lib;
 using RalraNor.Gear.CylinderGear.Lib;
-using BevelCommon.MagicLibrary;
 
 namespace RalraNor.Gear
 {
@@ -249,7 +245,7 @@ namespace RalraNor.Gear
     /// gives 0. Empty entries are kept, so "1,,3" also counts 3. The count argument never limits
     /// the split, because a string cannot yield more pieces than its length.
     /// </summary>
-    public int GetToothNumberFromList(string str)
+    public static int GetToothNumberFromList(string str)
     {
       int ToothNumber = 0;
       str = str.Trim();
@@ -262,6 +258,18 @@ namespace RalraNor.Gear
       strArr = str.Split(charArr, str.Length);
       ToothNumber = strArr.Length;
       return ToothNumber;
+    }
+
+    /// <summary>
+    /// Returns the entry at index, trimmed, as an int; for example, "3, 7, 12" with index 1
+    /// gives 7. Throws FormatException for a non-numeric entry and IndexOutOfRangeException
+    /// when index is past the last entry.
+    /// </summary>
+    public static int GetToothNoFromString(string str, int index)
+    {
+      char[] charArr = new char[] { ',' };
+      string[] strArr = str.Split(charArr);
+      return Convert.ToInt32(strArr[index].Trim());
     }
 
     private void txtCYGHelixMeasEditToothNo_TextChanged(object sender, System.EventArgs e)

@@ -1,9 +1,9 @@
 using System;
+using RalraNor.Gear.SpiralBevelGear.Lib;
 using System.Windows.Forms;
 
 
 
-using RalraNor.Bevel.Lib;
 using RalraNor.Gear.CylinderGear.Lib;
 
 

@@ -855,10 +855,10 @@ namespace RalraNor.Gear
 			// 0, the array default.
 			int[]					toothNos = new int[formMain.cylinderGear.BasicParams.ToothNum];
 			string					strListTemp = profile.TeethList;
-			int						toothNumber = GetToothNumberFromList(strListTemp);
+			int						toothNumber = FormCYGParamsDef.GetToothNumberFromList(strListTemp);
 			for (int i = 0; i < toothNumber; i ++)
 			{
-				toothNos[i] = GetToothNoFromString(strListTemp, i);
+				toothNos[i] = FormCYGParamsDef.GetToothNoFromString(strListTemp, i);
 			}
 
 			allData = profile.MeasuredData;
@@ -956,11 +956,11 @@ namespace RalraNor.Gear
 
 			int[]					toothNos = new int[formMain.cylinderGear.BasicParams.ToothNum];
 			string					strListTemp = profile.TeethList;
-			int						toothNumber = GetToothNumberFromList(strListTemp);
+			int						toothNumber = FormCYGParamsDef.GetToothNumberFromList(strListTemp);
 
 			for (int i = 0; i < toothNumber; i ++)
 			{
-				toothNos[i] = GetToothNoFromString(strListTemp, i);
+				toothNos[i] = FormCYGParamsDef.GetToothNoFromString(strListTemp, i);
 			}
 
 			allData = profile.MeasuredData;
@@ -1051,10 +1051,10 @@ namespace RalraNor.Gear
 
 			int[]					toothNos = new int[formMain.cylinderGear.BasicParams.ToothNum];
 			string					strListTemp = helix.TeethList;
-			int						toothNumber = GetToothNumberFromList(strListTemp);
+			int						toothNumber = FormCYGParamsDef.GetToothNumberFromList(strListTemp);
 			for (int i = 0; i < toothNumber; i ++)
 			{
-				toothNos[i] = GetToothNoFromString(strListTemp, i);
+				toothNos[i] = FormCYGParamsDef.GetToothNoFromString(strListTemp, i);
 			}
 
 			allData = helix.MeasuredData;
@@ -1150,10 +1150,10 @@ namespace RalraNor.Gear
 
 			int[]					toothNos = new int[formMain.cylinderGear.BasicParams.ToothNum];
 			string					strListTemp = helix.TeethList;
-			int						toothNumber = GetToothNumberFromList(strListTemp);
+			int						toothNumber = FormCYGParamsDef.GetToothNumberFromList(strListTemp);
 			for (int i = 0; i < toothNumber; i ++)
 			{
-				toothNos[i] = GetToothNoFromString(strListTemp, i);
+				toothNos[i] = FormCYGParamsDef.GetToothNoFromString(strListTemp, i);
 			}
 
 			allData = helix.MeasuredData;
@@ -1285,10 +1285,10 @@ namespace RalraNor.Gear
 						// teeth in the same order.
 						int[] toothNos = new int[TeethNum];
 						string strTemp = profileTeethList;
-						int number = GetToothNumberFromList(strTemp);
+						int number = FormCYGParamsDef.GetToothNumberFromList(strTemp);
 						for (int i = 0; i < number; i ++)
 						{
-							toothNos[i] = GetToothNoFromString(strTemp, i);
+							toothNos[i] = FormCYGParamsDef.GetToothNoFromString(strTemp, i);
 						}
 						this.cboTToothNo.Items.Clear();
 						this.cboTToothNo.Items.Add("All");
@@ -1299,10 +1299,10 @@ namespace RalraNor.Gear
 					case 2:
 						toothNos = new int[TeethNum];
 						strTemp = helixTeethList;
-						number = GetToothNumberFromList(strTemp);
+						number = FormCYGParamsDef.GetToothNumberFromList(strTemp);
 						for (int i = 0; i < number; i ++)
 						{
-							toothNos[i] = GetToothNoFromString(strTemp, i);
+							toothNos[i] = FormCYGParamsDef.GetToothNoFromString(strTemp, i);
 						}
 						this.cboTToothNo.Items.Clear();
 						this.cboTToothNo.Items.Add("All");

@@ -425,6 +425,7 @@ namespace RalraNor.Gear {
 		}
 
 		private void btnApply_Click(object sender, System.EventArgs e) {
+			if (Modal) return;
 			OnApply();
 		}
 
@@ -839,6 +840,8 @@ namespace RalraNor.Gear {
 
 		#region "Button events handling"
 		private void btnOK_Click(object sender, System.EventArgs e) {
+			// Shown modally (analysis parameters, master flank settings): the caller reads the boxes.
+			if (Modal) { DialogResult = DialogResult.OK; return; }
 			OnApply(); 
 
 			FormMain main = (FormMain) MdiParent;
@@ -873,6 +876,7 @@ namespace RalraNor.Gear {
 		}
 
 		private void btnCancel_Click(object sender, System.EventArgs e) {
+			if (Modal) { DialogResult = DialogResult.Cancel; return; }
 			FormMain main = (FormMain) MdiParent;
 			// Mirrors btnOK: a FormNew caller is shown again, but nothing from the dialog is
 			// copied back.
@@ -906,7 +910,7 @@ namespace RalraNor.Gear {
 			BevelGear bevelGear = (BevelGear) main.bevelGears[0];
 			BasicParam param = bevelGear.BasicParams;
 
-			EvalParameter evalParam = main.evaBevel.bvMeasure.measFeatures.featPitch.EvaParams;
+			PitchRunoutEvalParams evalParam = main.evaBevel.bvMeasure.measFeatures.featPitch.EvaParams;
 
 			// Unit flag passed to the tolerance server: "N" for metric, "Y" for English. Any other
 			// unit keeps "N".
@@ -974,8 +978,8 @@ namespace RalraNor.Gear {
 				// AGMA2009: the diameter through the concave reference point, 2·√(x² + y²). A
 				// point at x = 30, y = 40 gives 100. The reference indices are 1-based. The
 				// coordinates pass through float, so only about seven significant digits survive.
-				double xt = (float) tPointMatrix.ConcavePoints[indexOfCol - 1, indexOfLine - 1].X;
-				double yt = (float) tPointMatrix.ConcavePoints[indexOfCol - 1, indexOfLine - 1].Y;
+				double xt = (float) tPointMatrix.ConcavePoints[indexOfLine - 1, indexOfCol - 1].X;
+				double yt = (float) tPointMatrix.ConcavePoints[indexOfLine - 1, indexOfCol - 1].Y;
 				dlLength = 2*Math.Sqrt(xt*xt + yt*yt);
 				if (txtBevelUnit == "Y") {
 					dlLength = dlLength*25.4;

@@ -9,7 +9,6 @@ using System.Security.Permissions;
 using System.IO;
 using System.Diagnostics;
 using Microsoft.Win32;
-using RalraNor.Gear.Hexagon.modGear;
 using DockingManagerExtender;
 
 namespace RalraNor.Gear {
@@ -328,6 +327,22 @@ namespace RalraNor.Gear {
 		private void testToolStripMenuItem_Click(object sender, System.EventArgs e) {
 			FormTest testForm = new FormTest(this);
 			testForm.Show();
+		}
+
+		/// <summary>
+		/// Probes are calibrated in the measuring host's own window, so this shows that window.
+		/// The host is started by the alignment and measurement dialogs; until then there is
+		/// nothing to show and the user is told so.
+		/// </summary>
+		private void probeCalibrationToolStripMenuItem_Click(object sender, System.EventArgs e) {
+			if (isExecuting || isPcdmisLoading || isAlignDlgOpened || isMeasureDlgOpened || isAnalysisDlgOpened || isModifyDlgOpened || isNewFileDlgOpened) return;
+			if (!isPcdmisLoaded || pcdApplication == null) {
+				ResourceManager resmanTextMsg = new ResourceManager("Gear.strings", Assembly.GetExecutingAssembly());
+				MessageBox.Show(resmanTextMsg.GetString("FailLoadPCDMIS"));
+				return;
+			}
+			pcdApplication.Visible = true;
+			pcdApplication.Maximize();
 		}
 		#endregion
 

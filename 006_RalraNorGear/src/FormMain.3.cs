@@ -6,18 +6,11 @@ using Microsoft.Win32;
 using System.Resources;
 using System.Reflection;
 
-using MeasEvalClassLibrary;
-using MeasEvalClassLibrary.Analysis;
-
-using MagicLibrary;
-
 using PCDLRN;
 using HASPSERVLib;
-using BevelClassLibrary;
 
 using RalraNor.Gear.SpiralBevelGear.Lib;
 using RalraNor.Gear.CylinderGear.Lib;
-using BevelReportServer;
 using DockingManagerExtender;
 using MODGEARHXFILELib;
 using NJFLib.Controls;
@@ -41,9 +34,7 @@ namespace RalraNor.Gear
             {
                 regKEY = regWAI.CreateSubKey("Gear");
             }
-            // Options is opened under WAI but created under Gear. When it is missing, each start
-            // creates it again under Gear and reads from that new key.
-            RegistryKey regValues = regWAI.OpenSubKey("Options", true);
+            RegistryKey regValues = regKEY.OpenSubKey("Options", true);
             if (regValues == null)
             {
                 regValues = regKEY.CreateSubKey("Options");
@@ -88,7 +79,7 @@ namespace RalraNor.Gear
             // the flag, this loop never ends.
             while (!formMain.isSuccessful)
             {
-                Application.DoEvents();
+                System.Windows.Forms.Application.DoEvents();
             }
 
 
@@ -136,7 +127,7 @@ namespace RalraNor.Gear
             }
 
             formMain.isDebug = isDebug;
-            Application.Run(formMain);
+            System.Windows.Forms.Application.Run(formMain);
 
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using RalraNor.Gear.CylinderGear.Lib;
+using RalraNor.Gear.SpiralBevelGear.Lib;
 
 namespace RalraNor.Gear
 {

@@ -170,7 +170,7 @@ using PCDLRN;
                     frmAlignment.txtZAxisID.Text = measP.alnZAxisFeat;
                     frmAlignment.txtXOriginID.Text = measP.alnXOrigFeat;
                     frmAlignment.txtYOriginID.Text = measP.alnYOrigFeat;
-                    frmAlignment.txtZOriginID.Text = measP.alnZAxisFeat;
+                    frmAlignment.txtZOriginID.Text = measP.alnZOrigFeat;
                     frmAlignment.txtZOriginOffSet.Text = measP.alnZOffsetDist.ToString();
                     frmAlignment.comboZAxis.SelectedIndex = measP.alnZAxis;
                     frmAlignment.comboXOrigin.SelectedIndex = measP.alnXOrig;
@@ -290,8 +290,7 @@ using PCDLRN;
             
 			try
 			{
-                theType = System.Type.GetTypeFromProgID("PCDLRN.Application");
-                theObject = Activator.CreateInstance(theType);
+                theObject = Microsoft.VisualBasic.Interaction.CreateObject("PCDLRN.Application");
 			}
 			catch (Exception ex)
 			{

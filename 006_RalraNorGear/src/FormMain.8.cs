@@ -165,10 +165,12 @@ namespace RalraNor.Gear
 
         private void exitToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            // Application.Exit closes the form and FormMain_Closed calls here again: run once.
+            if (timerMain == null) return;
             string strFullPath;
             // The path is read first so that the restart below can launch this same executable
             // again.
-            strFullPath = Application.ExecutablePath;
+            strFullPath = System.Windows.Forms.Application.ExecutablePath;
             // Exiting is refused while a measurement runs or PC-DMIS is still loading.
             if (isExecuting || isPcdmisLoading) return;
             if (bCreateLogFile)
@@ -218,7 +220,7 @@ namespace RalraNor.Gear
                 logWriter = null;
             }
 
-            Application.Exit();
+            System.Windows.Forms.Application.Exit();
             if (isGoingToRestart)
             {
                 //re-create shell for this application

@@ -300,13 +300,13 @@ namespace RalraNor.Gear
                 {
                     frmBVGParams.cboGearOrientation.SelectedIndex = 1;
                 }
-                // The units combo lists inch first (index 0) and mm second (index 1), the reverse
-                // of the cylindrical form's radio order.
-                if (((BevelGear)bevelGears[0]).BasicParams.Unit == BevelUnit.INCH)
+                // The units combo lists mm first (index 0) and inch second (index 1), as
+                // FormGearParams reads it back.
+                if (((BevelGear)bevelGears[0]).BasicParams.Unit == BevelUnit.MM)
                 {
                     frmBVGParams.cboUnits.SelectedIndex = 0;
                 }
-                else if (((BevelGear)bevelGears[0]).BasicParams.Unit == BevelUnit.MM)
+                else if (((BevelGear)bevelGears[0]).BasicParams.Unit == BevelUnit.INCH)
                 {
                     frmBVGParams.cboUnits.SelectedIndex = 1;
                 }

@@ -14,6 +14,7 @@ using Microsoft.Win32;
 using RalraNor.Gear;
 using RalraNor.Gear.SpiralBevelGear.Plot;
 using RalraNor.Gear.SpiralBevelGear.Lib;
+using RalraNor.Gear.CylinderGear.Lib;
 
 using HASPSERVLib;
 using PCDLRN;
@@ -310,7 +311,7 @@ namespace RalraNor.Gear
 			if (keyWAI2 == null) keyWAI2 = rksfwr.CreateSubKey("WAI");
 			RegistryKey keyGear2 = keyWAI2.OpenSubKey("Gear", true);
 			if (keyGear2 == null) keyGear2 = keyWAI2.CreateSubKey("Gear");
-			RegistryKey keyOptions = keyWAI2.OpenSubKey("Options", true);
+			RegistryKey keyOptions = keyGear2.OpenSubKey("Options", true);
 			if ( keyOptions == null ) keyOptions = keyGear2.CreateSubKey("Options");
 
             // Get Language

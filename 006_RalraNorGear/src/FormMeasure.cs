@@ -754,8 +754,7 @@ namespace RalraNor.Gear
 			//Instantiate the application object and open the file.
 			try
 			{
-				t=Type.GetTypeFromProgID("PCDLRN.Application");
-				loader=Activator.CreateInstance(t);
+				loader = Microsoft.VisualBasic.Interaction.CreateObject("PCDLRN.Application");
 			}
 			catch(Exception exc)
 			{
@@ -1200,8 +1199,7 @@ namespace RalraNor.Gear
 		{
 			Type t= null;
 			object loader = null;
-			t = Type.GetTypeFromProgID("PCDLRN.PointData");
-			loader = Activator.CreateInstance(t);
+			loader = Microsoft.VisualBasic.Interaction.CreateObject("PCDLRN.PointData");
 			PCDLRN.PointData pnt = loader as PCDLRN.PointData;
 			pnt.X = vector.I;
 			pnt.Y = vector.J;
@@ -2678,7 +2676,7 @@ namespace RalraNor.Gear
 					ptData2 = featCmd.GetHit(1, FHITDATA_TYPES.DMIS_FHITDATA_ORIENTATION, FDATA_DATASET.DMIS_FDATA_PNT,
 						FDATA_COORDSYS.DMIS_FDATA_PRTCOORSYS, alignStr, ENUM_PLANE_TYPE.DMIS_XYPLANE);
 					
-					prtWrapper.RefPoint2 = new DrarenoBevelPoint(ptData1.X, ptData1.Y, ptData1.Z, ptData2.I, ptData2.J, ptData2.K, 
+					prtWrapper.RefPoint1 = new DrarenoBevelPoint(ptData1.X, ptData1.Y, ptData1.Z, ptData2.I, ptData2.J, ptData2.K, 
 						0, 0, PointType.Topography, FlankMode.Convex, 1);
 				}
 				else if(featCmd.ID == "REF_MASTERPOINT2")
@@ -2688,7 +2686,7 @@ namespace RalraNor.Gear
 						FDATA_COORDSYS.DMIS_FDATA_PRTCOORSYS, alignStr, ENUM_PLANE_TYPE.DMIS_XYPLANE);
 					ptData2 = featCmd.GetHit(1, FHITDATA_TYPES.DMIS_FHITDATA_ORIENTATION, FDATA_DATASET.DMIS_FDATA_PNT,
 						FDATA_COORDSYS.DMIS_FDATA_PRTCOORSYS, alignStr, ENUM_PLANE_TYPE.DMIS_XYPLANE);
-					prtWrapper.RefPoint1 = new DrarenoBevelPoint(ptData1.X, ptData1.Y, ptData1.Z, ptData2.I, ptData2.J, ptData2.K, 
+					prtWrapper.RefPoint2 = new DrarenoBevelPoint(ptData1.X, ptData1.Y, ptData1.Z, ptData2.I, ptData2.J, ptData2.K, 
 						0, 0, PointType.Topography, FlankMode.Convex, 1);
 				}
 			}

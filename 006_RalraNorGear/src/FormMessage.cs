@@ -10,6 +10,7 @@ namespace RalraNor.Gear
 	{
 		#region Private attributes
 		public System.Windows.Forms.Label lblMessage;
+		public System.Windows.Forms.ProgressBar progressBarMsg;
 		/// <summary>
 		/// Required designer variable.
 		/// </summary>
@@ -57,6 +58,7 @@ namespace RalraNor.Gear
 		{
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FormMessage));
             this.lblMessage = new System.Windows.Forms.Label();
+            this.progressBarMsg = new System.Windows.Forms.ProgressBar();
             this.SuspendLayout();
             // 
             // lblMessage
@@ -69,6 +71,9 @@ namespace RalraNor.Gear
             resources.ApplyResources(this, "$this");
             this.ControlBox = false;
             this.Controls.Add(this.lblMessage);
+            this.progressBarMsg.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.progressBarMsg.Name = "progressBarMsg";
+            this.Controls.Add(this.progressBarMsg);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.Name = "FormMessage";
             this.ResumeLayout(false);

@@ -3,7 +3,6 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Collections;
 using PCDLRN;
-using RalraNor.Gear.SpiralBevelGear.Data;
 using RalraNor.Gear.SpiralBevelGear.Lib;
 
 namespace RalraNor.Gear
@@ -46,9 +45,9 @@ namespace RalraNor.Gear
         /// <summary>
         /// Adds a tip command whose direction is given by data[0..2]. Each component is written
         /// with 7 decimals, so 0.5 becomes "0.5000000". HasWrist only chooses the ID, "T1A0B0" or
-        /// "TIP1"; NoSpecial is not read.
+        /// "TIP1"; tipFeatureExists is not read.
         /// </summary>
-        public PCDLRN.Command InsertTipCommand(double[] data, bool HasWrist, bool NoSpecial) 
+        public PCDLRN.Command InsertTipCommand(double[] data, bool HasWrist, bool tipFeatureExists) 
         {             
             PCDLRN.Commands cmds = partProgram.Commands;
             PCDLRN.Command newCommand = null;            

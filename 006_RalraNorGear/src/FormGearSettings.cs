@@ -164,7 +164,7 @@ namespace RalraNor.Gear
 			this.chkShowStatusbar = NewCheck(this.grpGeneral, "chkShowStatusbar", "Show status bar", 105);
 			this.chkShowStatusWindow = NewCheck(this.grpGeneral, "chkShowStatusWindow", "Show status window", 130);
 			this.chkShowOptWindow = NewCheck(this.grpGeneral, "chkShowOptWindow", "Show parameters window", 155);
-			this.chkPCDVisible = NewCheck(this.grpGeneral, "chkPCDVisible", "Show PC-DMIS window", 180);
+			this.chkPCDVisible = NewCheck(this.grpGeneral, "chkPCDVisible", "Show the measuring host window", 180);
 			// 
 			// grpMeasure
 			// 

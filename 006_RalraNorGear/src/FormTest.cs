@@ -30,10 +30,10 @@ namespace RalraNor.Gear
 			lstStatus.Items.Add("Cylindrical gear module: " + (main.isModGearOK ? "yes" : "no"));
 			lstStatus.Items.Add("Spiral bevel gear module: " + (main.isModBevelGearOK ? "yes" : "no"));
 			lstStatus.Items.Add("Gear file open: " + (main.isFileOpened ? main.ActiveFileName : "no"));
-			lstStatus.Items.Add("PC-DMIS loaded: " + (main.isPcdmisLoaded ? "yes" : "no"));
-			lstStatus.Items.Add("PC-DMIS online: " + (main.isPcdmisOnline ? "yes" : "no"));
+			lstStatus.Items.Add("Host loaded: " + (main.isPcdmisLoaded ? "yes" : "no"));
+			lstStatus.Items.Add("Host online: " + (main.isPcdmisOnline ? "yes" : "no"));
 			if (main.pcdApplication != null)
-				lstStatus.Items.Add("PC-DMIS version: " + main.pcdApplication.VersionString);
+				lstStatus.Items.Add("Host version: " + main.pcdApplication.VersionString);
 			if (main.pcdMachine != null)
 			{
 				lstStatus.Items.Add("Machine: " + main.pcdMachine.Name);

@@ -33,33 +33,25 @@ namespace Drareno.Applic {
 		/// </param>
 		public ApplicationStarter(string name, ApplicationInit init, bool blocking)
 		{
-			if (blocking) {
-				Debug("<ctor>", init, "create Event");
-				_event = new ManualResetEvent(false);
+			// Mono's X11 driver loses events when several threads pump messages, so every
+			// service view runs on one shared STA UI thread.
+			lock (typeof(ApplicationStarter)) {
+				if (_ui == null) {
+					ManualResetEvent ready = new ManualResetEvent(false);
+					_ui = new Thread(delegate() { _host = new Control(); IntPtr h = _host.Handle; ready.Set(); Application.Run(); });
+					_ui.Name = "Drareno UI";
+					_ui.IsBackground = true;
+					_ui.SetApartmentState(ApartmentState.STA);
+					_ui.Start();
+					ready.WaitOne();
+				}
 			}
-
-			// start own thread
-			//
-			_init = init;
-			Debug("<ctor>", init, "start Thread");
-			Thread t = new Thread(new ThreadStart(this.Run));
-			t.Name = name;
-			// Windows Forms needs STA threads (file dialogs, clipboard, help).
-			t.SetApartmentState(ApartmentState.STA);
-			t.Start();
-
-			// wait for return of main thread
-			//
-			if (blocking) {
-				Debug("<ctor>", init, "wait for Event...");
-				// Waiting here guarantees init is finished before the event is closed and
-				// released.
-				_event.WaitOne();
-				_event.Close();
-				_event = null;
-			}
-			Debug("<ctor>", init, "done.");
+			if (Thread.CurrentThread == _ui) init();
+			else if (blocking) _host.Invoke(init);
+			else _host.BeginInvoke(init);
 		}
+		static Thread _ui;
+		static Control _host;
 		private void Run()
 		{
 			//

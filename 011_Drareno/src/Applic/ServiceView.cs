@@ -203,6 +203,7 @@ namespace Drareno.Applic
 
         public void DisposeView()
         {
+            if(InvokeRequired && IsHandleCreated) { Invoke(new MethodInvoker(DisposeView)); return; }
             Stop();
 
             if(!IsDisposed)
@@ -214,6 +215,7 @@ namespace Drareno.Applic
 
         protected virtual void Stop()
         {
+            if(InvokeRequired && IsHandleCreated) { BeginInvoke(new MethodInvoker(Stop)); return; }
             Visible    = false;
 
             lock(this) // synchronized

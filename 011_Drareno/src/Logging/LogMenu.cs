@@ -461,13 +461,17 @@ namespace Drareno.Logging
 		/// <param name="disposing">Indication, if called from Dispose() or Finalize().</param>
 		protected override void Dispose(bool disposing)
 		{
-			// The dialogs are disposed before the base menu is disposed.
+			// The dialogs are disposed before the base menu is disposed; a finalizer leaves them
+			// to their own.
 			_msgBoxes = null;
-			_filterDialog.Dispose();
+			if (disposing)
+			{
+				_filterDialog.Dispose();
+				_settingsDialog.Dispose();
+				_nameDialog.Dispose();
+			}
 			_filterDialog = null;
-			_settingsDialog.Dispose();
 			_settingsDialog = null;
-			_nameDialog.Dispose();
 			_nameDialog = null;
 			base.Dispose(disposing);
 		}

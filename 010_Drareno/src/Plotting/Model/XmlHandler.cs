@@ -455,9 +455,10 @@ namespace Drareno.Plotting.Model
 					IFrame oldFrame = parentFrame.FindFrame(newName);
 					if (oldFrame != null) oldFrame.Parent = null;
 					frame.Name = newName;
-					// Shapes.Add must return a positive value for the insert to count as a
-					// success.
-					return (parentFrame.Shapes.Add(frame) > 0);
+					// Shapes.Add sets the frame's parent, which already inserts it, so the insert
+					// counts as a success when the parent holds the frame afterwards.
+					parentFrame.Shapes.Add(frame);
+					return parentFrame.Shapes.Contains(frame);
 				}
 				catch(Exception e)
 				{
@@ -528,7 +529,8 @@ namespace Drareno.Plotting.Model
 					IFrame oldFrame = parentFrame.FindFrame(newName);
 					if (oldFrame != null) oldFrame.Parent = null;
 					frame.Name = newName;
-					return (parentFrame.Shapes.Add(frame) > 0);
+					parentFrame.Shapes.Add(frame);
+					return parentFrame.Shapes.Contains(frame);
 				}
 				catch (Exception e)
 				{
@@ -595,7 +597,8 @@ namespace Drareno.Plotting.Model
 						IFrame oldFrame = parentFrame.FindFrame(newName);
 						if (oldFrame != null) oldFrame.Parent = null;
 						newFrame.Name = newName;
-						return (parentFrame.Shapes.Add(newFrame) > 0);
+						parentFrame.Shapes.Add(newFrame);
+						return parentFrame.Shapes.Contains(newFrame);
 					}
 					catch (Exception e)
 					{

@@ -392,7 +392,7 @@ namespace RalraNor.Gear.SpiralBevelGear.Plot
 				{	// Check accumulated mask to see if
 					// bit 7 has to be on when putting into accumulator.
 					if(IsBadChar(results[slen+i])) 
-					{	BSet(ref results[i],7);
+					{	BSet(ref results[slen+i],7);
 					}
 					//	If filled accumulating multby store it.
 					//	store a filled accumulator
@@ -427,13 +427,13 @@ namespace RalraNor.Gear.SpiralBevelGear.Plot
 			for (int cp = 0;cp < 4; cp++)
 			{	// !!! does not encode high bit in accumulator !!!!
 				// !!! This is only the lenght of the following mask, always hiBit off!!!
-				if(IsBadChar(work[cp]))
+				if(IsBadChar(work[tlen-5+cp]))
 				{	// set the bit in the accumulated mask
 					// bit 7 is already cleared in mask space.
 					// we clear it in dest array later
 					BSet(ref results[tlen-1],b);
 					// increment bit 7 in the char data stream
-					work[cp]++;
+					work[tlen-5+cp]++;
 				}				
 				// Bits 0..3 of the last byte record which of the 4 checked bytes were raised.
 				b++;

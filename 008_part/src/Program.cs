@@ -51,10 +51,16 @@ internal static unsafe class Program
 		{ "SetFocus", a => Module.jmi((KSetFocus*)a) },
 	};
 
-	/// <summary>Commands whose PlotService method has another name.</summary>
+	/// <summary>Commands whose PlotService method has another name; the numbers after the name
+	/// give the order of the sent arguments that go to its parameters ("-": an empty text).</summary>
 	static readonly Dictionary<string, string> methodNames = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
 	{
 		{ "SetMargins", "SetPageMargins" },
+		{ "SetPScale", "SetPaperScale" },
+		{ "SetFramePScale", "SetFramePaperScale" },
+		{ "LoadFrame", "LoadFrame - 0" },  // the client sends only the file: loaded as a new page
+		{ "AddString", "AddTblTextItem 0 2 3 1" },  // path, text, row, col
+		{ "DrawString", "DrawString 0 1 2 3 4 5 6 7 8 9 - 10 11 12" },  // no style is sent
 		{ "InsertPageFile", "InsertPage" },
 		{ "SetWindow", "SetWindowBounds" },
 		{ "SelPage", "SelectPage" },
@@ -79,8 +85,9 @@ internal static unsafe class Program
 		TcpListener listener = new TcpListener(IPAddress.Loopback, Port());
 		listener.Start();
 
-		ui = new Control();
-		IntPtr uiHandle = ui.Handle;  // Invoke needs the handle made on this thread
+		// Commands run on the one UI thread of the library's windows (Mono's X11 driver loses
+		// events when a second thread pumps messages).
+		new Drareno.Applic.ApplicationStarter("Plosrv", delegate { ui = new Control(); IntPtr uiHandle = ui.Handle; });
 		IntPtr h = IntPtr.Zero;
 		if (args.Length > 0)
 		{
@@ -88,10 +95,7 @@ internal static unsafe class Program
 			SetEvent(h);
 		}
 
-		Thread net = new Thread(() => Serve(listener, service));
-		net.IsBackground = true;
-		net.Start();
-		Application.Run();
+		Serve(listener, service);
 		return 0;
 	}
 
@@ -276,6 +280,15 @@ internal static unsafe class Program
 	{
 		string method;
 		if (!methodNames.TryGetValue(name, out method)) method = name;
+		string[] order = method.Split(' ');
+		method = order[0];
+		if (order.Length > 1)
+		{
+			List<byte[]> sent = args;
+			args = new List<byte[]>();
+			for (int i = 1; i < order.Length && (order[i] == "-" || int.Parse(order[i]) < sent.Count); i++)
+				args.Add(order[i] == "-" ? new byte[0] : sent[int.Parse(order[i])]);
+		}
 		MethodInfo best = null;
 		int bestScore = int.MaxValue;
 		foreach (Type t in Interfaces())
@@ -295,7 +308,11 @@ internal static unsafe class Program
 		object[] values = new object[ps.Length];
 		for (int i = 0; i < ps.Length; i++)
 			values[i] = i < args.Count ? Convert(args[i], ps[i].ParameterType) : Default(ps[i].ParameterType);
-		best.Invoke(service, values);
+		if (false.Equals(best.Invoke(service, values)))
+		{
+			Module.hnv(&cmd->st, 5, 0, 3, 0, 0);
+			Show(cmd, name + ": " + best.Name + " failed");
+		}
 	}
 
 	static IEnumerable<Type> Interfaces()
@@ -354,13 +371,16 @@ internal static unsafe class Program
 	}
 
 	/// <summary>Undoes BevelPlotServer.BinEncode: the source length sits in the 4 bytes before the
-	/// last; after the data come the masks, one per 7 data bytes, whose bits 0..6 mark the data
-	/// bytes that were raised by one.</summary>
+	/// last (bits 0..3 of the last byte mark those raised by one); after the data come the masks,
+	/// one per 7 data bytes, whose bits 0..6 mark the data bytes that were raised by one.</summary>
 	static byte[] BinDecode(byte[] e)
 	{
 		int tlen = e.Length;
 		if (tlen < 5) return new byte[0];
-		int slen = BitConverter.ToInt32(e, tlen - 5);
+		byte[] len = SubArray(e, tlen - 5, 4);
+		for (int k = 0; k < 4; k++)
+			if ((e[tlen - 1] & (1 << k)) != 0) len[k]--;  // length bytes raised like the data
+		int slen = BitConverter.ToInt32(len, 0);
 		if (slen < 0 || slen > tlen - 5) return new byte[0];
 		byte[] d = SubArray(e, 0, slen);
 		for (int cp = 0; cp < slen; cp++)

@@ -208,7 +208,8 @@ namespace PCDLRN
                     return match.TryGetValue(pc, out end) ? end - 1 : pc;
             }
             Execute(cmd);
-            if (!failed) program.RaiseObjectExecuted(cmd);
+            // a feature with hits reports itself when its end command has measured it
+            if (!failed && feature != cmd) program.RaiseObjectExecuted(cmd);
             return pc;
         }
 
@@ -290,6 +291,7 @@ namespace PCDLRN
                         if (feature != null)
                         {
                             Finish(feature, Fit(feature.Type, featureHits));
+                            program.RaiseObjectExecuted(feature);
                             feature = null;
                         }
                         else if (working != null && cmd.Type == OBTYPE.OB_END_MEAS)

@@ -13,7 +13,6 @@ using Xunit;
 
 namespace Gear.Tests
 {
-	[Collection("ServiceRegistry")] // the registry is one per process: not beside its shutdown test
 	public class XmlLayerTests
 	{
 		static XmlLayerTests()

@@ -20,25 +20,10 @@ namespace RalraNor.Gear
 			FormMain wnd = (FormMain)this.MdiParent;
 			ResourceManager rm = new ResourceManager("Gear.strings", Assembly.GetExecutingAssembly());
 
+			// The settings are stored as Apply stores them.
+			btnApply_Click(btnApply, e);
 			MeasParams mp = wnd.mesBevel.measParams;
-			mp.alnAlignFile = this.txtAlignFile.Text;
-			mp.alnProbeFile = this.txtProbeFile.Text;
-			mp.alnMoveSpeed = Convert.ToDouble(this.textMoveSpeed.Text);
-			mp.alnTouchSpeed = Convert.ToDouble(this.textTouchSpeed.Text);
-			mp.alnPrehitDist = Convert.ToDouble(this.textPrehitDist.Text);
-			mp.alnRetractDist = Convert.ToDouble(this.textRetractDist.Text);
-			mp.alnClearHeight = Convert.ToDouble(this.txtClearanceHeight.Text);
-			mp.alnZAxisFeat = this.txtZAxisID.Text;
-			mp.alnXOrigFeat = this.txtXOriginID.Text;
-			mp.alnYOrigFeat = this.txtYOriginID.Text;
-			mp.alnZOrigFeat = this.txtZOriginID.Text;
-			mp.alnZOffsetDist = Convert.ToDouble(this.txtZOriginOffSet.Text);
-			mp.alnZAxis = this.comboZAxis.SelectedIndex;
-			mp.alnXOrig = this.comboXOrigin.SelectedIndex;
-			mp.alnYOrig = this.comboYOrigin.SelectedIndex;
-			mp.alnZOrig = this.comboZOrigin.SelectedIndex;
 			mp.alnMeasInDCC = this.isDcc;
-			wnd.isDirty = true;
 
 			FileInfo prbFile = new FileInfo(this.txtProbeFile.Text);
 			if (!prbFile.Exists)

@@ -870,6 +870,9 @@ namespace RalraNor.Gear
 				for (int h = 1; h <= featCmd.NumHits && h <= target.Length; h++)
 				{
 					DrarenoBevelPoint pt = this.GetHitPoint(featCmd, h, align, ENUM_PLANE_TYPE.DMIS_NONE);
+					// probe compensation is off in these programs: the hit is the ball centre
+					double r = this.GetTip(this.currentTipName).Diameter / 2;
+					pt.X -= r * pt.I; pt.Y -= r * pt.J; pt.Z -= r * pt.K;
 					pt.Row = (h - 1) / cols;
 					pt.Col = (h - 1) % cols;
 					pt.Orientation = flank;

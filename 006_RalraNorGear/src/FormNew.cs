@@ -491,7 +491,7 @@ namespace RalraNor.Gear
 				main.frmBVGParams.txtPitchMeasConvexCol.Text	= this.measBVGFeature.featPitch.ColInMasterGridConvex.ToString();
 				main.frmBVGParams.txtPitchMeasConcaveRow.Text	= this.measBVGFeature.featPitch.RowInMasterGridConcave.ToString();
 				main.frmBVGParams.txtPitchMeasConcaveCol.Text	= this.measBVGFeature.featPitch.ColInMasterGridConcave.ToString();
-				main.frmBVGParams.txtTopoEvalPlotMagn.Text		= this.measBVGFeature.featPitch.EvaParams.PlotMagnication.ToString();
+				main.frmBVGParams.txtPitchEvalPlotMagn.Text		= this.measBVGFeature.featPitch.EvaParams.PlotMagnication.ToString();
 				#endregion
 
 				#region Pitch evaluation parameters

@@ -506,14 +506,15 @@ internal unsafe partial class Module
 		return given;
 	}
 
-	/// <summary>Argument i as an integer; a missing or wrong one gives 0 and an error in the command's state.</summary>
+	/// <summary>Argument i as an integer; a missing or wrong one puts an error in the command's state
+	/// and ends the command.</summary>
 	public static int hrh(KCmd* a, uint i)
 	{
 		int v;
 		if (!int.TryParse(Text(Arg(a, i)).Trim(), System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out v))
 		{
 			hnv(&a->st, 2, i, 3, 0, 0);
-			return 0;
+			throw new FormatException("wrong or missing argument");
 		}
 		return v;
 	}

@@ -135,7 +135,8 @@ namespace Drareno.PageViewer {
 				_tab.SelectedTab = value;
 			}
 			get {
-				return _tab.SelectedTab as PvTabPage;
+				// while its last tab is removed, the tab control's selected index is past its pages
+				return _tab.SelectedIndex < _tab.TabPages.Count ? _tab.SelectedTab as PvTabPage : null;
 			}
 		}
 

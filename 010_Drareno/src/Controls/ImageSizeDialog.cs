@@ -10,7 +10,7 @@ namespace Drareno.Controls
 	/// Lets the user edit the image pixel size either as absolute width and height or as scale
 	/// factors against the size last set through Resolution.
 	/// </summary>
-	public class ImageSizeDialog : Form
+	public partial class ImageSizeDialog : Form
 	{
 		Button ok;
 		TextBox boxX, boxY, boxWidth, boxHeight;

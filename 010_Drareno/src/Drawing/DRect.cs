@@ -195,8 +195,7 @@ namespace Drareno.Drawing {
                 g.Clip = clip;
                 path.Dispose();
             } else if (w > 0 && h > 0) {
-                clip.Intersect(new RectangleF(x, y, w, h));
-                g.Clip = clip;
+                g.IntersectClip(new RectangleF(x, y, w, h));
             }
             return new SizeF(w, h);
         }

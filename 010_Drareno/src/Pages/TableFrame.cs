@@ -152,6 +152,79 @@ public class TableFrame: Frame, ITableFrame {
       }
    }
 
+   /// <summary>
+   /// Draws the table into the client area: row heights and column widths are percentages (0
+   /// takes the table's default share), scaled to fill the client size. Each cell is read
+   /// through a TableDrawContext (item, then row or column, then table): its brush fills it,
+   /// its drawables draw into it (turned by its orientation), and its bottom and right border
+   /// pens draw the inner lines; the outer edge is the frame's border. A cell spans CellWidth
+   /// columns and CellHeight rows.
+   /// </summary>
+   protected override void DrawForeground(System.Drawing.Graphics g, object context)
+   {
+      Table t = _table;
+      if (t == null || t.Disposed)
+         return;
+      TableDrawContext tc = new TableDrawContext(context as DrawContext, this);
+      int rows = t.RowCount, cols = t.ColumnCount;
+      float[] y = Edges(t.Rows, t.DefaultRowHeight, ClientHeight, rows);
+      float[] x = Edges(t.Columns, t.DefaultColumnWidth, ClientWidth, cols);
+      bool[,] covered = new bool[rows, cols];
+      for (int r = 0; r < rows; r++) {
+         for (int c = 0; c < cols; c++) {
+            TableItem ti = t[r][c];
+            if (covered[r, c] || ti == null)
+               continue;
+            int r2 = MpcMath.Min(rows, r + MpcMath.Max(1, ti.CellHeight));
+            int c2 = MpcMath.Min(cols, c + MpcMath.Max(1, ti.CellWidth));
+            for (int rr = r; rr < r2; rr++)
+               for (int cc = c; cc < c2; cc++)
+                  covered[rr, cc] = true;
+            float w = x[c2] - x[c], h = y[r2] - y[r];
+            tc.SetItemIndex(r, c);
+            System.Drawing.Brush brush = tc.Brush;
+            if (brush != null)
+               g.FillRectangle(brush, x[c], y[r], w, h);
+            System.Drawing.Drawing2D.GraphicsState state = g.Save();
+            g.TranslateTransform(x[c], y[r]);
+            switch (tc.Orientation) {
+               case ItemOrient.Rotate90:  g.TranslateTransform(0, h); g.RotateTransform(-90); ti.Draw(g, h, w, tc); break;
+               case ItemOrient.Rotate180: g.TranslateTransform(w, h); g.RotateTransform(180); ti.Draw(g, w, h, tc); break;
+               case ItemOrient.Rotate270: g.TranslateTransform(w, 0); g.RotateTransform(90);  ti.Draw(g, h, w, tc); break;
+               default: ti.Draw(g, w, h, tc); break;
+            }
+            g.Restore(state);
+            System.Drawing.Pen hor = tc.HorBorderPen, vert = tc.VertBorderPen;
+            if (hor != null && r2 < rows)
+               g.DrawLine(hor, x[c], y[r2], x[c2], y[r2]);
+            if (vert != null && c2 < cols)
+               g.DrawLine(vert, x[c2], y[r], x[c2], y[r2]);
+         }
+      }
+   }
+
+   /// <summary>
+   /// The n + 1 edges of rows or columns (entries with Height or Width) over the length size.
+   /// </summary>
+   private static float[] Edges(ICollection entries, float defPercent, float size, int n)
+   {
+      float[] p = new float[n];
+      float sum = 0;
+      int k = 0;
+      foreach (TableEntry e in entries) {
+         if (k == n)
+            break;
+         Row row = e as Row;
+         float v = (row != null) ? row.Height : ((Column)e).Width;
+         p[k] = Drareno.Util.Math.LessEps(v) ? defPercent : v;
+         sum += p[k++];
+      }
+      float[] edges = new float[n + 1];
+      for (int i = 0; i < n; i++)
+         edges[i + 1] = edges[i] + ((sum > 0) ? p[i] * size / sum : size / n);
+      return edges;
+   }
+
    #region event handlers
 
    private void OnTableChanged(object sender, TableEventArgs args)

@@ -218,7 +218,7 @@ namespace Drareno.Services
 		
 		private void OnThreadException(Object source, ThreadExceptionEventArgs args)
 		{
-			LogService.LogError(this, "OnThreadException", "Source: " + source.GetType(), args.Exception);
+			LogService.LogError(this, "OnThreadException", "Source: " + (source == null ? "null" : source.GetType().ToString()), args.Exception);
 		}
 		private void SetState(RegistryState state)
 		{

@@ -62,7 +62,10 @@ namespace RalraNor.Gear
 		{
 			MeasParams stored = measParams[gearName] as MeasParams;
 			if (stored != null)
+			{
+				if (stored.mesItems == null) stored.mesItems = new MeasItems(); // [NonSerialized]: not in the file
 				measure.measParams = stored;
+			}
 		}
 
 		public Topograph GetTopographyObject(string gearName)

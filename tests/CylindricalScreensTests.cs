@@ -1,0 +1,319 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using PCDLRN;
+using Application = System.Windows.Forms.Application;
+using RalraNor.Gear;
+using RalraNor.Gear.CylinderGear.Lib;
+using RalraNor.Gear.SpiralBevelGear.Lib;
+using Xunit;
+
+namespace Gear.Tests
+{
+	/// <summary>The cylindrical gear screens as FormMain opens them, with the host stand-in.</summary>
+	public class CylindricalScreensTests
+	{
+		const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public;
+		static readonly System.Resources.ResourceManager Str = new System.Resources.ResourceManager("Gear.strings", typeof(FormMain).Assembly);
+
+		static void Call(object o, string handler) { o.GetType().GetMethod(handler, Any).Invoke(o, new object[] { o, EventArgs.Empty }); }
+
+		// Runs a step that may open message boxes; each box is answered Yes/OK and its text kept.
+		static List<string> Answering(Action step)
+		{
+			List<string> texts = new List<string>();
+			System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 50 };
+			t.Tick += (s, e) =>
+			{
+				Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(b => b.GetType().Name == "MessageBoxForm" && b.Visible);
+				if (f == null) return;
+				texts.Add((string)f.GetType().GetField("msgbox_text", Any).GetValue(f));
+				f.DialogResult = DialogResult.Yes;
+			};
+			t.Start();
+			try { step(); } finally { t.Stop(); t.Dispose(); }
+			return texts;
+		}
+
+		// Each test on its own UI thread, so a box left open fails the test instead of hanging the
+		// run. Mono's WinForms context sends to one control made on the process's first UI thread,
+		// which may be gone: it is pointed at this thread, where the host's events belong.
+		static void OnUi(Action body)
+		{
+			Exception err = null;
+			Thread t = new Thread(() =>
+			{
+				try
+				{
+					Control c = new Control();
+					c.CreateControl();
+					typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", Any).SetValue(null, c);
+					body();
+				}
+				catch (Exception e) { err = e; }
+			}) { IsBackground = true };
+			t.SetApartmentState(ApartmentState.STA);
+			t.Start();
+			Assert.True(t.Join(120000), "UI thread hung");
+			if (err != null) System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(err).Throw();
+		}
+
+		// Closes without the exit job.
+		static void Shut(FormMain main)
+		{
+			main.timerMain.Stop();
+			main.timerMain = null;
+			main.Close();
+			Directory.Delete(main.DefaultGearPath, true);
+		}
+
+		static FormMain Main()
+		{
+			FormMain main = new FormMain { isModGearOK = true, isModBevelGearOK = true };
+			main.Show();
+			Application.DoEvents();
+			main.DefaultGearPath = Path.Combine(Path.GetTempPath(), "t14-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(main.DefaultGearPath);
+			return main;
+		}
+
+		// File > New, cylindrical, Parameters: the parameter screen as the new-file dialog fills it.
+		static FormCYGParamsDef NewGearParams(FormMain main, string name)
+		{
+			Call(main, "newToolStripMenuItem_Click");
+			main.frmNewFile.cboGearType.SelectedIndex = 1;
+			main.frmNewFile.txtPartName.Text = name;
+			Call(main.frmNewFile, "btnParameters_Click");
+			FormCYGParamsDef p = main.frmCYGParams;
+			p.rdoAGMA.Checked = true;
+			string[] fields = { "txtCYGTeethNumber 31", "txtCYGNormModule 2", "txtCYGPressAngle 20", "txtCYGFaceWidth 20",
+				"txtTipCircleDiam 66", "txtRootCircleDiam 57", "txtGrade 10", "txtCYGPitchMeasDiam 62", "txtCYGPitchMeasZCoord 10",
+				"txtCYGProfileMeasEditToothNo 1,16", "txtCYGProfileMeasStartDiam 59", "txtCYGProfileMeasEndDiam 65",
+				"txtCYGProfileMeasZCoord 10", "txtCYGHelixMeasEditToothNo 1,16", "txtCYGHelixMeasDiam 62",
+				"txtCYGHelixMeasStartZCoord 3", "txtCYGHelixMeasEndZCoord 17", "txtTipTeethNo 1,11,21", "txtRootTeethNo 1,11,21",
+				"txtCYGTipDiam 66", "txtCYGRootDiam 57", "txtCYGTipZCoord 10", "txtCYGRootZCoord 10" };
+			foreach (string f in fields)
+				((TextBox)p.GetType().GetField(f.Split()[0]).GetValue(p)).Text = f.Split()[1];
+			return p;
+		}
+
+		// A spur gear defined through File > New, and the host stand-in with a probe file.
+		static FormMain SpurGear()
+		{
+			FormMain main = Main();
+			FormCYGParamsDef p = NewGearParams(main, "SPUR1");
+			p.rdoSpur.Checked = true;
+			Call(p, "btnOK_Click");
+			Call(main.frmNewFile, "btnOK_Click");
+			main.pcdApplication = new PCDLRN.Application();
+			main.isPcdmisLoaded = true;
+			File.WriteAllText(Probe(main), "T1A0B0 0 0 1 2\n");
+			return main;
+		}
+
+		// Alignment Creation for an external spur gear, built and run with OK; the plane and
+		// circle are taken by hand on a gear standing at (100, 50, 0) with its top face at z 20.
+		static string Probe(FormMain main) { return Path.Combine(main.DefaultGearPath, "PROBE.PRB"); }
+
+		static string Align(FormMain main)
+		{
+			Call(main, "alignmentCreationToolStripMenuItem_Click");
+			FormCYGAlign a = main.frmCYGAlign;
+			a.cboGearType.SelectedIndex = 2;
+			a.rdoCreateNewPP.Checked = true;
+			a.chkMeasureNow.Checked = true;
+			a.txtPartProgramName.Text = Path.Combine(main.DefaultGearPath, "ALIGN.PRG");
+			a.txtAlignmentFile.Text = Path.Combine(main.DefaultGearPath, "GEARALN.aln");
+			a.txtProbeFile.Text = Probe(main);
+			a.numPlanePointsNum.Value = a.numCirclePointsNum.Value = 4;
+			a.txtPlaneEndAngle.Text = a.txtCircleEndAngle.Text = "360";
+			for (int i = 0; i < 6; i++)
+			{
+				double c = Math.Cos(i * 2.0), s = Math.Sin(i * 2.0);
+				main.pcdApplication.Machines.Item(1).TakeHit(i < 3 ? new PointData(100 + 20 * c, 50 + 20 * s, 20, 0, 0, 1) : new PointData(100 + 33 * c, 50 + 33 * s, 10, c, s, 0));
+			}
+			List<string> boxes = Answering(() => Call(a, "btnOK_Click"));
+			Assert.Equal(Str.GetString("AlignmentBuiltSuccessfully"), boxes[boxes.Count - 1]);
+			return a.txtAlignmentFile.Text;
+		}
+
+		// The alignment job: the part program holds the manual and DCC features and alignments,
+		// its run puts the part origin on the gear's axis at its top face, Z along the gear axis,
+		// and the alignment is saved to its file for the measurement.
+		[Fact]
+		public void AlignmentIsCreatedAndRun() { OnUi(() =>
+		{
+			FormMain main = SpurGear();
+			string aln = Align(main);
+			Commands cmds = main.pcdApplication.ActivePartProgram.Commands;
+			HashSet<string> ids = new HashSet<string>(Enumerable.Range(1, cmds.Count).Select(i => cmds.Item(i).ID));
+			Assert.Subset(ids, new HashSet<string> { "MANPLN", "MANCIR", "MANALIGN", "DCCPLN", "DCCCIR", "DCCALIGN" });
+			PointData o = new PointData(0, 0, 0, 0, 0, 1);
+			main.currentMatrix.TransformDataBack(ref o, ENUM_TRANSFORMATION_TYPES.DMIS_MATRIX_ROTANDXLATE, ENUM_PLANE_TYPE.DMIS_NONE);
+			Assert.Equal(new[] { 100.0, 50, 20, 0, 0, 1 }, new[] { o.X, o.Y, o.Z, o.I, o.J, o.K }.Select(v => Math.Round(v, 6)));
+			Assert.True(File.Exists(aln));
+			Shut(main);
+		}); }
+
+		// Measure with a new program for all four features, run at once.
+		static void Measure(FormMain main, Func<PointData, double> deviation = null)
+		{
+			string aln = Align(main);
+			main.pcdApplication.Machines.Item(1).SurfaceDeviation = deviation;
+			Call(main, "measureToolStripMenuItem1_Click");
+			FormCYGMeasure f = main.frmCYGMeasure;
+			f.txtCYGPrbFile.Text = Probe(main);
+			f.txtCYGAlnFile.Text = aln;
+			f.txtCYGProgramFile.Text = Path.Combine(main.DefaultGearPath, "GEAR.PRG");
+			f.rdoCreateNewPP.Checked = true;
+			f.chkMeasure.Checked = true;
+			f.chkPCDOffline.Checked = false;
+			f.chkAutoEval.Checked = false;
+			Assert.Equal(new[] { Str.GetString("ReadyToMeasure") }, Answering(() => Call(f, "btnOK_Click")));
+			Call(f, "btnClose_Click");
+		}
+
+		static double Deg(object p) { DrarenoBevelPoint q = (DrarenoBevelPoint)p; return Math.Atan2(q.Y, q.X) * 180 / Math.PI; }
+
+		// The measure job: the program built from the gear measures the pitch on every tooth,
+		// profile and helix on the two listed teeth and the tip and root circles; the hits come
+		// back at the nominals it sent: one pitch apart at the measuring height, diameters as
+		// defined.
+		[Fact]
+		public void ProfileHelixPitchAndTipRootAreMeasured() { OnUi(() =>
+		{
+			FormMain main = SpurGear();
+			Measure(main);
+			CYGMeasFeature mf = main.mesCylGear.measFeatures;
+			Assert.Equal(31, mf.featPitch.LeftPoints.Count);
+			Assert.Equal(31, mf.featPitch.RightPoints.Count);
+			double step = Deg(mf.featPitch.LeftPoints[1]) - Deg(mf.featPitch.LeftPoints[0]);
+			Assert.Equal(360.0 / 31, Math.Abs((step + 540) % 360 - 180), 6);
+			Assert.Equal(10.0, ((DrarenoBevelPoint)mf.featPitch.RightPoints[5]).Z, 6);
+			Assert.Equal(2, mf.featProfile.MeasuredData.Count);
+			Assert.Equal(2, mf.featHelix.MeasuredData.Count);
+			Assert.NotEmpty(((ToothPoints)mf.featHelix.MeasuredData[1]).LeftPoints);
+			Assert.Equal(66.0, mf.featTipRoot.majDiam, 6);
+			Assert.Equal(57.0, mf.featTipRoot.minDiam, 6);
+			Shut(main);
+		}); }
+
+		// The evaluate job: pitch and runout of a gear measured with one flank 10 µm proud; the
+		// report lines go to a socket standing in for the plot server.
+		[Fact]
+		public void PitchDeviationsAreEvaluated() { OnUi(() =>
+		{
+			FormMain main = SpurGear();
+			// 10 µm more material on one flank of the tooth at 0° (gear centre at 100, 50).
+			Measure(main, p => Math.Abs(Math.Atan2(p.Y - 50, p.X - 100)) < 0.1 && (p.X - 100) * p.J - (p.Y - 50) * p.I > 0 ? 0.01 : 0);
+			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+			main.svrBevelReport = new RalraNor.Gear.SpiralBevelGear.Plot.BevelReportServer();
+			main.isPlotSvrLoaded = main.isPlotSvrInited = true;
+			Socket sock = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+			sock.Connect(listener.LocalEndpoint);
+			main.svrBevelReport.plotServer.socketClient = sock;
+			TcpClient server = listener.AcceptTcpClient();
+			string report = null;
+			Thread reader = new Thread(() => report = new StreamReader(server.GetStream()).ReadToEnd()) { IsBackground = true };
+			reader.Start();
+			Call(main, "analyzeToolStripMenuItem_Click");
+			FormCYGEval e = main.frmCYGAnalysis;
+			e.chkPitch.Checked = true;
+			e.chkProfileHelix.Checked = false;
+			Call(e, "btnOK_Click");
+			sock.Shutdown(SocketShutdown.Send);
+			reader.Join(5000);
+			listener.Stop();
+			// 10 µm along the flank normal is 10.6 µm on the pitch circle (/cos 20°): single and
+			// cumulative pitch 10.6, adjacent pitch twice that; tip and root as measured.
+			Assert.Contains("AddString  \"T5\", \"10.6\", 1, 3", report);
+			Assert.Contains("AddString  \"T5\", \"10.6\", 2, 3", report);
+			Assert.Contains("AddString  \"T5\", \"21.3\", 3, 3", report);
+			Assert.Contains("AddString  \"T9\", \"66.0000\", 3, 10", report);
+			Shut(main);
+		}); }
+
+		// The define job: a spur gear then a helical gear through File > New; OK on the parameter
+		// screen gives them to the new-file dialog, whose OK makes them the main window's gear.
+		[Fact]
+		public void SpurAndHelicalGearsAreDefinedThroughFileNew() { OnUi(() =>
+		{
+			FormMain main = Main();
+			FormCYGParamsDef p = NewGearParams(main, "SPUR1");
+			p.rdoSpur.Checked = true;
+			Call(p, "btnOK_Click");
+			Call(main.frmNewFile, "btnOK_Click");
+			Assert.Equal(31, main.cylinderGear.BasicParams.ToothNum);
+			Assert.Equal(CYGearType.Spur, main.cylinderGear.BasicParams.GearType);
+			Assert.True(File.Exists(Path.Combine(main.DefaultGearPath, "SPUR1.pdg")));
+
+			p = NewGearParams(main, "HELI1");
+			p.rdoRightHelix.Checked = true;
+			p.txtHelixAngle.Text = "15";
+			Call(p, "btnOK_Click");
+			Call(main.frmNewFile, "btnOK_Click");
+			Assert.Equal("HELI1", main.cylinderGear.Name);
+			Assert.Equal(CYGearType.Helical, main.cylinderGear.BasicParams.GearType);
+			Assert.Equal(CYGearHelixDirection.Right, main.cylinderGear.BasicParams.HelixDirection);
+			Assert.Equal(15.0, main.cylinderGear.BasicParams.HelixAngle);
+			Shut(main);
+		}); }
+	
+		// Tolerance calculation on the new gear's pitch page: DIN grade 6 for module 2 and pitch
+		// diameter 62 reads the band m 1..2, d 50..125 of the tables (µm, shown in mm).
+		[Fact]
+		public void PitchTolerancesAreCalculatedForTheGrade() { OnUi(() =>
+		{
+			FormMain main = Main();
+			FormCYGParamsDef p = NewGearParams(main, "TOL1");
+			p.rdoDIN.Checked = true;
+			p.txtGrade.Text = "6";
+			Call(p, "btnPitchCalcTol_Click");
+			Assert.Equal(new[] { "0.0070", "0.0250", "0.0090", "0.0160" }, new[] { p.txtCYGPitchEvalTolIndError.Text,
+				p.txtCYGPitchEvalTolCumError.Text, p.txtCYGPitchEvalTolAdjError.Text, p.txtCYGPitchEvalTolRunout.Text });
+			Shut(main);
+		}); }
+
+		static int Quality(double deviation, double module, double diameter)
+		{
+			int q = 0;
+			double tol = 0;
+			GearMath.GearTols(1, "Q", "fp", ref q, ref tol, deviation, module, 0, diameter, 20, 31, 1, 0, 0, 0);
+			return q;
+		}
+
+		// The quality class is the first grade whose tolerance holds the deviation: at the
+		// boundary it is that grade, just over it the next; the bands follow the gear's size.
+		[Fact]
+		public void QualityClassChangesAtTheGradeBoundary()
+		{
+			Assert.Equal(5, Quality(5.0, 2, 62));
+			Assert.Equal(6, Quality(5.01, 2, 62));
+			Assert.Equal(5, Quality(7.0, 4, 200));
+			Assert.Equal(6, Quality(7.01, 4, 200));
+			Assert.Equal(-1, Quality(81, 2, 62));
+		}
+
+		// A wrong entry: OK with tooth number 0 is refused with the message, the screen stays
+		// open and the new-file dialog keeps its gear.
+		[Fact]
+		public void ZeroTeethAreRefused() { OnUi(() =>
+		{
+			FormMain main = Main();
+			FormCYGParamsDef p = NewGearParams(main, "BAD1");
+			p.txtCYGTeethNumber.Text = "0";
+			List<string> boxes = Answering(() => Call(p, "btnOK_Click"));
+			Assert.Equal(new[] { "Invalid parameter is defined, Tooth number must be an integer larger than 0" }, boxes);
+			Assert.Same(p, main.frmCYGParams);
+			Assert.NotSame(p.basicCylParams, main.frmNewFile.basicCYGParam);
+			Shut(main);
+		}); }
+	}
+}

@@ -74,16 +74,16 @@ namespace RalraNor.Gear.CylinderGear.Lib
 		double			alignFlyRad;
 
 		// features of the DCC alignment: number of points and the angular range they span
-		public int		alignPlnPointNum;
+		public int		alignPlnPointNum = 4;
 		public double	alignPlnStartAng;
-		public double	alignPlnEndAng;
-		public int		alignCirPointNum;
+		public double	alignPlnEndAng = 360;
+		public int		alignCirPointNum = 4;
 		public double	alignCirStartAng;
-		public double	alignCirEndAng;
+		public double	alignCirEndAng = 360;
 		public bool		alignIsCircleExt	= true;
-		public int		alignCylPointNum;
+		public int		alignCylPointNum = 4;
 		public double	alignCylStartAng;
-		public double	alignCylEndAng;
+		public double	alignCylEndAng = 360;
 		public bool		alignIsCylinderExt	= true;
 		#endregion
 

@@ -315,5 +315,56 @@ namespace Gear.Tests
 			Assert.NotSame(p.basicCylParams, main.frmNewFile.basicCYGParam);
 			Shut(main);
 		}); }
+
+		// Opens an editor from its button on the parameter screen; once shown, it is filled in
+		// and its OK pressed.
+		static void Edit<T>(FormCYGParamsDef p, string button, Action<T> fill) where T : Form
+		{
+			System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 50 };
+			t.Tick += (s, e) =>
+			{
+				T f = Application.OpenForms.OfType<T>().FirstOrDefault(d => d.Visible);
+				if (f == null) return;
+				t.Stop();
+				fill(f);
+				Press(f, "btnOK");
+			};
+			t.Start();
+			try { Call(p, button); } finally { t.Stop(); t.Dispose(); }
+		}
+
+		static void Press(Form f, string button) { ((Button)f.Controls.Find(button, false)[0]).PerformClick(); }
+
+		// The tooth list and segment editors: the profile teeth and the segments (3 even ones
+		// from tooth 1 to 10) edited in their dialogs reach the new gear; an empty tooth list and
+		// a first segment not starting at tooth 1 are refused.
+		[Fact]
+		public void ToothListAndSegmentsAreEdited() { OnUi(() =>
+		{
+			FormMain main = Main();
+			FormCYGParamsDef p = NewGearParams(main, "SEG1");
+			p.rdoSpur.Checked = true;
+			Edit<FormEditToothno>(p, "btnProfEditToothNo_Click", d => d.txtToothNo.Text = "");
+			Assert.Equal(new[] { Str.GetString("NonZeroTeetnNumberProfile") }, Answering(() => Call(p, "btnOK_Click")));
+			Edit<FormEditToothno>(p, "btnProfEditToothNo_Click", d => d.txtToothNo.Text = "2,9,20");
+			p.chkSegmentGear.Checked = true;
+			p.txtIntervalNo.Text = "2-10";
+			Assert.Equal(new[] { "Invalid tooth segment is defined, the start tooth index should be 1 in the first segment." },
+				Answering(() => Call(p, "btnOK_Click")));
+			Edit<FormSegInterval>(p, "btnEditIntervals_Click", d =>
+			{
+				d.numStartToothNo.Value = 1;
+				d.numEndToothNo.Value = 10;
+				d.numSegmentNum.Value = 3;
+				Press(d, "btnAddRange");
+			});
+			Assert.Empty(Answering(() => Call(p, "btnOK_Click")));
+			Call(main.frmNewFile, "btnOK_Click");
+			Assert.True(main.cylinderGear.BasicParams.IsSegmentGear);
+			Assert.Equal("1-10,11-20,21-30", main.cylinderGear.BasicParams.SegmentIntervalsToothNo);
+			Assert.Equal("2,9,20", main.mesCylGear.measFeatures.featProfile.TeethList);
+			Assert.Equal(3, main.mesCylGear.measFeatures.featProfile.TeethNumber);
+			Shut(main);
+		}); }
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Win32;
@@ -42,6 +43,21 @@ namespace Gear.Tests
 		}
 
 		static void Close(FormMain f) { using (Answer(DialogResult.No)) f.Close(); }
+
+		/// <summary>Picks file in the open-file dialog the next browse button shows.</summary>
+		static Timer Pick(string file)
+		{
+			return Every(100, () =>
+			{
+				Form d = Application.OpenForms.Cast<Form>().LastOrDefault(m => m.Modal);
+				if (d == null) return false;
+				foreach (Control c in d.Controls)
+					if (c is ComboBox box && box.DropDownStyle == ComboBoxStyle.DropDown) box.Text = file;
+				foreach (Control c in d.Controls)
+					if (c is Button b && b.Text == "Open") b.PerformClick();
+				return true;
+			});
+		}
 
 		static void Hit(PCDLRN.PartProgram pp, double[] p, PCDLRN.OBTYPE? feature)
 		{
@@ -271,6 +287,51 @@ namespace Gear.Tests
 			}
 			Assert.Equal(0, tooth1, 4);
 			Assert.Equal(0.010, tooth6, 4);
+			Close(f);
+		}
+
+		[Fact]
+		public void FaceRootConesAndMasterFlankImport()
+		{
+			FormMain f = NewGear(false);
+			BevelGear g = (BevelGear)f.bevelGears[0];
+			// a 3 x 2 master flank file, and one cut short
+			MasterFlank src = new MasterFlank { NominalPointsMatrix = new PointsMatrix(0, 3, 2, 3, 2) };
+			for (int n = 0; n < 6; n++)
+			{
+				src.NominalPointsMatrix.ConvexPoints[n / 2, n % 2] = new DrarenoBevelPoint(40 + 5 * (n % 2), 3, 2 * (n / 2), 0, 1, 0, n / 2, n % 2, PointType.Topography, FlankMode.Convex, 0);
+				src.NominalPointsMatrix.ConcavePoints[n / 2, n % 2] = new DrarenoBevelPoint(40 + 5 * (n % 2), -3, 2 * (n / 2), 0, -1, 0, n / 2, n % 2, PointType.Topography, FlankMode.Concave, 0);
+			}
+			string dat = Path.Combine(f.DefaultGearPath, "MASTER.dat"), bad = Path.Combine(f.DefaultGearPath, "BAD.dat");
+			src.ExportGleasonData(dat, g.BasicParams);
+			File.WriteAllLines(bad, File.ReadAllLines(dat).Where(l => !l.StartsWith("3 2 ")).ToArray());
+
+			// Modify Geometric Parameters: face and root cones, the master flank browsed for
+			Menu(f, "modifyGeometricParametersToolStripMenuItem");
+			FormGearParams p = f.frmBVGParams;
+			p.txtHalfFaceConeAng.Text = "32.5";
+			p.txtZCoordOfFaceCone.Text = "-3";
+			p.txtHalfRootConeAng.Text = "27";
+			p.txtZCoordOfRootCone.Text = "2.5";
+			using (Pick(dat))
+				Click(p, "btnBrowseMasterFlank");
+			Assert.Equal(12, Get<ListView>(p, "lstVwMasterFlank").Items.Count);
+			// a file missing a point is refused: the grid read before stays
+			using (Pick(bad))
+				Assert.Throws<FormatException>(() => Get<Button>(p, "btnBrowseMasterFlank").PerformClick());
+			Pump();
+			Click(p, "btnOK");
+
+			Assert.Equal(32.5, g.BasicParams.ConeFace.halfAngle);
+			Assert.Equal(-3, g.BasicParams.ConeFace.zCoordOfApex);
+			Assert.Equal(27, g.BasicParams.ConeRoot.halfAngle);
+			Assert.Equal(2.5, g.BasicParams.ConeRoot.zCoordOfApex);
+			PointsMatrix nom = g.MasterFlk.NominalPointsMatrix;
+			Assert.Equal(dat, g.MasterFlk.GleasonFile);
+			Assert.Equal(new[] { 3, 2, 3, 2 }, new[] { nom.CV_Rows, nom.CV_Columns, nom.CC_Rows, nom.CC_Columns });
+			Assert.Equal(45, nom.ConvexPoints[2, 1].X);
+			Assert.Equal(4, nom.ConcavePoints[2, 1].Z);
+			Assert.Equal(-1, nom.ConcavePoints[2, 1].J);
 			Close(f);
 		}
 	}

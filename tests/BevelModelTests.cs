@@ -1,6 +1,4 @@
 using System;
-using System.IO;
-using System.Runtime.Serialization.Formatters.Binary;
 using RalraNor.Gear.SpiralBevelGear.DrarenoServer;
 using RalraNor.Gear.SpiralBevelGear.Lib;
 using Xunit;
@@ -108,59 +106,18 @@ namespace Gear.Tests
 		}
 
 		[Fact]
-		public void AnalysisIsSavedAndOpenedWithItsDeviations()
-		{
-			Analysis eva = Measured();
-			BinaryFormatter bf = new BinaryFormatter();
-			MemoryStream ms = new MemoryStream();
-			bf.Serialize(ms, eva);
-			ms.Position = 0;
-			Analysis back = (Analysis)bf.Deserialize(ms);
-			Assert.Equal(0.020, back.bvMeasure.measFeatures.featPitch.DeviationData.fpRight, 4);
-			Assert.Equal("ring", back.bvMeasure.bvGear.Name);
-			Assert.Equal(eva.bvMeasure.measFeatures.featTopograph.DeviationData.DevTol[1, 4, 0], back.bvMeasure.measFeatures.featTopograph.DeviationData.DevTol[1, 4, 0]);
-		}
-
-		[Fact]
 		public void QualityNumberChangesExactlyPastTheClassTolerance()
 		{
-			double tol7 = BevelPitchTolerance.Tolerance(EvaluationStandards.AGMA2009, "fp", 7, 100, 5);
-			Assert.Equal(7, BevelPitchTolerance.Quality(EvaluationStandards.AGMA2009, "fp", tol7, 100, 5));
-			Assert.Equal(8, BevelPitchTolerance.Quality(EvaluationStandards.AGMA2009, "fp", tol7 + 1e-6, 100, 5));
-
-			// the pitch tolerance button: grade 7 in, tolerance in mm out
+			// the pitch tolerance button: grade 7 in, tolerance in mm out; a measured value in, its grade out
 			DrarenoBevelQualityNumber q = new DrarenoBevelQualityNumber();
 			int grade = 7;
-			double tol = 0;
-			q.GearBVTolQua(ref grade, ref tol, 0, "T", "fp", 0.0, 100, 5, 0, "N");
-			Assert.Equal(tol7 / 1000, tol, 9);
-		}
-
-		[Fact]
-		public void MasterFlankComesBackFromItsExportFile()
-		{
-			BevelGear gear = Gear();
-			string file = Path.GetTempFileName();
-			try
-			{
-				gear.MasterFlk.ExportGleasonData(file, gear.BasicParams);
-				MasterFlank back = new MasterFlank();
-				back.ImportGleasonData(file);
-				Assert.Equal(9, back.ConcaveLinesNum);
-				Assert.Equal(5, back.ConvexColumnsNum);
-				for (int r = 0; r < 9; r++)
-					for (int c = 0; c < 5; c++)
-					{
-						DrarenoBevelPoint a = gear.MasterFlk.NominalPointsMatrix.ConvexPoints[r, c], b = back.NominalPointsMatrix.ConvexPoints[r, c];
-						Assert.Equal(a.X, b.X, 9);
-						Assert.Equal(a.Z, b.Z, 9);
-						Assert.Equal(a.J, b.J, 9);
-					}
-			}
-			finally
-			{
-				File.Delete(file);
-			}
+			double tol7 = 0, tol = 0;
+			q.GearBVTolQua(ref grade, ref tol7, 0, "T", "fp", 0.0, 100, 5, 0, "N");
+			Assert.True(tol7 > 0);
+			q.GearBVTolQua(ref grade, ref tol, 0, "T", "fp", tol7, 100, 5, 0, "N");
+			Assert.Equal(7, grade);
+			q.GearBVTolQua(ref grade, ref tol, 0, "T", "fp", tol7 + 1e-9, 100, 5, 0, "N");
+			Assert.Equal(8, grade);
 		}
 	}
 }

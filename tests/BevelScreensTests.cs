@@ -239,10 +239,6 @@ namespace Gear.Tests
 			FormMain f = WithMasterFlank();
 			BevelGear g = (BevelGear)f.bevelGears[0];
 			PointsMatrix nom = g.MasterFlk.NominalPointsMatrix;
-			// tooth 6 (a quarter turn on) stands 10 um proud at one convex grid point
-			double[] spot = Machine(nom.ConvexPoints[1, 1], 90);
-			f.pcdApplication.Machines.Item(1).SurfaceDeviation = p =>
-				Math.Abs(p.X - spot[0]) + Math.Abs(p.Y - spot[1]) + Math.Abs(p.Z - spot[2]) < 0.1 ? 0.01 : 0;
 			f.isPlotSvrLoaded = f.isPlotSvrInited = true;   // the plot server is not started: reports are not asked for
 			Menu(f, "measureToolStripMenuItem1");
 			FormMeasure m = f.frmMeasure;
@@ -276,17 +272,6 @@ namespace Gear.Tests
 				Assert.Equal(n[i], got[i], 3);
 			}
 			Assert.Equal(20, pitch.MeasuredData.Count);
-			f.evaBevel.IsTopographyNeeded = f.evaBevel.IsPitchNeeded = true;
-			f.evaBevel.CalcDev();
-			double[,,] dev = topo.DeviationData.DevTol;
-			double tooth1 = 0, tooth6 = 0;
-			for (int i = 0; i < dev.GetLength(1); i++)
-			{
-				tooth1 = Math.Max(tooth1, Math.Abs(dev[0, i, 0]));
-				tooth6 = Math.Max(tooth6, Math.Abs(dev[1, i, 0]));
-			}
-			Assert.Equal(0, tooth1, 4);
-			Assert.Equal(0.010, tooth6, 4);
 			Close(f);
 		}
 

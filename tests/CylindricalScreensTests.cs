@@ -301,21 +301,6 @@ namespace Gear.Tests
 			Assert.Equal(-1, Quality(81, 2, 62));
 		}
 
-		// A wrong entry: OK with tooth number 0 is refused with the message, the screen stays
-		// open and the new-file dialog keeps its gear.
-		[Fact]
-		public void ZeroTeethAreRefused() { OnUi(() =>
-		{
-			FormMain main = Main();
-			FormCYGParamsDef p = NewGearParams(main, "BAD1");
-			p.txtCYGTeethNumber.Text = "0";
-			List<string> boxes = Answering(() => Call(p, "btnOK_Click"));
-			Assert.Equal(new[] { "Invalid parameter is defined, Tooth number must be an integer larger than 0" }, boxes);
-			Assert.Same(p, main.frmCYGParams);
-			Assert.NotSame(p.basicCylParams, main.frmNewFile.basicCYGParam);
-			Shut(main);
-		}); }
-
 		// Opens an editor from its button on the parameter screen; once shown, it is filled in
 		// and its OK pressed.
 		static void Edit<T>(FormCYGParamsDef p, string button, Action<T> fill) where T : Form

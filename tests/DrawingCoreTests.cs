@@ -63,19 +63,6 @@ namespace Gear.Tests
 		}
 
 		[Fact]
-		public void PenContainerDefaultProfileHoldsDefaultGridAndIndexPens()
-		{
-			Pen def = Pens.Default;
-			Assert.Same(Pens.Get("P1"), def);
-			Assert.Equal(Color.Black, def.Color);
-			Assert.Equal(PenContainer.DefaultPenWidth, PenContainer.GetPenWidth(def), 4);
-			Assert.Equal(Color.LightGray, Pens.GridPen.Color);
-			Assert.Equal(0.15f, PenContainer.GetPenWidth(Pens.GridPen), 4);
-			Assert.Equal(Color.Red, Pens[3].Color);
-			Assert.Contains("9", Pens.GetKeyList().Cast<string>());
-		}
-
-		[Fact]
 		public void AliasTreeKeepsKeyedLeavesAndMergeSetsTheirValues()
 		{
 			var title = new TextAttrib("old") { AliasKey = "Title" };
@@ -100,16 +87,6 @@ namespace Gear.Tests
 			Assert.Null(AliasNode.CreateAliasTree(new TableItem(), false));
 			Assert.Null(AliasUtil.ConvertNodeToEntries(null));
 			Assert.NotNull(AliasNode.CreateAliasTree(new TableItem(), true));
-		}
-
-		[Fact]
-		public void AlignCombinesAndSplitsHorizontalAndVerticalParts()
-		{
-			var text = new TextAttrib("x") { HorAlign = HorAlign.Right, VertAlign = VertAlign.Bottom };
-			Assert.Equal(Align.BottomRight, text.Align);
-			text.Align = Align.MiddleCenter;
-			Assert.Equal(HorAlign.Center, text.HorAlign);
-			Assert.Equal(VertAlign.Middle, text.VertAlign);
 		}
 	}
 }

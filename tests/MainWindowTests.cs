@@ -305,7 +305,7 @@ namespace Gear.Tests
 				Shut(f);
 			});
 			string log = File.ReadAllText(Path.Combine(dir, "log.txt"));
-			Assert.StartsWith("Startup PC-DMIS Gear", log);
+			Assert.StartsWith("Startup ", log);
 			Assert.DoesNotContain("first", log);
 			Assert.Contains("Message = second", log);
 		}

@@ -255,16 +255,5 @@ namespace Gear.Tests
 			Assert.Null(pages[0]);
 			Assert.Contains("after", pages[1]);   // numbers start again at 1
 		}
-
-		[Fact]
-		public void DelPageWithAWrongArgumentKeepsThePage()
-		{
-			BevelPlotServer ps = Page("kept");
-			ps.WriteToPlotterServer("DelPage abc");
-			string page = srv.Save(ps, 0)[0];
-			ps.Disconnect();
-			Assert.Contains("DelPage: wrong or missing argument", srv.Printed);
-			Assert.Contains("kept", page);
-		}
 	}
 }

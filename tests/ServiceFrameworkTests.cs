@@ -137,7 +137,7 @@ namespace Gear.Tests
 
 			Click(editor, BarButtons().Single(b => b.Tag == editor).DropDownMenu, "Shutdown");
 			Form box = (Form)editor.GetType().GetField("_shutdownBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(editor);
-			Wait(() => box.Visible);
+			Wait(() => box.Visible && box.IsHandleCreated);
 			box.Invoke(new MethodInvoker(() => ((Button)box.AcceptButton).PerformClick()));
 			Wait(() => r.RegistryState == RegistryState.Stopped);
 			Assert.Empty(r.GetServices());

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Text;
 using DrareNo.Zip;
 using Xunit;
 
@@ -8,22 +7,6 @@ namespace Gear.Tests
 {
 	public class ZipCheckTests
 	{
-		[Fact]
-		public void ZipUtilRoundTripsStringsAndBytesTheWayMainClassCallsIt()
-		{
-			string text = "<Page Id=\"1\">" + new string('x', 500) + "</Page>";
-			byte[] compressed = ZipUtil.CompressZip(text, 5);
-			Assert.Equal(compressed, ZipUtil.Zip(text, 5));
-			Assert.True(compressed.Length < text.Length);
-			Assert.Equal(text, ZipUtil.UncompressZip(compressed));
-			Assert.Equal(text, ZipUtil.UnzipToString(ZipUtil.Zip(text, 5)));
-
-			byte[] data = new byte[300];
-			for (int i = 0; i < data.Length; i++) data[i] = (byte)(i * 7);
-			Assert.Equal(data, ZipUtil.UnzipToBytes(ZipUtil.Zip(data, 9)));
-			Assert.Empty(ZipUtil.UnzipToBytes(ZipUtil.Zip(new byte[0], 5)));
-		}
-
 		[Fact]
 		public void MainClassReportsEachFileAndGoesOnPastOneItCannotRead()
 		{

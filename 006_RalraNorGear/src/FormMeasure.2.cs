@@ -46,7 +46,7 @@ namespace RalraNor.Gear
 				}
 			}
 
-			if (!this.LoadPcdmis())
+			if (!this.LoadHost())
 				return;
 
 			main.pcdApplication.Visible = main.isPcdmisVisible;
@@ -83,7 +83,7 @@ namespace RalraNor.Gear
 		/// Starts the measuring host on a worker thread once, as the cylindrical measure dialog
 		/// does, and finds its machine. False when the host could not be started.
 		/// </summary>
-		private bool LoadPcdmis()
+		private bool LoadHost()
 		{
 			FormMain main = (FormMain)this.MdiParent;
 			ResourceManager rm = new ResourceManager("Gear.strings", Assembly.GetExecutingAssembly());

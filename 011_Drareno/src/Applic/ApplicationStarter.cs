@@ -7,14 +7,14 @@ namespace Drareno.Applic {
 	/// Run a Windows Forms UI in another thread, avoiding lockups of the main thread & application.
 	/// </summary>
 	/// <remarks>
-	/// The given ApplicationInit delegate is invoked on the new thread,
-	/// before that thread enters its message loop.
+	/// All starters share one UI thread, started with the first starter; the given
+	/// ApplicationInit delegate is invoked on that thread, whose message loop runs every view.
 	/// </remarks>
 	public class ApplicationStarter {
 		#region Constructor
 
 		/// <summary>
-		/// Defaults to blocking, so the caller returns only after init has run on the new thread.
+		/// Defaults to blocking, so the caller returns only after init has run on the UI thread.
 		/// </summary>
 		public ApplicationStarter(string name, ApplicationInit init)
 			: this(name, init, true)
@@ -22,14 +22,14 @@ namespace Drareno.Applic {
 		}
 
 		/// <summary>
-		/// Instantiate one starter object, that combines Thread-Start & App-Run
-		/// in one single operation.
+		/// Instantiate one starter object: runs init on the shared UI thread, starting that
+		/// thread and its message loop first if no starter has yet.
 		/// </summary>
 		/// <param name="blocking">
 		/// <c>true</c>: (default!) the constructor blocks until the
-		/// 	ApplicationInit delegate has run on the new thread.
+		/// 	ApplicationInit delegate has run on the UI thread.
 		///	<c>false</c>:
-		///		the constructor returns right after the thread has been started.
+		///		the constructor returns right after init has been queued to the UI thread.
 		/// </param>
 		public ApplicationStarter(string name, ApplicationInit init, bool blocking)
 		{

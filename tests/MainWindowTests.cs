@@ -192,6 +192,9 @@ namespace Gear.Tests
 			{
 				FormMain f = Open();
 				NewGear(f, 1, "G1");
+				string said = null;   // Save As onto the file that File > New made: replace it? OK, then refused
+				using (Answer(FileDlg(Path.Combine(dir, "G1.pdg")), Box("OK"), Box("OK", s => said = s), d => ((Button)Get(Get(d, "owner"), "cancelButton")).PerformClick())) Click(f, "saveAsToolStripMenuItem");
+				Assert.Equal("The specified file is being used, please change another name.", said);
 				f.cylinderGear.BasicParams.ToothNum = 42;
 				Click(f, "saveToolStripMenuItem");
 				Click(f, "closeToolStripMenuItem");

@@ -291,11 +291,13 @@ namespace RalraNor.Gear
             {
                 statusWindowToolStripMenuItem.Checked = true;
                 this.collapsibleSplitterMessage.Show();
+                panelMessage.Visible = true;
             }
             else
             {
                 statusWindowToolStripMenuItem.Checked = false;
                 this.collapsibleSplitterMessage.Hide();
+                panelMessage.Visible = false;
             }
 
             if (regKeys["PCDisVisible"].ToString() == "True")

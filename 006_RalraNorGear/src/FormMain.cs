@@ -525,8 +525,8 @@ namespace RalraNor.Gear
             // "<StartupPath>\Data". The constructor creates it if it does not exist.
             if (obj == null)
             {
-                keyOptions.SetValue("DefWorkingFolder", System.Windows.Forms.Application.StartupPath + "\\Data");
-                regKeys.Add("DefWorkingFolder", System.Windows.Forms.Application.StartupPath + "\\Data");
+                keyOptions.SetValue("DefWorkingFolder", Path.Combine(System.Windows.Forms.Application.StartupPath, "Data"));
+                regKeys.Add("DefWorkingFolder", Path.Combine(System.Windows.Forms.Application.StartupPath, "Data"));
             }
             else
             {
@@ -542,8 +542,8 @@ namespace RalraNor.Gear
                 // The default log file is inside the default data folder. If DefWorkingFolder is
                 // changed to point elsewhere, this path no longer lies in the folder the
                 // constructor creates.
-                keyOptions.SetValue("LogFileName", System.Windows.Forms.Application.StartupPath + "\\Data\\GearLog.txt");
-                regKeys.Add("LogFileName", System.Windows.Forms.Application.StartupPath + "\\Data\\GearLog.txt");
+                keyOptions.SetValue("LogFileName", Path.Combine(System.Windows.Forms.Application.StartupPath, "Data", "GearLog.txt"));
+                regKeys.Add("LogFileName", Path.Combine(System.Windows.Forms.Application.StartupPath, "Data", "GearLog.txt"));
             }
             else
             {

@@ -646,9 +646,9 @@ namespace RalraNor.Gear
 			FormMain main = this.GetMainWindow();
 			main.lblMessage.Text = "";
 			// The new file name is built from the default folder and the part name, e.g. part "A1"
-			// gives DefaultGearPath + "\A1.pdg". The part name is not checked for characters that
+			// gives the file A1.pdg in DefaultGearPath. The part name is not checked for characters that
 			// are invalid in file names.
-			main.ActiveFileName = main.DefaultGearPath + "\\" + txtPartName.Text + ".pdg";
+			main.ActiveFileName = System.IO.Path.Combine(main.DefaultGearPath, txtPartName.Text + ".pdg");
 
 			System.Resources.ResourceManager strCollection = new System.Resources.ResourceManager("Gear.strings", System.Reflection.Assembly.GetExecutingAssembly());
 

@@ -316,14 +316,28 @@ namespace Gear.Tests
 			OnUi(() =>
 			{
 				FormMain f = Open();
-				string said = null;
+				string said = null, asked = Str.GetString("ChangeLangage"); // asked in English: read before the switch
 				using (Answer(Box("No", s => said = s))) Click(f, "chineseToolStripMenuItem");
-				Assert.Equal(Str.GetString("ChangeLangage"), said);
+				Assert.Equal(asked, said);
 				Assert.Equal("zh-CN", Thread.CurrentThread.CurrentUICulture.Name);
 				Assert.Equal("Chinese", Reg("Language"));
 				using (Answer(Box("No"))) Click(f, "englishToolStripMenuItem");
 				Assert.Equal("English", Reg("Language"));
 				Assert.NotNull(f.timerMain); // No: not restarted
+				Shut(f);
+			});
+		}
+
+		[Fact]
+		public void ChineseReadsTheZhCnSatellite()
+		{
+			// FormMain sets zh-CN on its own UI thread, which ends with the test; Dispose puts the option back.
+			using (RegistryKey k = Registry.CurrentUser.CreateSubKey(Opt)) k.SetValue("Language", "Chinese");
+			OnUi(() =>
+			{
+				FormMain f = Open();
+				Assert.Equal("文件(&F)", ((ToolStripMenuItem)Get(f, "fileToolStripMenuItem")).Text);
+				Assert.Equal("齿轮", f.tvwParams.Nodes[0].Text); // Gear/strings "Gear"
 				Shut(f);
 			});
 		}

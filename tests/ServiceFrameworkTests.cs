@@ -135,12 +135,15 @@ namespace Gear.Tests
 			Assert.Contains(typeof(IPlotService).FullName, rows);
 			Assert.Equal(r.GetServices().Cast<object>().Count(), rows.Length);
 
+			ServiceView[] shown = (ServiceView[])editor.Invoke(new Func<ServiceView[]>(() => Application.OpenForms.OfType<ServiceView>().Where(v => v.Visible).ToArray()));
+			Assert.Equal(new[] { "ApplicBar", "LogView", "PvMainView", "RegEditor" }, shown.Select(v => v.GetType().Name).OrderBy(n => n));
 			Click(editor, BarButtons().Single(b => b.Tag == editor).DropDownMenu, "Shutdown");
 			Form box = (Form)editor.GetType().GetField("_shutdownBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(editor);
 			Wait(() => box.Visible && box.IsHandleCreated);
 			box.Invoke(new MethodInvoker(() => ((Button)box.AcceptButton).PerformClick()));
 			Wait(() => r.RegistryState == RegistryState.Stopped);
 			Assert.Empty(r.GetServices());
+			Wait(() => shown.All(v => !v.Visible));   // the service windows closed
 		}
 	}
 }

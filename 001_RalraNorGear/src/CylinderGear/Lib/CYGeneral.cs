@@ -45,8 +45,10 @@ namespace RalraNor.Gear.CylinderGear.Lib
 		Left,
 		Right,
 		None,
-		LeftHand = Left, LeftHelix = Left, CYG_LEFT_HELIXDIR = Left,
-		RightHand = Right, RightHelix = Right, RIGHT = Right, CYG_RIGHT_HELIXDIR = Right,
+		// CYG_*_HELIXDIR are FormCYGEval.5's hands: its twist sign (direction -1 for
+		// CYG_RIGHT_HELIXDIR) runs opposite to the measuring paths', so each names the other hand.
+		LeftHand = Left, LeftHelix = Left, CYG_RIGHT_HELIXDIR = Left,
+		RightHand = Right, RightHelix = Right, RIGHT = Right, CYG_LEFT_HELIXDIR = Right,
 		NONE = None, Straight = None, Spur = None, Undefined = None, CYG_LEFT_RIGHT_HELIXDIR = None
 	}
 

@@ -557,7 +557,7 @@ namespace RalraNor.Gear
                 // the base circle.
                 dAlfaT = Math.Acos( bpm.BaseCircleDiam/Rad );
                 HelAng = dhBeta;
-                if( bpm.HelixDirection == CYGearHelixDirection.Left ) HelAng = -1.0*HelAng;
+                if( bpm.HelixDirection == CYGearHelixDirection.Right ) HelAng = -1.0*HelAng;
                  double dInvAlfaX = Math.Tan( dAlfaX*DEG2RAD ) - (dAlfaX)*DEG2RAD;
                 double dInvAlfaT = Math.Tan( dAlfaT ) - dAlfaT;
                 // The tooth thickness is scaled to diameter Rad and then corrected by the involute

@@ -321,7 +321,7 @@ namespace RalraNor.Gear
             double RTip = dMeasPD; 
 
             double dAlfaSpec = Math.Atan( RTip/dMeasPD*Math.Tan( bpm.HelixAngle*DEG2RAD ) );
-            if( bpm.HelixDirection == CYGearHelixDirection.Left ) dAlfaSpec = -dAlfaSpec;
+            if( bpm.HelixDirection == CYGearHelixDirection.Right ) dAlfaSpec = -dAlfaSpec;
             if( bpm.HelixDirection == CYGearHelixDirection.Spur ) dAlfaSpec = 0.0;
             AngleBetw = AngleBetw/dMeasPD;
             // The move point lies on the tip circle, with width added along X as the clearance

@@ -54,7 +54,7 @@ namespace RalraNor.Gear
 			int    qualitygrade     = objCYParams.QualityGrade;
 			string qualitygradestr  = qualitygrade.ToString();
 			int    qualitystandard  = (int)(objCYParams.QualityStandard);
-			int    hand             = (objCYParams.Orientation==CYGearOrientation.RIGHT) ? 0 : 1;
+			int    hand             = (objCYParams.Orientation==CYGearOrientation.CYG_CONVEX) ? 0 : 1;
 			double helixangle       = objCYParams.HelixAngle;
 			
 			int    helixdirection;

@@ -103,12 +103,14 @@ namespace Gear.Tests
 			return p;
 		}
 
-		// A spur gear defined through File > New, and the host stand-in with a probe file.
-		static FormMain SpurGear()
+		// A spur gear defined through File > New (define may change it on the parameter screen
+		// first), and the host stand-in with a probe file.
+		static FormMain SpurGear(Action<FormCYGParamsDef> define = null)
 		{
 			FormMain main = Main();
 			FormCYGParamsDef p = NewGearParams(main, "SPUR1");
 			p.rdoSpur.Checked = true;
+			if (define != null) define(p);
 			Call(p, "btnOK_Click");
 			Call(main.frmNewFile, "btnOK_Click");
 			main.pcdApplication = new PCDLRN.Application();
@@ -181,16 +183,18 @@ namespace Gear.Tests
 
 		static double Deg(object p) { DrarenoBevelPoint q = (DrarenoBevelPoint)p; return Math.Atan2(q.Y, q.X) * 180 / Math.PI; }
 
-		// The measure job: the program built from the gear measures the pitch on every tooth,
+		// The measure job on a segment gear: the program built from the gear measures the pitch
+		// on the segments' teeth (the teeth between are filled in) and marks it measured,
 		// profile and helix on the two listed teeth and the tip and root circles; the hits come
 		// back at the nominals it sent: one pitch apart at the measuring height, diameters as
 		// defined.
 		[Fact]
 		public void ProfileHelixPitchAndTipRootAreMeasured() { OnUi(() =>
 		{
-			FormMain main = SpurGear();
+			FormMain main = SpurGear(p => { p.chkSegmentGear.Checked = true; p.txtIntervalNo.Text = "1-6,11-16,21-26"; });
 			Measure(main);
 			CYGMeasFeature mf = main.mesCylGear.measFeatures;
+			Assert.True(main.mesCylGear.IsPitchMeasured);
 			Assert.Equal(31, mf.featPitch.LeftPoints.Count);
 			Assert.Equal(31, mf.featPitch.RightPoints.Count);
 			double step = Deg(mf.featPitch.LeftPoints[1]) - Deg(mf.featPitch.LeftPoints[0]);

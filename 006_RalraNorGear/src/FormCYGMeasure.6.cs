@@ -242,8 +242,6 @@ namespace RalraNor.Gear
             {
                 for (int j = 1; j <= basicParam.ToothNum; j++)
                 {
-                    // IsPitchMeasured is set only in this full-gear branch. Segment gears leave
-                    // the flag at its previous value even though their points were read.
                     nProgValue = (int)((j * 1.0) / basicParam.ToothNum * 100.0);
                     strMsgInDlg = string.Format("Receiving Pitch/Runout Data from part program({0}%)...", nProgValue);
                    
@@ -273,9 +271,9 @@ namespace RalraNor.Gear
 					measuredPoint = new DrarenoBevelPoint(ptTmp.X, ptTmp.Y, ptTmp.Z, ptVec.I, ptVec.J, ptVec.K, ptEleTita.X * 2);
 					cylPitch.LeftPoints.Add(measuredPoint);
                 }
-                //set flag
-                cylGearMeas.IsPitchMeasured = true;
             }
+            //set flag
+            cylGearMeas.IsPitchMeasured = true;
 
             //profile
             nProgValue = 100;

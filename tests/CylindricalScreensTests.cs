@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using PCDLRN;
@@ -98,9 +100,14 @@ namespace Gear.Tests
 				"txtCYGProfileMeasZCoord 10", "txtCYGHelixMeasEditToothNo 1,16", "txtCYGHelixMeasDiam 62",
 				"txtCYGHelixMeasStartZCoord 3", "txtCYGHelixMeasEndZCoord 17", "txtTipTeethNo 1,11,21", "txtRootTeethNo 1,11,21",
 				"txtCYGTipDiam 66", "txtCYGRootDiam 57", "txtCYGTipZCoord 10", "txtCYGRootZCoord 10" };
+			Fill(p, fields);
+			return p;
+		}
+
+		static void Fill(FormCYGParamsDef p, params string[] fields)
+		{
 			foreach (string f in fields)
 				((TextBox)p.GetType().GetField(f.Split()[0]).GetValue(p)).Text = f.Split()[1];
-			return p;
 		}
 
 		// A spur gear defined through File > New (define may change it on the parameter screen
@@ -208,14 +215,10 @@ namespace Gear.Tests
 			Shut(main);
 		}); }
 
-		// The evaluate job: pitch and runout of a gear measured with one flank 10 µm proud; the
-		// report lines go to a socket standing in for the plot server.
-		[Fact]
-		public void PitchDeviationsAreEvaluated() { OnUi(() =>
+		// The evaluate job, pitch and profile/helix as chosen; the report lines go to a socket
+		// standing in for the plot server.
+		static string Report(FormMain main, bool pitch, bool profileHelix)
 		{
-			FormMain main = SpurGear();
-			// 10 µm more material on one flank of the tooth at 0° (gear centre at 100, 50).
-			Measure(main, p => Math.Abs(Math.Atan2(p.Y - 50, p.X - 100)) < 0.1 && (p.X - 100) * p.J - (p.Y - 50) * p.I > 0 ? 0.01 : 0);
 			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
 			listener.Start();
 			main.svrBevelReport = new RalraNor.Gear.SpiralBevelGear.Plot.BevelReportServer();
@@ -229,18 +232,71 @@ namespace Gear.Tests
 			reader.Start();
 			Call(main, "analyzeToolStripMenuItem_Click");
 			FormCYGEval e = main.frmCYGAnalysis;
-			e.chkPitch.Checked = true;
-			e.chkProfileHelix.Checked = false;
+			e.chkPitch.Checked = pitch;
+			e.chkProfileHelix.Checked = profileHelix;
 			Call(e, "btnOK_Click");
 			sock.Shutdown(SocketShutdown.Send);
 			reader.Join(5000);
 			listener.Stop();
+			return report;
+		}
+
+		// Pitch and runout of a gear measured with one flank 10 µm proud.
+		[Fact]
+		public void PitchDeviationsAreEvaluated() { OnUi(() =>
+		{
+			FormMain main = SpurGear();
+			// 10 µm more material on one flank of the tooth at 0° (gear centre at 100, 50).
+			Measure(main, p => Math.Abs(Math.Atan2(p.Y - 50, p.X - 100)) < 0.1 && (p.X - 100) * p.J - (p.Y - 50) * p.I > 0 ? 0.01 : 0);
+			string report = Report(main, true, false);
 			// 10 µm along the flank normal is 10.6 µm on the pitch circle (/cos 20°): single and
 			// cumulative pitch 10.6, adjacent pitch twice that; tip and root as measured.
 			Assert.Contains("AddString  \"T5\", \"10.6\", 1, 3", report);
 			Assert.Contains("AddString  \"T5\", \"10.6\", 2, 3", report);
 			Assert.Contains("AddString  \"T5\", \"21.3\", 3, 3", report);
 			Assert.Contains("AddString  \"T9\", \"66.0000\", 3, 10", report);
+			Shut(main);
+		}); }
+
+		static double Cell(string report, string table, int column, int row)
+		{
+			Match m = Regex.Match(report, "\"" + table + "\", \"([-0-9.]+)\", " + column + "," + row + "\\s");
+			return double.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture);
+		}
+
+		// Profile and helix of a right-hand helical gear whose heights lie below the top face
+		// (the alignment's origin, Z out of the gear). Each left flank gets 10 µm more material
+		// at the top than at the bottom, each right flank 10 µm more at the tip than at the root
+		// (along the roll length). In the report's tables rows 8 and 14 are the first tooth's
+		// left and right flank, columns 1 and 2 the slope and total deviation.
+		[Fact]
+		public void HelicalProfileSlopeAndHelixTiltAreEvaluated() { OnUi(() =>
+		{
+			FormMain main = SpurGear(p =>
+			{
+				p.rdoRightHelix.Checked = true;
+				Fill(p, "txtHelixAngle 18", "txtCYGTeethNumber 23", "txtCYGNormModule 2.5", "txtCYGFaceWidth 30", "txtTipCircleDiam 65.4591",
+					"txtRootCircleDiam 54.2091", "txtCYGPitchMeasDiam 60.4591", "txtCYGPitchMeasZCoord -15", "txtCYGProfileMeasStartDiam 56.709",
+					"txtCYGProfileMeasEndDiam 64.459", "txtCYGProfileMeasZCoord -15", "txtCYGHelixMeasDiam 60.4591",
+					"txtCYGHelixMeasStartZCoord -27", "txtCYGHelixMeasEndZCoord -3", "txtCYGTipDiam 65.4591", "txtCYGRootDiam 54.2091",
+					"txtCYGTipZCoord -15", "txtCYGRootZCoord -15");
+			});
+			Func<double, double> roll = d => Math.Sqrt(d * d - Math.Pow(main.cylinderGear.BasicParams.BaseCircleDiam, 2)) / 2;
+			Measure(main, p =>
+			{
+				double side = (p.X - 100) * p.J - (p.Y - 50) * p.I, d = 2 * Math.Sqrt(Math.Pow(p.X - 100, 2) + Math.Pow(p.Y - 50, 2));
+				return side > 1 ? 0.01 * (p.Z - 20 + 27) / 24 : side < -1 ? 0.01 * (roll(d) - roll(56.709)) / (roll(64.459) - roll(56.709)) : 0;
+			});
+			string report = Report(main, false, true);
+			// The tilt is a helix slope along the base helix, 10 µm / cos 16.9°; the profile sees
+			// it as an offset.
+			Assert.Equal(10.4, Cell(report, "T6", 1, 8));
+			Assert.InRange(Cell(report, "T4", 2, 8), 0, 1);
+			// The profile slope, positive for material added at the tip (its cell shows ten times
+			// the µm); the helix sees it as an offset.
+			Assert.InRange(Cell(report, "T4", 1, 14), 95, 105);
+			Assert.InRange(Cell(report, "T4", 2, 14), 9.5, 10.5);
+			Assert.Equal(0.0, Cell(report, "T6", 2, 14));
 			Shut(main);
 		}); }
 

@@ -321,7 +321,7 @@ namespace RalraNor.Gear
             double RTip = dMeasPD; 
 
             double dAlfaSpec = Math.Atan( RTip/dMeasPD*Math.Tan( bpm.HelixAngle*DEG2RAD ) );
-            if( bpm.HelixDirection == CYGearHelixDirection.Left ) dAlfaSpec = -dAlfaSpec;
+            if( bpm.HelixDirection == CYGearHelixDirection.Right ) dAlfaSpec = -dAlfaSpec;
             if( bpm.HelixDirection == CYGearHelixDirection.Spur ) dAlfaSpec = 0.0;
             AngleBetw = AngleBetw/dMeasPD;
             // The move point lies on the tip circle, with width added along X as the clearance
@@ -557,7 +557,7 @@ namespace RalraNor.Gear
                 // the base circle.
                 dAlfaT = Math.Acos( bpm.BaseCircleDiam/Rad );
                 HelAng = dhBeta;
-                if( bpm.HelixDirection == CYGearHelixDirection.Left ) HelAng = -1.0*HelAng;
+                if( bpm.HelixDirection == CYGearHelixDirection.Right ) HelAng = -1.0*HelAng;
                  double dInvAlfaX = Math.Tan( dAlfaX*DEG2RAD ) - (dAlfaX)*DEG2RAD;
                 double dInvAlfaT = Math.Tan( dAlfaT ) - dAlfaT;
                 // The tooth thickness is scaled to diameter Rad and then corrected by the involute

@@ -84,10 +84,10 @@ namespace Drareno.Services
 		/// </remarks>
 		public static void Exit()
 		{
-			// Shutdown runs on the service windows' shared UI thread (reached from a timer thread),
-			// so their Stop and Application.Exit act on the thread that runs them; the caller blocks
-			// here for at most 10000 ms and returns early when InvokeExit pulses.
-			new System.Threading.Timer(delegate { new Drareno.Applic.ApplicationStarter("Exit", delegate { InvokeExit(null); }); }, null, 0, Timeout.Infinite);
+			// Shutdown is queued to the service windows' shared UI thread, so their Stop and
+			// Application.Exit act on the thread that runs them; the caller blocks here for at most
+			// 10000 ms and returns early when InvokeExit pulses.
+			new Drareno.Applic.ApplicationStarter("Exit", delegate { InvokeExit(null); }, false);
 			lock(typeof(ServiceRegistry))
 			{
 				Monitor.Wait(typeof(ServiceRegistry), 10000);

@@ -194,12 +194,15 @@ namespace Gear.Tests
 		// on the segments' teeth (the teeth between are filled in) and marks it measured,
 		// profile and helix on the two listed teeth and the tip and root circles; the hits come
 		// back at the nominals it sent: one pitch apart at the measuring height, diameters as
-		// defined.
+		// defined. The last segment reaches the last tooth, and the pitch evaluation reports the
+		// first tooth of a later segment.
 		[Fact]
 		public void ProfileHelixPitchAndTipRootAreMeasured() { OnUi(() =>
 		{
-			FormMain main = SpurGear(p => { p.chkSegmentGear.Checked = true; p.txtIntervalNo.Text = "1-6,11-16,21-26"; });
-			Measure(main);
+			FormMain main = SpurGear(p => { p.chkSegmentGear.Checked = true; p.txtIntervalNo.Text = "1-6,11-16,21-31"; });
+			// 10 µm on one flank of tooth 11, the first of the second segment: 10 pitches before
+			// tooth 1, whose axis the alignment turns to 215.9° on the machine, so at 99.8°.
+			Measure(main, p => Math.Abs(Math.Atan2(p.Y - 50, p.X - 100) - 1.7415) < 0.1 && (p.X - 100) * p.J - (p.Y - 50) * p.I > 1 ? 0.01 : 0);
 			CYGMeasFeature mf = main.mesCylGear.measFeatures;
 			Assert.True(main.mesCylGear.IsPitchMeasured);
 			Assert.Equal(31, mf.featPitch.LeftPoints.Count);
@@ -212,6 +215,8 @@ namespace Gear.Tests
 			Assert.NotEmpty(((ToothPoints)mf.featHelix.MeasuredData[1]).LeftPoints);
 			Assert.Equal(66.0, mf.featTipRoot.majDiam, 6);
 			Assert.Equal(57.0, mf.featTipRoot.minDiam, 6);
+			string report = Report(main, true, false);
+			Assert.Contains("AddString  \"T5\", \"10.6\", 1, 3", report);
 			Shut(main);
 		}); }
 

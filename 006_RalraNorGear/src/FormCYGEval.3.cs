@@ -493,15 +493,15 @@ namespace RalraNor.Gear
             int gearSegSum = 0;
             if (gearProcessParams.IsSegmentGear == true)
             {
-                // Each row holds an inclusive start and end tooth index. A segment starting at
-                // tooth 0 would read row k - 1 = -1.
+                // Each row holds an inclusive start and end tooth number (from 1); table row
+                // tooth - 1 holds that tooth. Row 0 (tooth 1) is the reference and is skipped.
                 SegGearInterval = GetSegmentRange(gearProcessParams.SegmentIntervalsToothNo);
                 gearSegSum = SegGearInterval.Length / 2;
                 for (int n = 0; n < gearSegSum; n++)
                 {
-                    int start = SegGearInterval[n, 0];
-                    int end = SegGearInterval[n, 1];
-                    for (int k = start; k <= end; k++)
+                    int start = SegGearInterval[n, 0] - 1;
+                    int end = SegGearInterval[n, 1] - 1;
+                    for (int k = Math.Max(start, 1); k <= end; k++)
                     {
                         double CURS__CB = cumPitchLeft[k, 6];
                         double ECURS__CBA = cumPitchRight[k, 6];
@@ -531,7 +531,7 @@ namespace RalraNor.Gear
                     int end_Ind = 0;
                     if (n < gearSegSum - 1)
                     {
-                        end_Ind = SegGearInterval[n + 1, 0] - 1;
+                        end_Ind = SegGearInterval[n + 1, 0] - 2;
                     }
                     else
                     {
@@ -987,13 +987,13 @@ namespace RalraNor.Gear
             {
                 for (int k = 0; k < gearSegSum; k++)
                 {
-                    int start = SegGearInterval[k, 0];
-                    int end = SegGearInterval[k, 1];
+                    int start = SegGearInterval[k, 0] - 1;
+                    int end = SegGearInterval[k, 1] - 1;
 
                     int end_Ind = 0;
                     if (k < gearSegSum - 1)
                     {
-                        end_Ind = SegGearInterval[k + 1, 0] - 1;
+                        end_Ind = SegGearInterval[k + 1, 0] - 2;
                     }
                     else
                     {

@@ -310,16 +310,12 @@ namespace Gear.Tests
 		[Fact]
 		public void SpurAndHelicalGearsAreDefinedThroughFileNew() { OnUi(() =>
 		{
-			FormMain main = Main();
-			FormCYGParamsDef p = NewGearParams(main, "SPUR1");
-			p.rdoSpur.Checked = true;
-			Call(p, "btnOK_Click");
-			Call(main.frmNewFile, "btnOK_Click");
+			FormMain main = SpurGear();
 			Assert.Equal(31, main.cylinderGear.BasicParams.ToothNum);
 			Assert.Equal(CYGearType.Spur, main.cylinderGear.BasicParams.GearType);
 			Assert.True(File.Exists(Path.Combine(main.DefaultGearPath, "SPUR1.pdg")));
 
-			p = NewGearParams(main, "HELI1");
+			FormCYGParamsDef p = NewGearParams(main, "HELI1");
 			p.rdoRightHelix.Checked = true;
 			p.txtHelixAngle.Text = "15";
 			Call(p, "btnOK_Click");

@@ -78,6 +78,7 @@ namespace RalraNor.Gear.SpiralBevelGear.Lib
 		{
 			Vector vec1 = new Vector(i, j, k);
 			vec1.ConvertTo2D();
+			vec = new Vector(vec.I, vec.J, vec.K);
 			vec.ConvertTo2D();
 			double i1 = vec.I;
 			double j1 = vec.J;
@@ -85,7 +86,7 @@ namespace RalraNor.Gear.SpiralBevelGear.Lib
 			double j2 = vec1.J;
 			double inadd = i1*i2 + j1*j2;
 			// Both inputs are unit vectors here, so the dot product is the cosine.
-			double angle = Math.Acos(inadd);
+			double angle = Math.Acos(Math.Max(-1.0, Math.Min(1.0, inadd)));
 			if ((i1*j2-i2*j1)<0)
 				return -angle*180/Math.PI;
 			else

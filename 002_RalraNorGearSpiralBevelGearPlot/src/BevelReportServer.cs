@@ -114,7 +114,7 @@ namespace RalraNor.Gear.SpiralBevelGear.Plot
                 bevelgearSpiral.BasicParams.ToothThickness.ZCoordCircularThick),5,3);
             this.plotServer.AddString("T1",String.Format("{0:0.###},{1:0.###}",bevelgearSpiral.BasicParams.ConePitch.halfAngle,bevelgearSpiral.BasicParams.ConePitch.zCoordOfApex),6,3);
             this.plotServer.AddString("T1",String.Format("{0:0.###},{1:0.###}",bevelgearSpiral.BasicParams.ConeFace.halfAngle,bevelgearSpiral.BasicParams.ConeFace.zCoordOfApex),2,6);
-            this.plotServer.AddString("T1",String.Format("{0:0.###},{1:0.###}",bevelgearSpiral.BasicParams.ConeRoot.halfAngle,bevelgearSpiral.BasicParams.ConeRoot.zCoordOfApex),3,6);
+            this.plotServer.AddString("T1",String.Format("{0:0.###},{1:0.###}",bevelgearSpiral.BasicParams.ConeRoot.halfAngle,bevelgearSpiral.BasicParams.ConeRoot.zCoordOfApex),1,6);
             // Cells are addressed only by row and column. Whatever an AddString call writes to a
             // cell it also targets, the layout shows as that call's result, so keep each row and
             // column pair matched to its intended field in the layout.

@@ -287,7 +287,8 @@ public class ColorTable : IColorTable
 
 	public Entry()
 	{ 
-	    _origKey = _key = 0 ;
+	    _key = 0 ;
+	    _origKey = double.NaN ;
 	    _val    = Color.Transparent ;
 	}
 	public Entry(double key, Color val) 
@@ -348,7 +349,8 @@ public class ColorTable : IColorTable
 	{
 	    Entry e = obj as Entry ;
 
-	    _table.Remove(e.OriginalKey);
+	    if(!double.IsNaN(e.OriginalKey))
+		_table.Remove(e.OriginalKey);
 	    _table.Add(e.Key, e.Value);
 
 	    return base.Add(obj);

@@ -156,7 +156,7 @@ namespace Drareno.Drawing.Design {
 			return true;
 		}
 		public override void ResetValue(object component) {
-			entry.Value = oldValue;
+			entry.Value = context[entry.Key as string] = oldValue;
 		}
 
 		public override object GetValue(object component) {

@@ -209,8 +209,8 @@ namespace Drareno.Drawing {
                         sb.Append('*');
                     }
                 }
-                else {
-                    // A "1" is written here in addition to any power of ten that follows.
+                else if (exp == 0) {
+                    // A "1" is written here only when no power of ten follows.
                     sb.Append("1");
                 }
                 if (exp > 0) {

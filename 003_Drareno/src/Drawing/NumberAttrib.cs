@@ -47,6 +47,9 @@ namespace Drareno.Drawing {
             // Text stores only the suffix appended after the number; null becomes an empty suffix.
             set { _number.Text = (value != null) ? TextAttrib.ParseText(value) : ""; }
         }
+        protected override void SetDecodedText(String t) {
+            _number.Text = t ?? "";
+        }
         public double Value {
             get { return _number.Value; }
             set { _number.Value = value; }

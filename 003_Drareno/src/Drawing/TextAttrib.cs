@@ -143,7 +143,7 @@ namespace Drareno.Drawing {
 			
 			TextStyle = attrib._style;
 			
-			Text = attrib.Text;
+			SetDecodedText (attrib.Text);
 			Font = attrib.Font;
 		}
 		
@@ -169,6 +169,14 @@ namespace Drareno.Drawing {
 		public virtual string Text {
 			get { return _text.Text; }
 			set { _text.Text = value != null ? ParseText (value) : ""; }
+		}
+		
+		/// <summary>
+		/// Stores text that is already decoded, without parsing it again.
+		/// </summary>
+		protected virtual void SetDecodedText (string t)
+		{
+			_text.Text = t ?? "";
 		}
 		
 		internal int Flags {
@@ -238,7 +246,7 @@ namespace Drareno.Drawing {
 		{
 			base.Set (attr);
 			
-			Text = attr.Text;
+			SetDecodedText (attr.Text);
 			TextColor = attr.TextColor;
 			Font = attr.Font;
 			TextStyle = attr.TextStyle;

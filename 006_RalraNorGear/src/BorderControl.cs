@@ -24,7 +24,7 @@ namespace RalraNor.Gear {
 				if (_borderWidth != value) {
 					_borderWidth = value;
 					_borderDoubleWidth = _borderWidth + _borderWidth;
-					Size = Size;
+					OnResize(EventArgs.Empty);
 				}
 			}
 		}

@@ -327,8 +327,25 @@ namespace RalraNor.Gear {
 			// as it was.
 			if (dlg.ShowDialog() == DialogResult.OK)	// User click Apply button to save print settings.
 			{
-				// The plot magnification is read as an integer, so text such as "2.5" throws
-				// FormatException.
+				// The plot magnification is read as an integer; text that does not parse (such as
+				// "2.5" or an empty field) is refused before any parameter is written.
+				int    magn;
+				double val;
+				bool   valid = int.TryParse(dlg.txtTopoEvalPlotMagn.Text, out magn);
+				foreach (string s in new string[] {
+					dlg.txtTopoTolTotalDevCV.Text, dlg.txtTopoTolTotalDevCC.Text,
+					dlg.txtTopoTolLineAtFaceCV.Text, dlg.txtTopoTolLineAtFaceCC.Text,
+					dlg.txtTopoTolLineAtRootCV.Text, dlg.txtTopoTolLineAtRootCC.Text,
+					dlg.txtTopoTolProfileAtToeCV.Text, dlg.txtTopoTolProfileAtToeCC.Text,
+					dlg.txtTopoTolProfileAtHeelCV.Text, dlg.txtTopoTolProfileAtHeelCC.Text })
+				{
+					valid = valid && double.TryParse(s, out val);
+				}
+				if (!valid)
+				{
+					MessageBox.Show("Invalid parameter value.");
+					return;
+				}
 				params_.PlotMagnication           = Convert.ToInt32(dlg.txtTopoEvalPlotMagn.Text);
 				params_.Tolerance.totalDeviationCV   = Convert.ToDouble(dlg.txtTopoTolTotalDevCV.Text);
 				params_.Tolerance.totalDeviationCC   = Convert.ToDouble(dlg.txtTopoTolTotalDevCC.Text);
@@ -376,6 +393,23 @@ namespace RalraNor.Gear {
 			
 			if (dlg.ShowDialog() == DialogResult.OK)	// User click Apply button to save print settings.
 			{
+				int    magn;
+				double val;
+				bool   valid = int.TryParse(dlg.txtPitchEvalPlotMagn.Text, out magn);
+				foreach (string s in new string[] {
+					dlg.txtPitchEvalTolTotalIndexVariationCV.Text, dlg.txtPitchEvalTolTotalIndexVariationCC.Text,
+					dlg.txtPitchEvalTolAdjacentPitchVariationCV.Text, dlg.txtPitchEvalTolAdjacentPitchVariationCC.Text,
+					dlg.txtPitchEvalTolPitchVariationCV.Text, dlg.txtPitchEvalTolPitchVariationCC.Text,
+					dlg.txtPitchEvalTolSpacingVariationCV.Text, dlg.txtPitchEvalTolSpacingVariationCC.Text,
+					dlg.txtPitchEvalTolRunout.Text })
+				{
+					valid = valid && double.TryParse(s, out val);
+				}
+				if (!valid)
+				{
+					MessageBox.Show("Invalid parameter value.");
+					return;
+				}
 				epp.PlotMagnication                         = Convert.ToInt32(dlg.txtPitchEvalPlotMagn.Text); 
 				
 				epp.tolPitch.totalIndexVariationCV   = Convert.ToDouble(dlg.txtPitchEvalTolTotalIndexVariationCV.Text);

@@ -621,8 +621,8 @@ namespace RalraNor.Gear
 					aCmnd.SetExpression("DCCPNT2.TK",
 						PCDLRN.ENUM_FIELD_TYPES.I_FIELD_NOM_K_OR_ROTA_Z1, 0);
 					//-------
-					// Midpoint of the measured Alignment Points
-					prtWrapper.InsertConstMidPnt("DCCMIDP2", "DCCPNT1", "DCCPNT2");
+					// Midpoint of the corrected Trace Points
+					prtWrapper.InsertConstMidPnt("DCCMIDP2", "TF_R", "TF_L");
 
 					// Add a second DCC Alignment
 					aCmnd = cmnds.Add(PCDLRN.OBTYPE.OBTYPE_ALIGNDCC, false);

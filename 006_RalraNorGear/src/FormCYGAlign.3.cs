@@ -631,18 +631,18 @@ namespace RalraNor.Gear
                             if (aAngle > .01)
                             {
                                 rotAng = (90 - aAngle) * DEG2RAD;
-                                strCmd = string.Format("COS(CSANG + {0:F4})*COS({1:F4})", (j * delAng), rotAng);
+                                strCmd = string.Format("COS(CSANG + {0:F4})*COS({1:F4})", ((j - 1) * delAng), rotAng);
                                 prtCmnd.SetExpression(strCmd, ENUM_FIELD_TYPES.FIELD_ANGLE_VECTOR_X, 0);
-                                strCmd = string.Format("SIN(CSANG + {0:F4})*COS({1:F4})", (j * delAng), rotAng);
+                                strCmd = string.Format("SIN(CSANG + {0:F4})*COS({1:F4})", ((j - 1) * delAng), rotAng);
                                 prtCmnd.SetExpression(strCmd, ENUM_FIELD_TYPES.FIELD_ANGLE_VECTOR_Y, 0);
                                 strCmd = string.Format("SIN({0:F4})", rotAng);
                                 prtCmnd.SetExpression(strCmd, ENUM_FIELD_TYPES.FIELD_ANGLE_VECTOR_Z, 0);
                             }
                             else
                             {
-                                strCmd = string.Format("COS(CSANG + {0:F4})", (j * delAng));
+                                strCmd = string.Format("COS(CSANG + {0:F4})", ((j - 1) * delAng));
                                 prtCmnd.SetExpression(strCmd, ENUM_FIELD_TYPES.FIELD_ANGLE_VECTOR_X, 0);
-                                strCmd = string.Format("SIN(CSANG + {0:F4})", (j * delAng));
+                                strCmd = string.Format("SIN(CSANG + {0:F4})", ((j - 1) * delAng));
                                 prtCmnd.SetExpression(strCmd, ENUM_FIELD_TYPES.FIELD_ANGLE_VECTOR_Y, 0);
                                 prtCmnd.SetExpression("0.0", ENUM_FIELD_TYPES.FIELD_ANGLE_VECTOR_Z, 0);
                             }
@@ -755,11 +755,11 @@ namespace RalraNor.Gear
             if (prtCmnd != null)
             {
                 prtCmnd.SetExpression("ZPOINT.X", ENUM_FIELD_TYPES.FIELD_POINT_1_X, 0);
-                prtCmnd.SetExpression("ZPOINT.X", ENUM_FIELD_TYPES.FIELD_SURFACE_VECTOR_X, 0);
+                prtCmnd.SetExpression("ZPOINT.I", ENUM_FIELD_TYPES.FIELD_SURFACE_VECTOR_X, 0);
                 prtCmnd.SetExpression("ZPOINT.Y", ENUM_FIELD_TYPES.FIELD_POINT_1_Y, 0);
-                prtCmnd.SetExpression("ZPOINT.Y", ENUM_FIELD_TYPES.FIELD_SURFACE_VECTOR_Y, 0);
+                prtCmnd.SetExpression("ZPOINT.J", ENUM_FIELD_TYPES.FIELD_SURFACE_VECTOR_Y, 0);
                 prtCmnd.SetExpression("ZPOINT.Z", ENUM_FIELD_TYPES.FIELD_POINT_1_Z, 0);
-                prtCmnd.SetExpression("ZPOINT.Z", ENUM_FIELD_TYPES.FIELD_SURFACE_VECTOR_Z, 0);
+                prtCmnd.SetExpression("ZPOINT.K", ENUM_FIELD_TYPES.FIELD_SURFACE_VECTOR_Z, 0);
             }
             else
             {

@@ -478,9 +478,9 @@ namespace RalraNor.Gear
 					IC.SetExpression("DCCPNT2.TK",ENUM_FIELD_TYPES.FT_ALIGN_K_NOM, 0);
 					IC.SetExpression("DCCPNT2.TK",ENUM_FIELD_TYPES.FT_ALIGN_K_TARG, 0);
 				
-					// Here the midpoint is built from the probed points DCCPNT1 and DCCPNT2. The
-					// corrected TF_R and TF_L of this pass are not used, unlike the first pass.
-					prtWrapper.InsertConstMidPnt("DCCMIDP2","DCCPNT1","DCCPNT2");
+					// Here the midpoint is built from the corrected pitch points TF_R and TF_L of
+					// this pass, as in the first pass.
+					prtWrapper.InsertConstMidPnt("DCCMIDP2","TF_R","TF_L");
 
 
 					// create the Alignment Commands to use the gear features

@@ -192,6 +192,7 @@ namespace RalraNor.Gear
 					alignCmnd = cmmd.AlignmentCommand;
 					alignCmnd.ID = "DCCZPNT";
                     alignCmnd.AXIS = ENUM_AXIS_TYPE.ZAXIS;
+                    cmnds.InsertionPointAfter(cmmd);
                    
                     // Translate X
                     cmmd = cmnds.Add(OBTYPE.MNT_ALIGN_TX, false);

@@ -221,6 +221,7 @@ namespace RalraNor.Gear
 			resources.ApplyResources(this.txtAAngle, "txtAAngle");
 			this.txtAAngle.Name = "txtAAngle";
 			this.txtAAngle.Tag = true;
+			this.txtAAngle.TextChanged += new System.EventHandler(this.txtControl_TextChanged);
 			// lblAAngle
 			resources.ApplyResources(this.lblAAngle, "lblAAngle");
 			this.lblAAngle.Name = "lblAAngle";
@@ -285,6 +286,7 @@ namespace RalraNor.Gear
 			resources.ApplyResources(this.txtFlyRad, "txtFlyRad");
 			this.txtFlyRad.Name = "txtFlyRad";
 			this.txtFlyRad.Tag = true;
+			this.txtFlyRad.TextChanged += new System.EventHandler(this.txtControl_TextChanged);
 			// chkFlyMode
 			resources.ApplyResources(this.chkFlyMode, "chkFlyMode");
 			this.chkFlyMode.Name = "chkFlyMode";
@@ -367,6 +369,7 @@ namespace RalraNor.Gear
 			resources.ApplyResources(this.txtAAngleCyl, "txtAAngleCyl");
 			this.txtAAngleCyl.Name = "txtAAngleCyl";
 			this.txtAAngleCyl.Tag = true;
+			this.txtAAngleCyl.TextChanged += new System.EventHandler(this.txtControl_TextChanged);
 			// lblAAngleZPoint
 			resources.ApplyResources(this.lblAAngleZPoint, "lblAAngleZPoint");
 			this.lblAAngleZPoint.Name = "lblAAngleZPoint";
@@ -374,6 +377,7 @@ namespace RalraNor.Gear
 			resources.ApplyResources(this.txtAAngleZPoint, "txtAAngleZPoint");
 			this.txtAAngleZPoint.Name = "txtAAngleZPoint";
 			this.txtAAngleZPoint.Tag = true;
+			this.txtAAngleZPoint.TextChanged += new System.EventHandler(this.txtControl_TextChanged);
 			// chkUseMultipleTipsOuterCyl
 			resources.ApplyResources(this.chkUseMultipleTipsOuterCyl, "chkUseMultipleTipsOuterCyl");
 			this.chkUseMultipleTipsOuterCyl.Name = "chkUseMultipleTipsOuterCyl";

@@ -840,7 +840,7 @@ namespace RalraNor.Gear
 
 			// Each Tag is unboxed as bool, so every listed box must have had its Tag set before
 			// the first call. OK is enabled only when all of them are non-empty. txtClearDist,
-			// txtFlyRad and the A-angle boxes are not in this list.
+			// txtFlyRad and the A-angle boxes are checked by their text length instead.
 			if (((bool)txtProbeFile.Tag	== true) &&
 				((bool)txtAlignmentFile.Tag	== true) &&
 				((bool)txtPartProgramName.Tag	== true) &&
@@ -854,7 +854,12 @@ namespace RalraNor.Gear
 				((bool)txtCircleStartAngle.Tag	== true) &&
 				((bool)txtCircleEndAngle.Tag	== true) &&
 				((bool)txtCylinderStartAngle.Tag	== true) &&
-				((bool)txtCylinderEndAngle.Tag	== true))
+				((bool)txtCylinderEndAngle.Tag	== true) &&
+				(txtClearDist.Text.Trim().Length != 0) &&
+				(txtFlyRad.Text.Trim().Length != 0) &&
+				(txtAAngle.Text.Trim().Length != 0) &&
+				(txtAAngleZPoint.Text.Trim().Length != 0) &&
+				(txtAAngleCyl.Text.Trim().Length != 0))
 			{
 				this.btnOK.Enabled	= true;
 			}

@@ -181,9 +181,10 @@ public partial class FormCYGAlign : Form
 		{
 			MessageBox.Show(ex.Message);
 			formMain.failLoadingPcdmis = true;
+			formMain.isPcdmisLoading = false;
+			return;
 		}
-		// If creation failed, pcdApplication ends up null while isPcdmisLoaded is still set to
-		// true.
+		// If creation failed, the method has already returned without setting isPcdmisLoaded.
 		formMain.pcdApplication = pcdObject as PCDLRN.Application;
 		formMain.isPcdmisLoaded = true;
 		formMain.isPcdmisLoading = false;

@@ -577,9 +577,8 @@ namespace RalraNor.Gear
 					{
 						gridbuf[0]=gridcpy[j,7];
 						gridbuf[1]=gridcpy[j,8];
-						// Maxima are collected over all points within ±10000 mm, while minima are
-						// collected only inside [ai,bi].
-						if ((gridbuf[0]>=-10000.0)&&(gridbuf[0]<=10000.0))
+						// Maxima and minima are both collected only inside [ai,bi].
+						if ((gridbuf[0]>=ai)&&(gridbuf[0]<=bi))
 						{
 							double dyc=gridbuf[1]-((par3[0]*gridbuf[0]+par3[1])*gridbuf[0]+par3[2]);
 							if (dyc>maxyl)

@@ -623,7 +623,9 @@ namespace RalraNor.Gear
                 if (measParams.UseDiffPrb4ProfNLead)
                 {
                     prtWrapper.InsertLoadProbe(measParams.ProbeFile4ProfNLead);
-                    prtWrapper.InsertAlignmentRecall(measParams.AlignmentFile, measParams.AlignmentFile);
+                    TempName = new FileInfo(measParams.AlignmentFile).Name;
+                    TempName = TempName.Remove(TempName.Length - 4, 4);
+                    prtWrapper.InsertAlignmentRecall(TempName, TempName);
                     strAlignment = prtWrapper.InsertSaveAlign("TEMPALN");
                     prtWrapper.InsertVariableCommand("I", "1");
                     strTemp3 = string.Format("I<={0}", paraBasic.ToothNum);

@@ -198,7 +198,7 @@ namespace RalraNor.Gear
             //measure root radius(RRR)
             if (root.MeasureNow && root.RootTeethNumber != 0)
             {
-                strIf = CreateIfString(true, root.RootTeethNumber, root.TipTeethList, param.ToothNum);
+                strIf = CreateIfString(true, root.RootTeethNumber, root.RootTeethList, param.ToothNum);
                 prtWrapper.InsertIfCommand(strIf);
                 strPoint = "RRRPNT";
                 MeasureRRRPoint(strPoint, dAngle / 2);
@@ -265,7 +265,7 @@ namespace RalraNor.Gear
             {
                 if (measure.measParams.UseDiffPrb4ProfNLead)
                 {
-                    CalculatePitchMovePoint(ref vector, 0, measParam.ClearanceDistance, measure.measParams.ClearanceHeight);
+                    CalculatePitchMovePoint(ref dClear, 0, measParam.ClearanceDistance, measure.measParams.ClearanceHeight);
                     prtWrapper.InsertMovePoint(dClear);
                 }
             }

@@ -362,6 +362,7 @@ namespace RalraNor.Gear
                         prtWrapper.InsertTipCommand(adjustVect, measpm.ProbeHasWrist, true);
                     }
                     this.CreateCode4ProfileNLead();
+                    prtWrapper.InsertIfEndCommand();
                     align = alignoffset + ":" + "TEMPALN";
                     prtWrapper.InsertStartupAlign(align, "TEMPALN", true);
                     alignoffset = string.Format("{0}", -gap);
@@ -413,6 +414,7 @@ namespace RalraNor.Gear
                         prtWrapper.InsertTipCommand(adjustVect, measpm.ProbeHasWrist, true);
                     }
                     this.CreateCode4ProfileNLead();
+                    prtWrapper.InsertIfEndCommand();
                     align = alignoffset + ":" + "TEMPALN";
                     prtWrapper.InsertStartupAlign(align, "TEMPALN", true);
                     alignoffset = string.Format("{0}", -gap);

@@ -560,7 +560,7 @@ namespace RalraNor.Gear
             if (cylGearMeas.measFeatures.featTipRoot.MeasureNow)
             {
                 //call the wrapper function to insert best fit command
-                cmdBestFit = prtWrapper.InsertBestFitCircle();
+                cmdBestFit = (cylGearMeas.measFeatures.featTipRoot.TipTeethNumber > 0) ? prtWrapper.InsertBestFitCircle() : null;
                 if (cmdBestFit != null)
                 {
                     //turn off move control

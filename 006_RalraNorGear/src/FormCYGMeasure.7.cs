@@ -61,7 +61,7 @@ namespace RalraNor.Gear {
 			strTseYDimNominal = "DIMMIN";
 
 			if (measCylGear.measFeatures.featTipRoot.MeasureNow) {
-				myCommand = prtWrapper.InsertBestFitCircle();
+				myCommand = (measCylGear.measFeatures.featTipRoot.TipTeethNumber > 0) ? prtWrapper.InsertBestFitCircle() : null;
 				// A null command from InsertBestFitCircle skips only this circle and its
 				// dimension. The root circle is still attempted.
 				if (myCommand != null) {
@@ -84,7 +84,7 @@ namespace RalraNor.Gear {
 					//point list
 					int n = measCylGear.measFeatures.featTipRoot.TipTeethNumber;
 					// The point list RODPNT[1..N] uses the tip tooth count as N, so it must match
-					// the point names created earlier. A count of 0 produces RODPNT[1..0].
+					// the point names created earlier.
 					cmdText = string.Format("RODPNT[1.." + measCylGear.measFeatures.featTipRoot.TipTeethNumber.ToString() + "]");
 					myCommand.PutText(cmdText, PCDConstants.FEATURE_BF_CIR_METHOD_POINTS_PERCENT, 1);
 
@@ -166,7 +166,7 @@ namespace RalraNor.Gear {
 			strTseYDimNominal = "DIMMIN";
 
 			if (measCylGear.measFeatures.featTipRoot.MeasureNow) {
-				myCommand = prtWrapper.InsertBestFitCircle();
+				myCommand = (measCylGear.measFeatures.featTipRoot.TipTeethNumber > 0) ? prtWrapper.InsertBestFitCircle() : null;
 				if (myCommand != null) {
 					///////////X center///////////////////////////
 					myCommand.PutText("0", PCDConstants.FEATURE_BF_CIR_X_CENTER_NOMINAL, 0); // X center
@@ -383,6 +383,7 @@ namespace RalraNor.Gear {
 
 
 			//Assign values before program file changed
+			try {
 			mainForm.mesCylGear.measParams.PrehitDist = Convert.ToDouble(txtCYGPrehitDist.Text);
 			mainForm.mesCylGear.measParams.RetractDist = Convert.ToDouble(txtCYGRetractDist.Text);
 			mainForm.mesCylGear.measParams.TouchSpeed = Convert.ToDouble(txtCYGTouchSpeed.Text);
@@ -399,6 +400,12 @@ namespace RalraNor.Gear {
 			mainForm.mesCylGear.measParams.ProbeFile = txtCYGPrbFile.Text;
 			mainForm.mesCylGear.measParams.UserSingleOneTip = !chkCYGUseMultipleTips.Checked;
 			mainForm.mesCylGear.measParams.AAngle = Convert.ToDouble(txtCYGAAngle.Text);
+			} catch (FormatException) {
+				MessageBox.Show("Invalid parameter is defined", "PC-DMIS Gear",
+					MessageBoxButtons.OK, MessageBoxIcon.Error);
+				this.Show();
+				return;
+			}
 
 			mainForm.mesCylGear.measParams.UseDiffPrb4ProfNLead = chkUseAnotherPrbProfNLead.Checked;
 			mainForm.mesCylGear.measParams.ProbeFile4ProfNLead = txtUseDiffPrf4ProfLead.Text;

@@ -123,7 +123,7 @@ public partial class FormCYGAlign : Form
 		}
 		else if (basicParams.BaseCircleDiam > featProfile.EndDiameter)
 		{
-			featProfile.StartDiameter = basicParams.BaseCircleDiam + 0.0001 * unitFactor;
+			featProfile.EndDiameter = basicParams.BaseCircleDiam + 0.0001 * unitFactor;
 		}
 		// With module 2 and no addendum modifier, the addendum is 1/0.5 = 2 and the dedendum is
 		// 1.25/0.5 = 2.5.

@@ -89,9 +89,11 @@ namespace RalraNor.Gear
 			{
 				System.Windows.Forms.MessageBox.Show(exc.Message);
 				pMain.failLoadingPcdmis = true;
+				pMain.isPcdmisLoading = false;
+				return;
 			}
-			// When creation failed pcdApp is null, so pcdApplication is null and the Visible
-			// assignment throws NullReferenceException.
+			// Creation succeeded here, so pcdApplication holds the created application for the
+			// Visible assignment.
 			pMain.pcdApplication = pcdApp as PCDLRN.Application;
 			pMain.isPcdmisLoaded = true;
 			pMain.isPcdmisLoading = false;
@@ -202,7 +204,7 @@ namespace RalraNor.Gear
 			else
 			{
 				if(prm.BaseCircleDiam > mcg.measFeatures.featProfile.EndDiameter)
-					mcg.measFeatures.featProfile.StartDiameter = prm.BaseCircleDiam + (0.0001 * ChangeDepthDiams);
+					mcg.measFeatures.featProfile.EndDiameter = prm.BaseCircleDiam + (0.0001 * ChangeDepthDiams);
 			}
 			AddendumMod = (1.0 + prm.AddendumModifier) / Module;
 			// Dedendum factor 1.25 is used for all metric gears; only inch gears with Module above

@@ -809,6 +809,9 @@ namespace RalraNor.Gear
                 // Another probe profile for lead can only be enabled when the main form has a
                 // taught probe file.
                 chkUseAnotherPrbProfNLead.Enabled = main.isTeachedProbeFile;
+                chkCYGProbeHasWrist.Enabled = true;
+                chkCYGAnalogProbe.Enabled = true;
+                txtCYGAAngle.Enabled = chkCYGAnalogProbe.Checked;
             }
             else
             {
@@ -1178,12 +1181,11 @@ namespace RalraNor.Gear
                         strPPNO = Util.Common.GetActualShortName(main.cylinderGear.CMMParams.PPFullPath);
                         // The short name is expected as a three-character prefix followed by
                         // digits, for example "CG_042" gives "042", trimmed to "42", giving 42. A
-                        // name whose suffix is all zeros trims to an empty string, and
-                        // Convert.ToInt32 throws on it.
-                        index = Convert.ToInt32(strPPNO.Substring(3).TrimStart(new char[] { '0' }));
+                        // name of another form is skipped.
                         // PPNumber only moves upward here, so the next generated number stays
                         // above any stored program number that was already used.
-                        if (index > main.cylinderGear.PPNumber)
+                        if (strPPNO.Length > 3 && int.TryParse(strPPNO.Substring(3).TrimStart(new char[] { '0' }), out index)
+                            && index > main.cylinderGear.PPNumber)
                             main.cylinderGear.PPNumber = index;
                         txtCYGProgramFile.Text = strPPNo;
                     }
@@ -1197,8 +1199,8 @@ namespace RalraNor.Gear
                         string strPPNO;
 
                         strPPNO = Util.Common.GetActualShortName(main.cylinderGear.CMMParams.PPFullPath);
-                        index = Convert.ToInt32(strPPNO.Substring(3).TrimStart(new char[] { '0' }));
-                        if (index > main.cylinderGear.PPNumber)
+                        if (strPPNO.Length > 3 && int.TryParse(strPPNO.Substring(3).TrimStart(new char[] { '0' }), out index)
+                            && index > main.cylinderGear.PPNumber)
                             main.cylinderGear.PPNumber = index;
                         txtCYGProgramFile.Text = strPPNo;
                     }

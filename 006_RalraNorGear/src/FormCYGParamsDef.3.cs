@@ -97,7 +97,7 @@ namespace RalraNor.Gear
       // The parent is captured before Close so it can still be reshown afterwards.
       Form frmParent = this.parentForm;
       // On rejected input the dialog stays open so the user can correct the fields.
-      if (!OnApply())
+      if (!TryApply())
       {
         return;
       }
@@ -427,20 +427,23 @@ namespace RalraNor.Gear
       if (tabCtrlGearDef.TabPages.IndexOf(tabPagePitch) != -1)
       {
         measFeature.featPitch.MeasureNow = chkCYGPitchMeasureNow.Checked;
-        measFeature.featPitch.MeasDiameter = Convert.ToDouble(this.txtCYGPitchMeasDiam.Text);
-        measFeature.featPitch.MeasZCoord = Convert.ToDouble(this.txtCYGPitchMeasZCoord.Text);
-        measFeature.featPitch.EvaParams.PlotMagnPitch = Convert.ToInt32(this.txtCYGPlotMagnPitchErr.Text);
-        measFeature.featPitch.EvaParams.PlotMagnRunout = Convert.ToInt32(this.txtCYGPlotMagnRunoutErr.Text);
-        measFeature.featPitch.EvaParams.TolCumPitchError = Convert.ToDouble(this.txtCYGPitchEvalTolCumError.Text);
-        measFeature.featPitch.EvaParams.TolIndPitchError = Convert.ToDouble(this.txtCYGPitchEvalTolIndError.Text);
-        measFeature.featPitch.EvaParams.TolAdjPitchError = Convert.ToDouble(this.txtCYGPitchEvalTolAdjError.Text);
-        measFeature.featPitch.EvaParams.TolRunout = Convert.ToDouble(this.txtCYGPitchEvalTolRunout.Text);
-        measFeature.featPitch.EvaParams.ThickNom = Convert.ToDouble(this.txtCYGPitchEvalThickNominal.Text);
-        measFeature.featPitch.EvaParams.ThickMax = Convert.ToDouble(this.txtCYGPitchEvalThickMax.Text);
-        measFeature.featPitch.EvaParams.ThickMin = Convert.ToDouble(this.txtCYGPitchEvalThickMin.Text);
-        measFeature.featPitch.EvaParams.BallSize = Convert.ToDouble(this.txtCYGPitchEvalBallSize.Text);
-        measFeature.featPitch.EvaParams.MaxOverBall = Convert.ToDouble(this.txtCYGPitchEvalMaxDimOverBall.Text);
-        measFeature.featPitch.EvaParams.MinOverBall = Convert.ToDouble(this.txtCYGPitchEvalMinDimOverBall.Text);
+        if (chkCYGPitchMeasureNow.Checked)
+        {
+          measFeature.featPitch.MeasDiameter = Convert.ToDouble(this.txtCYGPitchMeasDiam.Text);
+          measFeature.featPitch.MeasZCoord = Convert.ToDouble(this.txtCYGPitchMeasZCoord.Text);
+          measFeature.featPitch.EvaParams.PlotMagnPitch = Convert.ToInt32(this.txtCYGPlotMagnPitchErr.Text);
+          measFeature.featPitch.EvaParams.PlotMagnRunout = Convert.ToInt32(this.txtCYGPlotMagnRunoutErr.Text);
+          measFeature.featPitch.EvaParams.TolCumPitchError = Convert.ToDouble(this.txtCYGPitchEvalTolCumError.Text);
+          measFeature.featPitch.EvaParams.TolIndPitchError = Convert.ToDouble(this.txtCYGPitchEvalTolIndError.Text);
+          measFeature.featPitch.EvaParams.TolAdjPitchError = Convert.ToDouble(this.txtCYGPitchEvalTolAdjError.Text);
+          measFeature.featPitch.EvaParams.TolRunout = Convert.ToDouble(this.txtCYGPitchEvalTolRunout.Text);
+          measFeature.featPitch.EvaParams.ThickNom = Convert.ToDouble(this.txtCYGPitchEvalThickNominal.Text);
+          measFeature.featPitch.EvaParams.ThickMax = Convert.ToDouble(this.txtCYGPitchEvalThickMax.Text);
+          measFeature.featPitch.EvaParams.ThickMin = Convert.ToDouble(this.txtCYGPitchEvalThickMin.Text);
+          measFeature.featPitch.EvaParams.BallSize = Convert.ToDouble(this.txtCYGPitchEvalBallSize.Text);
+          measFeature.featPitch.EvaParams.MaxOverBall = Convert.ToDouble(this.txtCYGPitchEvalMaxDimOverBall.Text);
+          measFeature.featPitch.EvaParams.MinOverBall = Convert.ToDouble(this.txtCYGPitchEvalMinDimOverBall.Text);
+        }
       }
 
       if (tabCtrlGearDef.TabPages.IndexOf(tabPageProfile) != -1)
@@ -474,8 +477,11 @@ namespace RalraNor.Gear
 
         measFeature.featProfile.EvaParams.MagnRange = Convert.ToDouble(this.txtCYGProfileEvalMagnRange.Text);
         measFeature.featProfile.EvaParams.MagnDev = Convert.ToDouble(this.txtCYGProfileEvalMagnDev.Text);
-        measFeature.featProfile.EvaParams.MaxCrown = Convert.ToDouble(this.txtCYGProfileEvalMaxCrown.Text);
-        measFeature.featProfile.EvaParams.MinCrown = Convert.ToDouble(this.txtCYGProfileEvalMinCrown.Text);
+        if (this.chkCYGProfileEvalCrown.Checked)
+        {
+          measFeature.featProfile.EvaParams.MaxCrown = Convert.ToDouble(this.txtCYGProfileEvalMaxCrown.Text);
+          measFeature.featProfile.EvaParams.MinCrown = Convert.ToDouble(this.txtCYGProfileEvalMinCrown.Text);
+        }
         measFeature.featProfile.EvaParams.EvalCrown = this.chkCYGProfileEvalCrown.Checked;
 
         measFeature.featProfile.MeasureNow = this.chkCYGProfileMeasureNow.Checked;
@@ -517,8 +523,11 @@ namespace RalraNor.Gear
 
         measFeature.featHelix.EvaParams.MagnRange = Convert.ToDouble(this.txtCYGHelixEvalMagnRange.Text);
         measFeature.featHelix.EvaParams.MagnDev = Convert.ToDouble(this.txtCYGHelixEvalMagnDev.Text);
-        measFeature.featHelix.EvaParams.MaxCrown = Convert.ToDouble(this.txtCYGHelixEvalMaxCrown.Text);
-        measFeature.featHelix.EvaParams.MinCrown = Convert.ToDouble(this.txtCYGHelixEvalMinCrown.Text);
+        if (this.chkCYGHelixEvalCrown.Checked)
+        {
+          measFeature.featHelix.EvaParams.MaxCrown = Convert.ToDouble(this.txtCYGHelixEvalMaxCrown.Text);
+          measFeature.featHelix.EvaParams.MinCrown = Convert.ToDouble(this.txtCYGHelixEvalMinCrown.Text);
+        }
         measFeature.featHelix.EvaParams.EvalCrown = this.chkCYGHelixEvalCrown.Checked;
 
         measFeature.featHelix.MeasureNow = this.chkCYGHelixMeasureNow.Checked;
@@ -674,9 +683,22 @@ namespace RalraNor.Gear
       return true;
     }
 
+    private bool TryApply()
+    {
+      try
+      {
+        return OnApply();
+      }
+      catch (FormatException ex)
+      {
+        MessageBox.Show("Invalid parameter is defined, " + ex.Message);
+        return false;
+      }
+    }
+
     private void btnApply_Click(object sender, System.EventArgs e)
     {
-      if (OnApply())
+      if (TryApply())
       {
         // Apply stays disabled after a successful apply until the next edit re-enables it.
         btnApply.Enabled = false;
@@ -774,8 +796,8 @@ namespace RalraNor.Gear
       {
         txtCtrl.BackColor = System.Drawing.Color.White;
         txtCtrl.Tag = true;
-        ValidateAll();
         btnApply.Enabled = true;
+        ValidateAll();
       }
       else
       {

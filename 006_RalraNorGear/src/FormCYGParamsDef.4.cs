@@ -918,11 +918,9 @@ namespace RalraNor.Gear
             }
             tempTB.BackColor = System.Drawing.Color.White;
             tempTB.Tag = true;
-            this.ValidateAll();
-
-
             // Apply is enabled only when the box is not empty.
             btnApply.Enabled = true;
+            this.ValidateAll();
 
             //update NumericUpDown object maximum value (number of teeth)
             numProfTeethNum.Maximum = Convert.ToInt32(tempTB.Text);

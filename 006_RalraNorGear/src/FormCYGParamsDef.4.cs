@@ -486,11 +486,15 @@ namespace RalraNor.Gear
                     dConvert = 25.4;
                     dScale = 10000;
                 }
-                // Pitch diameter is the tooth count times the normal module divided by the cosine
+                // Pitch diameter is the tooth count times the normal module (or divided by the
+                // normal diametral pitch in inch mode) divided by the cosine
                 // of the helix angle. For example, 20 teeth, module 2 and 0° give 40; at 30° they
                 // give 40 / 0.866 ≈ 46.19. A 90° helix angle makes the cosine near zero and the
                 // diameter huge.
-                dPitchDia = nNumTeeth * dNorModule / Math.Cos(dHeliAngle * GearMath.DEG2RAD);
+                if (rdoInch.Checked)
+                    dPitchDia = nNumTeeth / dNorModule / Math.Cos(dHeliAngle * GearMath.DEG2RAD);
+                else
+                    dPitchDia = nNumTeeth * dNorModule / Math.Cos(dHeliAngle * GearMath.DEG2RAD);
 
                 // The grade is passed by ref, so a later call in the same case gets whatever value
                 // the previous call left in it.
@@ -530,7 +534,10 @@ namespace RalraNor.Gear
                     dConvert = 25.4;
                     dScale = 10000;
                 }
-                dPitchDia = nNumTeeth * dNorModule / Math.Cos(dHeliAngle * GearMath.DEG2RAD);
+                if (cyBase.Unit == CYGearUnit.Inch)
+                    dPitchDia = nNumTeeth / dNorModule / Math.Cos(dHeliAngle * GearMath.DEG2RAD);
+                else
+                    dPitchDia = nNumTeeth * dNorModule / Math.Cos(dHeliAngle * GearMath.DEG2RAD);
 
                 dQualityGrade = nGrade;
                 switch (cyBase.QualityStandard)
@@ -647,8 +654,12 @@ namespace RalraNor.Gear
                     dConvert = 25.4;
                     dScale = 10000;
                 }
-                // Same pitch-diameter formula: tooth count × normal module / cos(helix angle).
-                dPitchDia = nNumTeeth * dNorModule / Math.Cos(dHeliAngle * GearMath.DEG2RAD);
+                // Same pitch-diameter formula: tooth count × normal module (÷ normal diametral
+                // pitch in inch mode) / cos(helix angle).
+                if (rdoInch.Checked)
+                    dPitchDia = nNumTeeth / dNorModule / Math.Cos(dHeliAngle * GearMath.DEG2RAD);
+                else
+                    dPitchDia = nNumTeeth * dNorModule / Math.Cos(dHeliAngle * GearMath.DEG2RAD);
 
                 dQualityGrade = nGrade;
                 if (rdoAGMA.Checked)
@@ -682,7 +693,10 @@ namespace RalraNor.Gear
                     dConvert = 25.4;
                     dScale = 10000;
                 }
-                dPitchDia = nNumTeeth * dNorModule / Math.Cos(dHeliAngle * GearMath.DEG2RAD);
+                if (cyBase.Unit == CYGearUnit.Inch)
+                    dPitchDia = nNumTeeth / dNorModule / Math.Cos(dHeliAngle * GearMath.DEG2RAD);
+                else
+                    dPitchDia = nNumTeeth * dNorModule / Math.Cos(dHeliAngle * GearMath.DEG2RAD);
 
                 dQualityGrade = nGrade;
                 switch (cyBase.QualityStandard)
@@ -788,8 +802,12 @@ namespace RalraNor.Gear
                     dConvert = 25.4;
                     dScale = 10000;
                 }
-                // Same pitch-diameter formula: tooth count × normal module / cos(helix angle).
-                dPitchDia = nNumTeeth * dNorModule / Math.Cos(dHeliAngle * GearMath.DEG2RAD);
+                // Same pitch-diameter formula: tooth count × normal module (÷ normal diametral
+                // pitch in inch mode) / cos(helix angle).
+                if (rdoInch.Checked)
+                    dPitchDia = nNumTeeth / dNorModule / Math.Cos(dHeliAngle * GearMath.DEG2RAD);
+                else
+                    dPitchDia = nNumTeeth * dNorModule / Math.Cos(dHeliAngle * GearMath.DEG2RAD);
 
                 dQualityGrade = nGrade;
                 if (rdoAGMA.Checked)
@@ -823,7 +841,10 @@ namespace RalraNor.Gear
                     dConvert = 25.4;
                     dScale = 10000;
                 }
-                dPitchDia = nNumTeeth * dNorModule / Math.Cos(dHeliAngle * GearMath.DEG2RAD);
+                if (cyBase.Unit == CYGearUnit.Inch)
+                    dPitchDia = nNumTeeth / dNorModule / Math.Cos(dHeliAngle * GearMath.DEG2RAD);
+                else
+                    dPitchDia = nNumTeeth * dNorModule / Math.Cos(dHeliAngle * GearMath.DEG2RAD);
 
                 dQualityGrade = nGrade;
                 switch (cyBase.QualityStandard)

@@ -538,8 +538,8 @@ namespace RalraNor.Gear
 		}
 
 		/// <summary>
-		/// Writes every point of each matrix, walking rows then columns. In mode 0 the convex grid
-		/// comes before the concave one.
+		/// Writes every point of each matrix of the picked tooth (every tooth for toothNo 0), walking
+		/// rows then columns. In mode 0 the convex grid comes before the concave one.
 		/// </summary>
 		public void Export(Topograph topo, int mode, int toothNo)
 		{
@@ -574,6 +574,8 @@ namespace RalraNor.Gear
 
 			for (int i = 0; i < topo.MeasuredData.Count; i ++)
 			{
+				if ((toothNo != 0) && (toothNo != (i + 1)))
+					continue;
 				matrix = (PointsMatrix)allData[i];
 				convexPoints = matrix.ConvexPoints;
 				concavePoints = matrix.ConcavePoints;
@@ -667,6 +669,8 @@ namespace RalraNor.Gear
 			listViewFeatData.Items.Clear();
 			for (int i = 0; i < topo.MeasuredData.Count; i ++)
 			{
+				if ((toothNo != 0) && (toothNo != (i + 1)))
+					continue;
 				matrix = (PointsMatrix)allData[i];
 				convexPoints = matrix.ConvexPoints;
 				concavePoints = matrix.ConcavePoints;

@@ -252,7 +252,7 @@ namespace RalraNor.Gear
             // The apex distance stays locked until the move origin box is checked.
             labelFRDist.Enabled = false;
             TextFRDist.Enabled = false;
-            checkIfMoveOrigin.Checked = false;
+            checkIfMoveOrigin.Checked = faceRootCone.Ismoveorigin;
             if (faceRootCone.Isface == true)
             {
                 this.labelToothHeight.Enabled = false;

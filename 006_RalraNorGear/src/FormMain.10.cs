@@ -96,7 +96,7 @@ namespace RalraNor.Gear {
 			if (!File.Exists("PcdmisGear.chm")) {
 				MessageBox.Show(resmanTextMsg.GetString("HelpFileNotExist"));
 			} else {
-				proc.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
+				proc.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Normal;
 				proc.Start();
 			}
 		}

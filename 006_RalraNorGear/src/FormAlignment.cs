@@ -970,6 +970,8 @@ namespace RalraNor.Gear
 			catch(System.Exception err)
 			{
 				MessageBox.Show(err.Message);
+				wnd.isPcdmisLoading = false;
+				return;
 			}
 			wnd.pcdApplication = pcdObject as PCDLRN.Application;
 			wnd.isPcdmisLoaded = true;

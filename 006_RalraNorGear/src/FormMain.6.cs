@@ -106,8 +106,8 @@ using PCDLRN;
                 frmAnalysis.txtInspector.Text = evaBevel.plotInfo.Inspector;
                 frmAnalysis.txtDrawingNo.Text = evaBevel.plotInfo.DrawingNo;
                 frmAnalysis.txtPartMachineNo.Text = evaBevel.plotInfo.PartNumber;
-                frmAnalysis.txtDateTime.Text = evaBevel.plotInfo.DateTime;
                 evaBevel.plotInfo.DateTime = mesBevel.MeasDataTime;
+                frmAnalysis.txtDateTime.Text = evaBevel.plotInfo.DateTime;
                 frmAnalysis.chkTopograph.Checked = mesBevel.IsTopographyMeasured;
                 frmAnalysis.chkTopograph.Enabled = mesBevel.IsTopographyMeasured;
                 frmAnalysis.chkPitch.Checked = mesBevel.IsPitchMeasured;
@@ -295,6 +295,8 @@ using PCDLRN;
 			catch (Exception ex)
 			{
 				System.Windows.Forms.MessageBox.Show(ex.Message); 
+				isPcdmisLoading = false;
+				return;
 			}
 
 			pcdApplication = theObject as PCDLRN.Application;

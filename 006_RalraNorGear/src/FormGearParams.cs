@@ -528,6 +528,7 @@ namespace RalraNor.Gear {
 			txtTopoMeasTeethNum.Text.Trim();
 			// "*" selects every tooth from 1 to ToothNum. An empty text selects none.
 			if (txtTopoMeasTeethNum.Text == "*") {
+				measFeatures.featTopograph.TeethNumbers = new int[basicParams.ToothNum];
 				for (int i=0; i<basicParams.ToothNum; i++)	{
 					measFeatures.featTopograph.TeethNumbers[i] = i+1;
 				}

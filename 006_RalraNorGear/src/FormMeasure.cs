@@ -1205,11 +1205,17 @@ namespace RalraNor.Gear
 			pnt.Y = vector.J;
 			pnt.Z = vector.K;
 			// The direction is passed through the X, Y and Z of a PointData because the transform
-			// works on point data. The result is then renormalized to unit length.
+			// works on point data. The transformed origin is taken off, so only the rotation acts,
+			// and the result is then renormalized to unit length.
 			Matrix.TransformDataForward(ref pnt, ENUM_TRANSFORMATION_TYPES.DMIS_MATRIX_ROTANDXLATE, PCDLRN.ENUM_PLANE_TYPE.DMIS_XYPLANE);
-			vector.I = pnt.X;
-			vector.J = pnt.Y;
-			vector.K = pnt.Z;
+			PCDLRN.PointData org = Microsoft.VisualBasic.Interaction.CreateObject("PCDLRN.PointData") as PCDLRN.PointData;
+			org.X = 0;
+			org.Y = 0;
+			org.Z = 0;
+			Matrix.TransformDataForward(ref org, ENUM_TRANSFORMATION_TYPES.DMIS_MATRIX_ROTANDXLATE, PCDLRN.ENUM_PLANE_TYPE.DMIS_XYPLANE);
+			vector.I = pnt.X - org.X;
+			vector.J = pnt.Y - org.Y;
+			vector.K = pnt.Z - org.Z;
 			vector.Normalize();
 			
 		}
@@ -1813,6 +1819,10 @@ namespace RalraNor.Gear
 			FormMain main = (FormMain)this.MdiParent;
 			BevelGear bvGear = (BevelGear)main.bevelGears[0];
 			Button btn = (Button) sender;
+			if(txtPrehitDist.Text == "" || txtRetractDist.Text == "" || txtTouchSpeed.Text == "" || txtMoveSpeed.Text == ""
+				|| (chkFlyMode.Checked && txtFlyRad.Text == "") || txtClearanceDist.Text == "" || txtChangeProbeHeight.Text == ""
+				|| (chkUseMultipleTips.Checked && txtAngleA.Text == "") || (chkAnalogProbe.Checked && cboScanMode.SelectedIndex == 1 && txtScanSpeed.Text == ""))
+				return;
 			btn.Enabled = false;
 			main.mesBevel.measParams.PrehitDist = System.Convert.ToDouble(txtPrehitDist.Text);
 			main.mesBevel.measParams.RetractDist = System.Convert.ToDouble(txtRetractDist.Text);
@@ -1821,7 +1831,8 @@ namespace RalraNor.Gear
 			main.mesBevel.measParams.ProbeFile = txtProbeFile.Text;
 			main.mesBevel.measParams.AlignmentFile = txtAlignmentFile.Text;
 			main.mesBevel.measParams.FlyMode = this.chkFlyMode.Checked;
-			main.mesBevel.measParams.FlyRadius = System.Convert.ToDouble(txtFlyRad.Text);
+			if(txtFlyRad.Text != "")
+				main.mesBevel.measParams.FlyRadius = System.Convert.ToDouble(txtFlyRad.Text);
 			main.mesBevel.measParams.ClearanceDistance = System.Convert.ToDouble(this.txtClearanceDist.Text);
 			main.mesBevel.measParams.ChangeProbeHeight = System.Convert.ToDouble(this.txtChangeProbeHeight.Text);
 			main.mesBevel.measFeatures.featTopograph = this.featTopograph;
@@ -1841,7 +1852,7 @@ namespace RalraNor.Gear
 			main.mesBevel.measParams.IsAnalogProbe = this.chkAnalogProbe.Checked;
 			// Scan density is always stored as 2 from this dialog.
 			main.mesBevel.measParams.ScanDensity = 2;
-			if(this.chkAnalogProbe.Checked)
+			if(this.chkAnalogProbe.Checked && this.txtScanSpeed.Text != "")
 				main.mesBevel.measParams.ScanSpeed = Convert.ToDouble(this.txtScanSpeed.Text);
 			else
 				main.mesBevel.measParams.ScanSpeed = 0;
@@ -2880,10 +2891,10 @@ namespace RalraNor.Gear
 				}
 				
 				char[] separator = {'/', ','};
-				// "*" fills teeth 1..teethNum into the existing array, so its length must be at
-				// least teethNum.
+				// "*" fills teeth 1..teethNum into a new array of length teethNum.
 				if(formMasterFlankParams.txtMasterFlankTeethNumbers.Text == "*")
 				{
+					this.featMasterFlank.TeethNumbers = new int[teethNum];
 					for(int i = 0; i < teethNum; i++)
 						this.featMasterFlank.TeethNumbers[i] = i + 1;
 				}

@@ -693,8 +693,8 @@ namespace RalraNor.Gear
 				// are no separate alignment settings to maintain.
 				main.mesCylGear.measParams.AlignPrehitDist		= System.Convert.ToDouble(main.regKeys["PrehitDistance"]);
 				main.mesCylGear.measParams.AlignRetractDist		= System.Convert.ToDouble(main.regKeys["RetractDistance"]);
-				main.mesCylGear.measParams.AlignTouchSpeed		= System.Convert.ToInt32(main.regKeys["TouchSpeed"]);
-				main.mesCylGear.measParams.AlignMoveSpeed		= System.Convert.ToInt32(main.regKeys["MoveSpeed"]);
+				main.mesCylGear.measParams.AlignTouchSpeed		= System.Convert.ToInt32(System.Convert.ToDouble(main.regKeys["TouchSpeed"]));
+				main.mesCylGear.measParams.AlignMoveSpeed		= System.Convert.ToInt32(System.Convert.ToDouble(main.regKeys["MoveSpeed"]));
 				main.mesCylGear.measParams.AlignClearanceDist	= System.Convert.ToDouble(main.regKeys["ClearDistance"]);
 				main.mesCylGear.measParams.AlignClearanceHeight	= System.Convert.ToDouble(main.regKeys["ClearHeight"]);
 

@@ -181,7 +181,7 @@ namespace RalraNor.Gear
                         }
                     }
                     if (InsertBevelFlankCommand(dccProgFeatureName, pnts, stPnts, endPnts, FlankMode.Concave,
-                        masterFlk.ConvexLinesNum, masterFlk.ConcaveColumnsNum, firstTipName,
+                        masterFlk.ConcaveLinesNum, masterFlk.ConcaveColumnsNum, firstTipName,
                         UseOnlyOneTipAngle, ClearProbeDist, measParams.MoveOut)==false)
                     {
                         return;
@@ -223,7 +223,7 @@ namespace RalraNor.Gear
                         }
                     }
                     if (InsertBevelFlankCommand(dccProgFeatureName, pnts, stPnts, endPnts, FlankMode.Concave,
-                        masterFlk.ConvexLinesNum, masterFlk.ConcaveColumnsNum, firstTipName,
+                        masterFlk.ConcaveLinesNum, masterFlk.ConcaveColumnsNum, firstTipName,
                         UseOnlyOneTipAngle, ClearProbeDist, measParams.MoveOut)==false)
                     {
                         return;
@@ -432,8 +432,8 @@ namespace RalraNor.Gear
                         dccProgFeatureName =
                             "MASTERFLANK_CONCAVE_DCCFINALPOINTS_" +
                             masterFlk.TeethNumbers[i].ToString() + "_" +
-                            masterFlk.ConvexLinesNum.ToString() + "_" +
-                            masterFlk.ConvexColumnsNum.ToString();
+                            masterFlk.ConcaveLinesNum.ToString() + "_" +
+                            masterFlk.ConcaveColumnsNum.ToString();
                         pnts = ((PointsMatrix)masterFlk.MeasuredData[i]).ConcavePoints;
                         stPnts = ((PointsMatrix)masterFlk.MeasuredData[i]).StartCCMovePoints;
                         endPnts = ((PointsMatrix)masterFlk.MeasuredData[i]).EndCCMovePoints;
@@ -454,7 +454,7 @@ namespace RalraNor.Gear
                             }
                         }
                         if (InsertBevelFlankCommand(dccProgFeatureName, pnts, stPnts, endPnts, FlankMode.Concave,
-                                masterFlk.ConvexLinesNum, masterFlk.ConvexColumnsNum, firstTipName,
+                                masterFlk.ConcaveLinesNum, masterFlk.ConcaveColumnsNum, firstTipName,
                                 UseOnlyOneTipAngle, ClearProbeDist, measParams.MoveOut) == false)
                         {
                             return;
@@ -477,8 +477,8 @@ namespace RalraNor.Gear
                         dccProgFeatureName =
                             "MASTERFLANK_CONCAVE_DCCFINALPOINTS_" +
                             masterFlk.TeethNumbers[i].ToString() + "_" +
-                            masterFlk.ConvexLinesNum.ToString() + "_" +
-                            masterFlk.ConvexColumnsNum.ToString();
+                            masterFlk.ConcaveLinesNum.ToString() + "_" +
+                            masterFlk.ConcaveColumnsNum.ToString();
                         pnts = ((PointsMatrix)masterFlk.MeasuredData[i]).ConcavePoints;
                         stPnts = ((PointsMatrix)masterFlk.MeasuredData[i]).StartCCMovePoints;
                         endPnts = ((PointsMatrix)masterFlk.MeasuredData[i]).EndCCMovePoints;
@@ -499,7 +499,7 @@ namespace RalraNor.Gear
                             }
                         }
                         if (InsertBevelFlankCommand(dccProgFeatureName, pnts, stPnts, endPnts, FlankMode.Concave,
-                            masterFlk.ConvexLinesNum, masterFlk.ConvexColumnsNum, firstTipName,
+                            masterFlk.ConcaveLinesNum, masterFlk.ConcaveColumnsNum, firstTipName,
                             UseOnlyOneTipAngle, ClearProbeDist, measParams.MoveOut) == false)
                         {
                             return;

@@ -84,7 +84,7 @@ namespace Drareno.Collections
 
       foreach (TableItem item in Items)
       {
-        if (item.CellWidth == 1)
+        if (item != null && item.CellWidth == 1)
         {
           foreach (IScaledDrawable drw in item.Items)
           {

@@ -75,8 +75,8 @@ namespace Drareno.Collections {
             get { return _items[i]; }
             set {
                 lock (_table) {
-                    // Raises the pending level to Table, so the RowOrColumn event below is at a
-                    // lower level and is not raised by the call at the end of this block.
+                    // Raises the pending level to RowOrColumn, so the RowOrColumn event below
+                    // passes the check in FireTableEvent at the end of this block.
                     LockEventLevel();
                     // The old item is unhooked first, so a replaced item no longer raises events
                     // for this row.
@@ -162,7 +162,8 @@ namespace Drareno.Collections {
                 // Items are removed from the end backwards, so the indices still to be removed
                 // stay valid; each is unhooked before it is dropped.
                 for (int k = curCnt - 1; k >= prevCnt; k--) {
-                    this[k].Changed -= new CollectionEvent( OnItemChanged );
+                    if (this[k] != null)
+                        this[k].Changed -= new CollectionEvent( OnItemChanged );
                     _items.RemoveAt( k );
                 }
             }

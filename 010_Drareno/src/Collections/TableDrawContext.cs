@@ -241,9 +241,9 @@ namespace Drareno.Collections {
 
         public Color GetColor(double key) {
             TableItem ti	= _t[_r][_c];
-            // Unlike the properties above, this reads ti directly, so a null item is not checked
-            // for here.
-            if (ti.ColorTable != null && !ti.ColorTable.IsEmpty)
+            // Unlike the properties above, an empty cell still falls back to the row, column and
+            // table colour tables.
+            if (ti != null && ti.ColorTable != null && !ti.ColorTable.IsEmpty)
                 return ti.ColorTable.GetColor( key );
             Row r = _t.GetRow( _r );
             if (r.ColorTable != null && !r.ColorTable.IsEmpty)

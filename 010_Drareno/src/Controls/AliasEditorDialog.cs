@@ -586,6 +586,7 @@ namespace Drareno.Controls
 			this.editGrid.SelectedObject = this._entries;
 			this.export.Enabled = this.merge.Enabled =
 				(this._entries != null);
+			this.import.Enabled = (this._page != null);
 		}
 		private void ChangeSelection(IAlias alias)
 		{

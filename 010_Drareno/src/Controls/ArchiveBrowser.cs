@@ -86,12 +86,12 @@ namespace Drareno.Controls {
                             _prefix = _prefix.Substring(0, j);
                         }
                         // The shared text can end mid-name ("a/b/x" for "a/b/x1" and "a/b/x2"), so
-                        // it is cut back to the last separator; with no separator it stays whole.
+                        // it is cut back to the last separator; with no separator it becomes empty.
                         int p = _prefix.LastIndexOf(Path.DirectorySeparatorChar);
                         // The alternate separator is tried only when the primary one does not
                         // occur at all.
                         if (p < 0) p = _prefix.LastIndexOf(Path.AltDirectorySeparatorChar);
-                        if (p >= 0) _prefix = _prefix.Substring(0, p + 1);
+                        _prefix = p >= 0 ? _prefix.Substring(0, p + 1) : "";
                     } else _prefix = "";
                     foreach (string i in value) {
                         if (i != null) {

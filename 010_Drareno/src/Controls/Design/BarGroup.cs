@@ -107,7 +107,7 @@ namespace Drareno.Controls.Design
 			// bpenCombo
 			// 
 			bpenCombo.Bounds = new Rectangle(56, 88, 112, 22);
-			
+			this.bpenCombo.ContentValidChanged += new System.EventHandler(this.OnContentValidChanged);
 			bpenCombo.Text = "";
 			// 
 			// BarGroup

@@ -58,7 +58,7 @@ namespace Drareno.Controls.Design
             // 
             // ok
             // 
-            this.ok.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.ok.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.ok.Location = new System.Drawing.Point(376, 440);
             this.ok.Size = new System.Drawing.Size(88, 28);
             this.ok.Name = "ok";

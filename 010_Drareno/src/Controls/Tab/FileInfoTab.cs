@@ -556,16 +556,16 @@ namespace Drareno.Controls.Tab {
       this.Name = "filePage";
       this.Text = "File";
 
-      attribPanel.SuspendLayout();
-      datePanel.SuspendLayout();
-      sizePanel.SuspendLayout();
-      filePanel.SuspendLayout();
-      spacer2.SuspendLayout();
-      spacer1.SuspendLayout();
-      spacer0.SuspendLayout();
-      top.SuspendLayout();
-      panel1.SuspendLayout();
-      panel0.SuspendLayout();
+      attribPanel.ResumeLayout(false);
+      datePanel.ResumeLayout(false);
+      sizePanel.ResumeLayout(false);
+      filePanel.ResumeLayout(false);
+      spacer2.ResumeLayout(false);
+      spacer1.ResumeLayout(false);
+      spacer0.ResumeLayout(false);
+      top.ResumeLayout(false);
+      panel1.ResumeLayout(false);
+      panel0.ResumeLayout(false);
       // Layout is resumed without an immediate pass. The layout is done when the tab becomes
       // visible.
       this.ResumeLayout(false);

@@ -346,6 +346,11 @@ namespace Drareno.Controls.Tab
 				formatCombo.SelectedIndex = (int)value.PaperFormat;
 				orientCombo.SelectedIndex = (int)value.Orientation;
 				UpdateSize();
+				if (value.PaperFormat == PaperFormat.Userdef)
+				{
+					widthBox.Text = Strings.Format(value.Width);
+					heightBox.Text = Strings.Format(value.Height);
+				}
 				leftBox.Text = Strings.Format(value.LeftMargin);
 				rightBox.Text = Strings.Format(value.RightMargin);
 				topBox.Text = Strings.Format(value.TopMargin);
@@ -490,7 +495,7 @@ namespace Drareno.Controls.Tab
 			_changeScale = true;
 			// Any scale that reaches this method is valid, so a red state left by an earlier bad
 			// entry is cleared here.
-			_parent.EnableOk = true;
+			UpdateMargins();
 			scaleBox.ForeColor = Color.Black;
 
 			// Update text box

@@ -165,17 +165,19 @@ namespace Drareno.Controls.Tab {
 			if (frame != null) {
 				_combo.Items.Add(frame.FullName);
 				
-				// Only child frames are visited, so the else branch is never reached through the
-				// recursion from here.
+				// Every child is visited; children that are not frames are listed through the else
+				// branch with this frame as parent.
 				foreach (IShape child in frame.Shapes) {
 					IFrame childFrame = child as IFrame;
 					if (childFrame != null) {
 						EnumerateShapes(childFrame, frame);
+					} else {
+						EnumerateShapes(child, frame);
 					}
 				}
 			} else {
-				// Reached only when the top-level shape is not a frame, and parent is null at that
-				// call.
+				// Reached for shapes that are not frames; parent is null only when the top-level
+				// shape is not a frame.
 				_combo.Items.Add(parent.FullName + "/" + shape.AliasId);
 			}
 		}

@@ -94,7 +94,8 @@ namespace Drareno.Drawing.Design
           lock(this._thread)
           {
             // Waits with no timeout; only Add or shutdown wakes it.
-            Monitor.Wait(this._thread);
+            if (_ctrls.Count == 0)
+              Monitor.Wait(this._thread);
           }
         }
       }

@@ -101,9 +101,9 @@ namespace Drareno.Drawing.Design {
             if (shapes != null) {
                Assembly  assembly = this.GetType().Assembly;
                // The type name must name a type in this assembly. Otherwise GetType returns null
-               // and the next line throws.
+               // and nothing is added.
                Type      type     = assembly.GetType(val);
-               ConstructorInfo constr = type.GetConstructor(Type.EmptyTypes);
+               ConstructorInfo constr = (type != null) ? type.GetConstructor(Type.EmptyTypes) : null;
                if (constr != null) {
                   // A new default-constructed shape is added on each set. Choosing the same type
                   // twice adds two shapes.

@@ -416,10 +416,6 @@ namespace Drareno.Drawing
                     Lock = LockLevel.All;
                     Orientation  = info.Orientation;
                     PaperFormat  = info.PaperFormat;
-                    LeftMargin   = info.LeftMargin;
-                    RightMargin  = info.RightMargin;
-                    TopMargin    = info.TopMargin;
-                    BottomMargin = info.BottomMargin;
                     // The size is copied after the format, because the Width and Height setters
                     // only work once the format is Userdef.
                     if (PaperFormat==PaperFormat.Userdef) 
@@ -427,6 +423,13 @@ namespace Drareno.Drawing
                         Width  = info.Width;
                         Height = info.Height;
                     }
+                    // Opposite margins are cleared first so the clamps below use the copied values.
+                    RightMargin  = 0;
+                    BottomMargin = 0;
+                    LeftMargin   = info.LeftMargin;
+                    RightMargin  = info.RightMargin;
+                    TopMargin    = info.TopMargin;
+                    BottomMargin = info.BottomMargin;
                     FireChangedEvent(true, LockLevel.All);
                 }
             }

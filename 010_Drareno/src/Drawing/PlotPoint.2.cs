@@ -219,8 +219,9 @@ namespace Drareno.Drawing
 				PlotPointsRef rref = value as PlotPointsRef;
 				if (rref != null) {
 					_closed = rref.Closed;
+					ArrayList points = new ArrayList(rref.List);
 					_list.Clear();
-					_list.AddRange(rref.List);
+					_list.AddRange(points);
 				}
 			}
 		}

@@ -26,6 +26,7 @@ namespace Drareno.Drawing
 		protected int _devAtt;
 
 		public PlotPoint() {
+			_cosPhi = 1;
 		}
 
 		public PlotPoint(float x, float y)

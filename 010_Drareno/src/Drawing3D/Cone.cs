@@ -69,7 +69,7 @@ namespace Drareno.Drawing3D {
       float rady = System.Math.Abs(_y1 - _y0) / 2.0f;
       float radz = System.Math.Abs(_z1 - _z0) / 2.0f;
 
-      SetPoint(_x1, yc, zc);
+      SetPoint(_upward ? _x1 : _x0, yc, zc);
       // The rim circle lies at pole and the apex at cente; Upward swaps the two ends.
       float pole = _upward ? _x0 : _x1;
       float cente = _upward ? _x1 : _x0;
@@ -101,7 +101,7 @@ namespace Drareno.Drawing3D {
       float rady = System.Math.Abs(_y1 - _y0) / 2.0f;
       float radz = System.Math.Abs(_z1 - _z0) / 2.0f;
 
-      SetPoint(xc, _y1, zc);
+      SetPoint(xc, _upward ? _y1 : _y0, zc);
       float pole = _upward ? _y0 : _y1;
       float cente = _upward ? _y1 : _y0;
       float xlast = xc;
@@ -128,7 +128,7 @@ namespace Drareno.Drawing3D {
       float rady = System.Math.Abs(_y1 - _y0) / 2.0f;
       float radz = System.Math.Abs(_z1 - _z0) / 2.0f;
 
-      SetPoint(xc, yc, _z1);
+      SetPoint(xc, yc, _upward ? _z1 : _z0);
       float pole = _upward ? _z0 : _z1;
       float cente = _upward ? _z1 : _z0;
       float xlast = xc;

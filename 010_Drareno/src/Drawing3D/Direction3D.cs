@@ -130,7 +130,7 @@ namespace Drareno.Drawing3D {
       double lat = _lat;
       double lon = _lon;
       if (lat > 180) {
-	lat = 360 - lat;
+	lat = lat - 360;
       }
 
       // A latitude past a pole is folded back and the longitude turned half a circle, which keeps

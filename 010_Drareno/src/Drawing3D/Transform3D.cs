@@ -447,12 +447,12 @@ namespace Drareno.Drawing3D
 				_rotY = Math.NormAngle(value);
 				double cy = Math.CosD(_rotY);
 				double sy = Math.SinD(_rotY);
-				double t11 = cy * m11 + sy * m13;
-				double t13 = -sy * m11 + cy * m13;
-				double t21 = cy * m21 + sy * m23;
-				double t23 = -sy * m21 + cy * m23;
-				double t31 = cy * m31 + sy * m33;
-				double t33 = -sy * m31 + cy *  m33;
+				double t11 = cy * m11 - sy * m13;
+				double t13 = sy * m11 + cy * m13;
+				double t21 = cy * m21 - sy * m23;
+				double t23 = sy * m21 + cy * m23;
+				double t31 = cy * m31 - sy * m33;
+				double t33 = sy * m31 + cy *  m33;
 				m11 = t11; m13 = t13;
 				m21 = t21; m23 = t23;
 				m31 = t31; m33 = t33;

@@ -193,7 +193,7 @@ namespace Drareno.Pages
         for ( int i=0; i < _pages.Length; i++ )
         {
           if ( _pages[i] != null )
-            n++;
+            n = i + 1;
         }
       }
 
@@ -241,7 +241,7 @@ namespace Drareno.Pages
     {
       // The grid is filled row by row. For example, with 3 columns, page 4 sits in row 1, column
       // 1. Each cell is inset by half the padding on each side.
-      if ( pageNr < 0 || pageNr > PageCount ) 
+      if ( pageNr < 0 || pageNr >= _rows * _cols ) 
         return RectangleF.Empty;
 
       // ClientWidth and ClientHeight are divided by the int fields _cols and _rows, so this is a

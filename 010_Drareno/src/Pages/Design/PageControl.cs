@@ -204,7 +204,7 @@ namespace Drareno.Pages.Design
         Width = (int) (scale * page.PaperInfo.Width + 1);
         Height = (int) (scale * page.PaperInfo.Height + 1);
       }
-      else
+      else if (page != null)
       {
         // Without a fixed format the control size defines the paper size.
         page.PaperInfo.Width = Width / scale;

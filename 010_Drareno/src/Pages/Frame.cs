@@ -239,7 +239,8 @@ namespace Drareno.Pages {
         public virtual void Dispose() {
             // The lock is held throughout disposal so the change events raised by clearing the
             // shapes are suppressed.
-            Locked = true;
+            Frame root = Root;
+            root.Locked = true;
             if (!_disposed) {
                 _disposed = true;
                 if (_shapes != null) {
@@ -255,7 +256,7 @@ namespace Drareno.Pages {
                     Disposed(this, new FrameEventArgs(FrameEventOpCode.FrameDisposed, this));
                 }
             }
-            Locked = false;
+            root.Locked = false;
         }
 
 
@@ -363,6 +364,7 @@ namespace Drareno.Pages {
 
         public override void Draw(Graphics g, object context) {
             DrawContext C = context as DrawContext;
+            // DRect.DrawBackground applies the frame transform itself, so it runs before Transform.
             DrawBackground(g, C);
             Matrix mat_old = Transform(g);
             Region clip = null;

@@ -51,8 +51,9 @@ namespace Drareno.Pages
     {		
       if ( frame != null )
       {
-        // The first time a frame is adopted, only its Parent is set and it is not yet put into the
-        // dictionary. The else branch registers it by name when Parent already matches.
+        // The first time a frame is adopted, only its Parent is set here; the Parent setter adds
+        // the frame to this collection again, and that nested call registers it by name in the
+        // else branch.
         if ( frame.Parent != _parent )
           lock ( this )
           {
@@ -95,7 +96,7 @@ namespace Drareno.Pages
     // Removes a shape from the frame collection by its name
     private void RemoveFrame( IFrame frame )
     {
-      if ( frame != null && _frames.Contains( frame.Name ) )
+      if ( frame != null && _frames.Contains( frame.Name ) && _frames[ frame.Name ] == frame )
       {
         lock(this)
         {

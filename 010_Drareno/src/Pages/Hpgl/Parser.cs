@@ -521,7 +521,7 @@ namespace Drareno.Pages.Hpgl
 
 				g.DrawString(str, f1, TextBrush, 0, 0);
 				SizeF sz = g.MeasureString(str, f1);
-				_px += sz.Width;
+				_px += sz.Width * sx;
 
 				// ScaleFont may return the same instance, so f0 is disposed only when it differs
 				// from f1.
@@ -570,7 +570,7 @@ namespace Drareno.Pages.Hpgl
 				int len = (int)_scanner.NextReal;
 				// An unparsable argument returns float.MinValue, and its cast to int is undefined,
 				// so the range check below is what keeps DASH indexed 1..6.
-				if (len > Single.MinValue) {
+				if (len > int.MinValue) {
 					len = Math.Abs(len);
 					if (len > 0 && len <= 6) {
 						_dash = DASH[len];

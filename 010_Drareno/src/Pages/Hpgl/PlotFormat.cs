@@ -47,7 +47,7 @@ namespace Drareno.Pages.Hpgl {
 			new PlotFormat(720, 509.12f, Drawing.PaperFormat.A1),
 			new PlotFormat(720, 479.15f, Drawing.PaperFormat.D),
 			new PlotFormat(509.12f,360 , Drawing.PaperFormat.A2),
-			new PlotFormat(471.15f, 370.29f, Drawing.PaperFormat.C),
+			new PlotFormat(479.15f, 370.29f, Drawing.PaperFormat.C),
 			new PlotFormat(392,277.18f, Drawing.PaperFormat.A3),
 			new PlotFormat(370.29f,239.15f, Drawing.PaperFormat.B),
 			new PlotFormat(360, 254.56f, Drawing.PaperFormat.A3),

@@ -97,7 +97,19 @@ public class TableFrame: Frame, ITableFrame {
 
    public Table Table { get { return _table; } }
 
-   internal void SetTable(Table t) { _table = t; }
+   internal void SetTable(Table t)
+   {
+      lock (this) {
+         if (_table == t) return;
+         if (_table != null) {
+            _table.TableChanged -= new TableEvent(OnTableChanged);
+            _table.Dispose();
+         }
+         _table = t;
+         if (_table != null)
+            _table.TableChanged += new TableEvent(OnTableChanged);
+      }
+   }
 
    /// <summary>
    /// Grows the frame by the new row's height, then rescales all rows so they still fill it. Row

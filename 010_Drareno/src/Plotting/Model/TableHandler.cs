@@ -427,6 +427,7 @@ namespace Drareno.Plotting.Model
 						tableFrame.Table.Align = style;
 
 						UpdateAlias (path, tableFrame);
+						return true;
 					} else {
 						Column colAttrib = tableFrame.Table.GetColumn(col - 1);
 						if (colAttrib != null) {
@@ -475,6 +476,7 @@ namespace Drareno.Plotting.Model
 						tableFrame.Table.Orientation = style;
 
 						UpdateAlias (path, tableFrame);
+						return true;
 					} else {
 						Column colAttrib = tableFrame.Table.GetColumn(col - 1);
 						if (colAttrib != null) {
@@ -529,6 +531,7 @@ namespace Drareno.Plotting.Model
 						tableFrame.Table.Brush = brushVal;
 
 						UpdateAlias (path, tableFrame);
+						return true;
 					} else {
 						Column colAttrib = tableFrame.Table.GetColumn(col - 1);
 						if (colAttrib != null) {
@@ -602,6 +605,7 @@ namespace Drareno.Plotting.Model
 						tableFrame.Table.ColorTable = colorTable;
 
 						UpdateAlias (path, tableFrame);
+						return true;
 					} else {
 						Column colAttrib = tableFrame.Table.GetColumn(col - 1);
 						if (colAttrib != null) {

@@ -471,7 +471,9 @@ namespace Drareno.Plotting.Model
 		public bool MoveFrame(string oldPath, string newPath)
 		{
 			Debug("MoveFrame", FormatPath(oldPath) + " -> " + FormatPath(newPath));
-			// Unlike copy and load, the lookup and the move are not taken under the GDI lock.
+			// Like copy and load, the lookup and the move are taken under the GDI lock.
+			lock (ContainerBase.GdiSyncRoot)
+			{
 			IFrame frame = GetFrame(oldPath);
 			if (frame != null)
 			{
@@ -540,6 +542,7 @@ namespace Drareno.Plotting.Model
 				}
 			}
 			Logger.LogError(this, "MoveFrame", "Frame not found: '" + FormatPath(oldPath) + "'", null);
+			}
 			return false;
 		}
 		

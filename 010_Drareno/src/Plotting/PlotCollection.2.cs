@@ -40,7 +40,11 @@ namespace Drareno.Plotting
       {
         if ((value != null) && CheckType(value))
         {
+          Plot old = _list[index] as Plot;
+          if (old != null)
+            old.Changed -= new PlotEventHandler(OnPlotChanged);
           _list[index] = value;
+          value.Changed += new PlotEventHandler(OnPlotChanged);
           FireChangedEvent(CollectionOpCode.Changed, value);
         }
       }

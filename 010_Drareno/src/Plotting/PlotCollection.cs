@@ -729,7 +729,7 @@ namespace Drareno.Plotting
                 float d = pos * System.Math.Abs (m2 - m1);
                 // Pos is measured from the axis's visual start. For example, limits 0..10 with pos
                 // 0.25 give 2.5, or 7.5 when reversed.
-                axis.Position = other.IsReversed ? m2 - d : m1 + d;
+                axis.Position = other.IsReversed ? m1 - d : m1 + d;
             }
         }
 

@@ -296,10 +296,10 @@ namespace Drareno.Plotting
           if (shape.Font != null) {
             float x = shape.X;
             float y = shape.Y;
-            // The shape's X and Y are replaced by paper offsets only while it is drawn and are put
+            // The shape's X and Y are replaced by paper positions only while it is drawn and are put
             // back afterwards, so later draws see plot coordinates.
-            shape.X = plot.YAxis.PDis(shape.X);
-            shape.Y = plot.YAxis.PDis(shape.Y);
+            shape.X = plot.XAxis.PMid + plot.YAxis.PDis(shape.X);
+            shape.Y = plot.YAxis.PMid - plot.YAxis.PDis(shape.Y);
             shape.Draw(gc, null);
             shape.X = x;
             shape.Y = y;

@@ -301,8 +301,9 @@ namespace Drareno.Plotting
         return _NachKomma;
       }
       // The digits after '.' in the invariant string of raster*fac give the decimal places. Raster
-      // 0.25 with fac 1 gives 2. FormatLabel passes the label value itself as fac.
-      string tmp = (_Raster*fac).ToString(CultureInfo.InvariantCulture);
+      // 0.25 with fac 1 gives 2. FormatLabel passes the axis unit factor as fac. The product is
+      // taken as float, so a raster such as 0.1f gives 1, not the digits of its double widening.
+      string tmp = ((float)(_Raster*fac)).ToString(CultureInfo.InvariantCulture);
       int anz = tmp.IndexOf('.');
       if (anz >= 0) {
         return tmp.Length-anz-1;
@@ -310,9 +311,9 @@ namespace Drareno.Plotting
       return 0;
     }
 
-    public string FormatLabel(double val)
+    public string FormatLabel(double val, double fac)
     {
-      int digits = GetFractDigits(val);
+      int digits = GetFractDigits(fac);
       // '0' keeps trailing zeros and '#' drops them, so TrailingZeroes = true means the zeros are
       // kept.
       char c = _RemTraZ ? '0' : '#';
@@ -451,7 +452,7 @@ namespace Drareno.Plotting
             // The label shows the value in display units (M times the unit factor), not the raw
             // axis value.
             double m = pm*axis.Unit.Factor;
-            string s = FormatLabel(m);
+            string s = FormatLabel(m, axis.Unit.Factor);
             rs = gc.MeasureString(s, font);
             float labelwidth = rs.Width;
             float labelheight = rs.Height;
@@ -508,7 +509,7 @@ namespace Drareno.Plotting
             val = true;
             p -= areaheight/2;
             double q = s * axis.Unit.Factor;
-            string label = FormatLabel(q);
+            string label = FormatLabel(q, axis.Unit.Factor);
             RectangleF r = new RectangleF(xtext, p, areawidth, areaheight);
             DrawString(gc, label, font, r, sf);
           }
@@ -537,9 +538,9 @@ namespace Drareno.Plotting
 
       // Loslegen
       for (int i = 1; i <= tics; i++) {
-        // Only the raster point matching the radius yr, within the delta, gets a tick. It is drawn
+        // s is an angle and yr a paper radius, so the two are not compared. Each tick is drawn
         // along the angle s, using ticbeg and ticend as radial distances.
-        if (!axis.CheckOnRaster(ord, s) && !Math.AbsGreaterDelta(s - yr)) {
+        if (!axis.CheckOnRaster(ord, s)) {
           float cs = Math.CosF(s);
           float sn = Math.SinF(s);
           float lx = offset + ticbeg*cs;
@@ -548,8 +549,8 @@ namespace Drareno.Plotting
           float by = axis.PYOfXAxis + ticend*sn;
           DrawLine(gc, _Pen, lx, ty, rx, by);
         }
-        // This loop moves forward by Raster even when Rev is set.
-        s += Raster;
+        // This loop moves by Raster in the direction given by Rev.
+        s += Raster * axis.Rev;
       }
     }
 
@@ -611,7 +612,7 @@ namespace Drareno.Plotting
           if (lem > 0 && (i % lem) == 0) {
             val = true;
             double m = pm*axis.Unit.Factor;
-            string s = FormatLabel(m);
+            string s = FormatLabel(m, axis.Unit.Factor);
             rs = gc.MeasureString(s, font);
             float zdwidth = rs.Width;
             float zdheight = rs.Height;

@@ -112,9 +112,11 @@ namespace Drareno.Plotting3D.Cyl {
         DrawArrow(surface,"Z",pt,xp,font,hb,len);
       }
       
-      // Marks the centre with a one-pixel dot. This dereferences _axisPen, unlike the guarded draw
-      // above.
-      this.FillEllipse(surface,this._axisPen.Brush, centerX-0.5f,centerY-0.5f, 1f,1f);
+      // Marks the centre with a one-pixel dot. Like the guarded draw above, this needs _axisPen
+      // to be set.
+      if(_axisPen != null) {
+        this.FillEllipse(surface,this._axisPen.Brush, centerX-0.5f,centerY-0.5f, 1f,1f);
+      }
 
       if(font != null && font != _attrib.Font) { 
         font.Dispose();

@@ -410,10 +410,10 @@ namespace Drareno.Plotting3D.Cyl {
         _origPen = attrib.OriginPen;
         _edgePen = attrib.EdgePen;
         _tolPen = attrib.TolerancePen;
-        // Shares the source's colour range and light instances rather than copying them. Later
-        // changes to either object show in both.
-        _fillCols = attrib.FillColors;
-        _light = attrib.LightSource;
+        // Copies the source's colour range and light into this object's own instances, so the
+        // two objects stay independent.
+        _fillCols.Set(attrib.FillColors);
+        _light.Set(attrib.LightSource);
       } else {
         // A null source resets everything to the built-in defaults, which raises the changed event
         // a second time.

@@ -234,7 +234,8 @@ namespace Drareno.Plotting3D.Cyl
                     }
                 }
                 
-                unit = System.Math.Min(left, ypos) / rad.Max;
+                if (Math.AbsGreaterEps(rad.Max))
+                    unit = System.Math.Min(left, ypos) / rad.Max;
             }
 
             float          match = System.Math.Abs(fact) * unit;

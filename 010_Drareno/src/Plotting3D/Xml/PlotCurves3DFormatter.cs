@@ -28,9 +28,9 @@ namespace Drareno.Plotting3D.Xml
 			// value set by the constructor.
 			if (curves.PointsOnGrid > 0)
 				XmlFormatter.Append(doc, elt, "PointsOnGrid", curves.PointsOnGrid);
-			// The constructor default is Radial, so a saved Radial mode is written here, while
-			// Linear is left out and on load turns back into Radial.
-			if (curves.InterpolationMode != InterpolationMode.Linear)
+			// The constructor default is Radial, so a Radial mode is left out here, while
+			// any other mode is written and restored on load.
+			if (curves.InterpolationMode != InterpolationMode.Radial)
 				XmlFormatter.Append(doc, elt, "InterpolationMode", curves.InterpolationMode);
 			if (curves.Order != PlotCurves3D.SortOrder.MainAxis)
 				XmlFormatter.Append(doc, elt, "SortOrder", curves.Order);

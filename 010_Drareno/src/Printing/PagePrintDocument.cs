@@ -91,6 +91,7 @@ namespace Drareno.Printing
         // do not print a single page
         _page = null;
         _pageList = value; 
+        _enum = null;
       }
     }
 

@@ -56,10 +56,10 @@ namespace Drareno.Util {
             if (File.Exists(name)) {
                 int cnt = 0;
                 do {
-                    // The backup name has no directory part, so it is looked up and created
-                    // relative to the current working directory.
-                    _origName = Path.GetFileNameWithoutExtension(name)
-                        + "_" + cnt.ToString() + Path.GetExtension(name);
+                    // The backup name is placed in the same directory as the archive.
+                    _origName = Path.Combine(Path.GetDirectoryName(name),
+                        Path.GetFileNameWithoutExtension(name)
+                        + "_" + cnt.ToString() + Path.GetExtension(name));
                     cnt++;
                 } while (File.Exists(_origName));
                 File.Move(name, _origName);
@@ -116,11 +116,6 @@ namespace Drareno.Util {
                 // fields change even if writing then fails.
                 pref.Page.File = file;
                 pref.Page.Archive = _name;
-                if (_entries != null) {
-                    // The name is recorded before writing so Close will not copy an older entry of
-                    // the same name over it.
-                    _entries.Add(file);
-                }
                 // The page is formatted to memory first because the zip entry must be opened
                 // before its data is streamed.
                 MemoryStream stream = new MemoryStream(32 * 1024);
@@ -132,6 +127,11 @@ namespace Drareno.Util {
                 int count;
                 while ((count = stream.Read(buffer, 0, buffer.Length)) > 0) {
                     _stream.Write(buffer, 0, count);
+                }
+                if (_entries != null) {
+                    // The name is recorded once written so Close will not copy an older entry of
+                    // the same name over it.
+                    _entries.Add(file);
                 }
                 stream.Close();
                 return true;
@@ -149,9 +149,6 @@ namespace Drareno.Util {
                 // Images default to GIF when the name has no extension, matching the fallback
                 // format in PageUtil.Export.
                 file = ExtractFileName(file, ".gif");
-                if (_entries != null) {
-                    _entries.Add(file);
-                }
                 MemoryStream stream = new MemoryStream(32 * 1024);
                 PageUtil.Export(pref.Page, file, stream, size, angle);
                 stream.Position = 0;
@@ -161,6 +158,9 @@ namespace Drareno.Util {
                 int count;
                 while ((count = stream.Read(buffer, 0, buffer.Length)) > 0) {
                     _stream.Write(buffer, 0, count);
+                }
+                if (_entries != null) {
+                    _entries.Add(file);
                 }
                 stream.Close();
                 return true;
@@ -176,9 +176,6 @@ namespace Drareno.Util {
         public bool Export(Bitmap b, string file) {
             try {
                 file = ExtractFileName(file, ".gif");
-                if (_entries != null) {
-                    _entries.Add(file);
-                }
                 MemoryStream stream = new MemoryStream(32 * 1024);
                 PageUtil.Export(b, file, stream);
                 stream.Position = 0;
@@ -188,6 +185,9 @@ namespace Drareno.Util {
                 int count;
                 while ((count = stream.Read(buffer, 0, buffer.Length)) > 0) {
                     _stream.Write(buffer, 0, count);
+                }
+                if (_entries != null) {
+                    _entries.Add(file);
                 }
                 stream.Close();
                 return true;

@@ -530,7 +530,10 @@ namespace Drareno.Applic
 				fs = _fileService.GetOutputStream(fileName);
 				XmlFacade.Format(props, fs);
 			}
-			catch (Exception) { }
+			catch (Exception ex)
+			{
+				LogService.LogError(this, "StoreProps", "Storing of service properties failed", ex);
+			}
 			finally
 			{
 				if (fs != null) fs.Close();

@@ -185,8 +185,8 @@ namespace Drareno.Controls
       if (_timer != null)
       {
         _timer.Remove (new ThreadStart (OnTimer));
-        // Clearing the static timer stops every later Status change on every panel.
-        _timer = null;
+        // The static timer stays in use by the other panels; only this panel is unregistered.
+        _busy = false;
       }
       base.Dispose (disposing);
     }

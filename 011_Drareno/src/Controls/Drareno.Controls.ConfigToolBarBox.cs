@@ -174,6 +174,7 @@ namespace Drareno.Controls
     //-------------------------[ Event Handlers ]-------------------------
 
     private void OnDrawListBoxItem(object sender, DrawItemEventArgs e) {
+      if (e.Index < 0) return;
       ToolBarButton button = listBox.Items[e.Index] as ToolBarButton;
       IconMenuItem item = button.Tag as IconMenuItem;
 

@@ -78,7 +78,8 @@ namespace Drareno.Controls
       _index = -1;
       // Tries the icon loader first and then a file path. A failed file load leaves the item
       // without an image.
-      _image = new Bitmap(IconLoader.LoadImage(image));
+      Image loaded = IconLoader.LoadImage(image);
+      _image = loaded != null ? new Bitmap(loaded) : null;
       if (_image == null && System.IO.File.Exists(image)) {
         try {
           _image = new Bitmap(image);

@@ -123,17 +123,19 @@ namespace Drareno.Controls
 	    #region Protected methods
 	    
 		/// <summary>
-		/// The menu and dialog are touched after base disposal, so Dispose must run only once; a
-		/// second call meets a null _menu.
+		/// The menu and dialog are released after base disposal, only when disposing and only on
+		/// the first call.
 		/// </summary>
 		protected override void Dispose (bool disposing)
 		{
 			base.Dispose(disposing);
 
-		    _menu.StatusChanged -= OnStatusChanged;
-			_menu = null;
-		    _box.Dispose();
-			_box = null;
+			if (disposing && _menu != null) {
+			    _menu.StatusChanged -= OnStatusChanged;
+				_menu = null;
+			    _box.Dispose();
+				_box = null;
+			}
 		}
 		
 		#endregion

@@ -189,9 +189,8 @@ namespace Drareno.Controls
 			if (searchUp.Checked) {
 				options |= RegexOptions.RightToLeft;
 				// RightToLeft scans backward from the start offset, so a fresh upward search
-				// begins near the end. A pattern longer than the text gives a negative offset,
-				// which Match rejects and the catch turns into -1.
-				if (first == 0) first = term.Length - pattern.Length;
+				// begins at the end of the text.
+				if (first == 0) first = term.Length;
 			}
 			try {
 				Regex re = new Regex (pattern, options);
@@ -270,7 +269,7 @@ namespace Drareno.Controls
 					SetPosition (next);
 					// After a failed search next is -1, so this resets to 0 and the following
 					// click starts over.
-					_searchIndex = 1 + next;
+					_searchIndex = (searchUp.Checked && next >= 0) ? next : 1 + next;
 				}
 			}
 		}

@@ -269,8 +269,8 @@ namespace Drareno.Logging {
 
 
         // The next search starts one past this match so the same hit is not found again. A match
-        // at 40 continues from 41.
-        _searchIndex = match + 1;
+        // at 40 continues from 41; upward, from 40, which ends the backward scan before it.
+        _searchIndex = (searchUp.Checked && match >= 0) ? match : match + 1;
 
       }
 

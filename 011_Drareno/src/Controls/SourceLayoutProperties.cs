@@ -291,7 +291,7 @@ namespace Drareno.Controls
 							}
 							else if (c == '>')
 							{
-								b.Append (">\\b0");
+								b.Append (">\\b0 ");
 								status = 0;
 							}
 							else if (c == '/' || c == '?')
@@ -351,7 +351,7 @@ namespace Drareno.Controls
 							}
 							else
 							{
-								b.Append (c);
+								AppendNewline (b, c);
 							}
 							break;
 						default:
@@ -377,7 +377,7 @@ namespace Drareno.Controls
 
 		/// <summary>
 		/// Only \n starts a new line, and \r is dropped, so both CRLF and LF input work.
-		/// Backslashes are doubled to escape them for RTF, but braces are not escaped.
+		/// Backslashes and braces are escaped for RTF with a preceding backslash.
 		/// </summary>
 		private void AppendNewline (StringBuilder b, char c)
 		{
@@ -388,7 +388,7 @@ namespace Drareno.Controls
 			}
 			else if (c != '\r')
 			{
-				if (c == '\\')
+				if (c == '\\' || c == '{' || c == '}')
 				{
 					b.Append ('\\');
 				}

@@ -641,11 +641,11 @@ namespace Drareno.Logging {
 
 
 
-        // Only a source not already in the history is added and then selected. A null source
-        // leaves the combo as it is.
-        if(value.Source != null && 
+        // A source not already in the history is added, and the given source is then selected.
+        // A null source leaves the combo as it is.
+        if(value.Source != null) {
 
-        !srcCombo.Items.Contains(value.Source)) {
+          if(!srcCombo.Items.Contains(value.Source))
 
           srcCombo.Items.Add(value.Source);
 
@@ -655,9 +655,9 @@ namespace Drareno.Logging {
 
 
 
-        if(value.Message != null && 
+        if(value.Message != null) {
 
-        !msgCombo.Items.Contains(value.Message)) {
+          if(!msgCombo.Items.Contains(value.Message))
 
           msgCombo.Items.Add(value.Message);
 

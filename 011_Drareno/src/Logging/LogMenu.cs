@@ -893,8 +893,9 @@ namespace Drareno.Logging
 					// All messages held by the view are written to the chosen file.
 					XmlFacade.Format(_view.LogMessages, dlg.FileName);
 				}
-				catch (Exception)
+				catch (Exception exc)
 				{
+					System.Windows.Forms.MessageBox.Show(exc.Message, _msgBoxes[1].Caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
 			}
 			dlg.Dispose();

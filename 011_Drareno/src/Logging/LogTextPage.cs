@@ -106,8 +106,8 @@ namespace Drareno.Logging
 			if(searchUp)
 			{
 				ro |= RegexOptions.RightToLeft;
-				// A reverse search starting at zero starts near the end of the text instead.
-				if(offset==0){ offset = s.Length - pattern.Length; }
+				// A reverse search starting at zero starts at the end of the text instead.
+				if(offset==0){ offset = s.Length; }
 			}
 			try
 			{

@@ -249,7 +249,7 @@ namespace Drareno.Logging {
 
         }
 
-        pattern = searchCombo.SelectedItem as string;
+        searchCombo.SelectedItem = pattern;
 
 
 

@@ -256,7 +256,13 @@ namespace Drareno.RegEditor
                     node.Nodes.Add(methodNode);
                     // Calls every public parameterless method that returns a collection, to list
                     // its elements.
-                    InsertMethodItems(item, methodNode, mthInfo);
+                    try {
+                        InsertMethodItems(item, methodNode, mthInfo);
+                    }
+                    catch(Exception) {
+                        methodNode.ImageIndex = (int)Icons.Error;
+                        methodNode.SelectedImageIndex = (int)Icons.Error;
+                    }
                     InsertCustomAttributes(mthInfo, methodNode);
                }
             }
@@ -300,9 +306,8 @@ namespace Drareno.RegEditor
                     Array array = m.Invoke(item, Type.EmptyTypes) as Array;
                     if (array != null) {
                         foreach (object o in array) {
-                            // The element is dereferenced without a null test, so a null element
-                            // throws here.
-                            TreeNode idxNode = new TreeNode(o.GetType().FullName + " " + o.ToString());
+                            // A null element is shown as "<null>" and stays untagged.
+                            TreeNode idxNode = new TreeNode(o != null ? o.GetType().FullName + " " + o.ToString() : "<null>");
                             idxNode.Tag = o;
                             child.Nodes.Add(idxNode);
                         }
@@ -315,7 +320,7 @@ namespace Drareno.RegEditor
                     System.Collections.IEnumerable enumerable = m.Invoke(item, Type.EmptyTypes) as System.Collections.IEnumerable;
                     if (enumerable != null) {
                         foreach (object o in enumerable) {
-                            TreeNode idxNode = new TreeNode(o.GetType().FullName + " " + o.ToString());
+                            TreeNode idxNode = new TreeNode(o != null ? o.GetType().FullName + " " + o.ToString() : "<null>");
                             idxNode.Tag = o;
                             child.Nodes.Add(idxNode);
                         }
@@ -327,7 +332,7 @@ namespace Drareno.RegEditor
                     if (enumerator != null) {
                         while (enumerator.MoveNext()) {
                             object o = enumerator.Current;
-                            TreeNode idxNode = new TreeNode(o.GetType().FullName + " " + o.ToString());
+                            TreeNode idxNode = new TreeNode(o != null ? o.GetType().FullName + " " + o.ToString() : "<null>");
                             idxNode.Tag = o;
                             child.Nodes.Add(idxNode);
                         }

@@ -133,6 +133,8 @@ namespace Drareno.Resources
 			{
 				ZipFile zip = new ZipFile(new FileStream(_archive, FileMode.Open, FileAccess.Read));
 				bool canceled = false;
+				try
+				{
 
 				foreach(ZipEntry entry in zip)
 				{
@@ -199,11 +201,18 @@ namespace Drareno.Resources
 					if (canceled)
 						break;
 				}
-
-				zip.Close();
-				// Closing the dialog once the loop ends makes it finish even when no file needed
-				// confirming.
-				_box.Cancel();
+				}
+				catch (Exception ex)
+				{
+					LogService.LogError(this, "LoadFiles", "Installation of Archive '" + _archive + "' failed", ex);
+				}
+				finally
+				{
+					zip.Close();
+					// Closing the dialog once the loop ends makes it finish even when no file needed
+					// confirming.
+					_box.Cancel();
+				}
 			}
 
 			private bool IsInsideCommon(string full)
@@ -235,7 +244,7 @@ namespace Drareno.Resources
 				string stamp = time.ToString("_yyyyMMdd_HHmmss");
 				string name = full;
 				int index = name.LastIndexOf('.');
-				if (index < 0)
+				if (index < 0 || index < name.LastIndexOfAny(new char[] { Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar }))
 				{
 					// A name without an extension gets ".xml" on the backup only, e.g. "data"
 					// becomes "data_stamp.xml".

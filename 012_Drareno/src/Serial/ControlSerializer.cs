@@ -90,7 +90,10 @@ namespace Drareno.Serial
         // A chunk must not end on a lone backslash, or its escape sequence would be split across
         // two quoted lines; the backslash is dropped here and picked up again as the first
         // character of the next chunk.
-        if (s[s.Length - 1] == '\\')
+        int bs = 0;
+        while (bs < s.Length && s[s.Length - 1 - bs] == '\\')
+          bs++;
+        if (bs % 2 == 1)
           s = s.Substring(0, s.Length - 1);
         n.Append(s);
         n.Append("\"\r\n");
@@ -144,8 +147,8 @@ namespace Drareno.Serial
             case 'n': s.Append('\n'); break;
             case 'r': s.Append('\r'); break;
             case 't': s.Append('\t'); break;
-            // An escaped quote and an escaped 's' both add nothing, and any other escaped
-            // character is dropped as well.
+            case '\"': s.Append('\"'); break;
+            // An escaped 's' adds nothing, and any other escaped character is dropped as well.
             case 's': break;
           }
           isEscape = false;

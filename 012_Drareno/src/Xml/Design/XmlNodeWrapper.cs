@@ -118,7 +118,7 @@ namespace Drareno.Xml.Design
 			switch (_type)
 			{
 				case XmlType.Element:
-					return IsLeaf ? _node.InnerXml : "";
+					return IsLeaf ? _node.InnerText : "";
 				default:
 					return _node.InnerText;
 			}

@@ -21,7 +21,12 @@ namespace Drareno.Xml.Formatter.Controls
 			foreach (XmlElement sub in elt.ChildNodes) {
 				switch (sub.Name) {
 					case ("ActiveControl"):
-						c.ActiveControl = (Control)XmlFormatter.Extract(sub, typeof(Control));
+						Control active = (Control)XmlFormatter.Extract(sub, typeof(Control));
+						if (active != null && !string.IsNullOrEmpty(active.Name)) {
+							Control[] found = c.Controls.Find(active.Name, true);
+							if (found.Length > 0)
+								c.ActiveControl = found[0];
+						}
 						break;
 				}
 			}

@@ -51,11 +51,13 @@ namespace Drareno.Xml.Formatter.Controls
 		public override object Parse(XmlElement elt)
 		{
 			DomainUpDown ctrl = (DomainUpDown) base.Parse(elt);
+			// SelectedIndex is held until the items have been added.
+			int selectedIndex = -1;
 			// Child elements are applied in document order. Names not listed here are ignored.
 			foreach(XmlElement childElt in elt.ChildNodes) {
 				switch(childElt.Name) {
 					
-					case "SelectedIndex"	:	ctrl.SelectedIndex = (int) XmlFormatter.Extract(childElt, typeof (int));
+					case "SelectedIndex"	:	selectedIndex = (int) XmlFormatter.Extract(childElt, typeof (int));
 												break;
 					case "Sorted"	:	ctrl.Sorted = (bool) XmlFormatter.Extract(childElt, typeof (bool));
 												break;
@@ -67,6 +69,9 @@ namespace Drareno.Xml.Formatter.Controls
 										}
 										break;
 				}
+			}
+			if (selectedIndex != -1 && selectedIndex < ctrl.Items.Count) {
+				ctrl.SelectedIndex = selectedIndex;
 			}
 			return ctrl;
 		}

@@ -52,15 +52,15 @@ namespace Drareno.Xml.Formatter.Controls
 												break;
 					case "Hexadecimal"	:	ctrl.Hexadecimal = (bool) XmlFormatter.Extract(childElt, typeof (bool));
 												break;
-					case "Increment"	:	ctrl.Increment = (int) XmlFormatter.Extract(childElt, typeof (int));
+					case "Increment"	:	ctrl.Increment = (decimal) XmlFormatter.Extract(childElt, typeof (decimal));
 												break;
-					case "Maximum"	:	ctrl.Maximum = (int) XmlFormatter.Extract(childElt, typeof (int));
+					case "Maximum"	:	ctrl.Maximum = (decimal) XmlFormatter.Extract(childElt, typeof (decimal));
 												break;
-					case "Minimum"	:	ctrl.Minimum = (int) XmlFormatter.Extract(childElt, typeof (int));
+					case "Minimum"	:	ctrl.Minimum = (decimal) XmlFormatter.Extract(childElt, typeof (decimal));
 												break;
 					case "ThousandsSeparator"	:	ctrl.ThousandsSeparator = (bool) XmlFormatter.Extract(childElt, typeof (bool));
 												break;
-					case "Value"	:	ctrl.Value = (int) XmlFormatter.Extract(childElt, typeof (int));
+					case "Value"	:	ctrl.Value = (decimal) XmlFormatter.Extract(childElt, typeof (decimal));
 												break;
 				}
 			}

@@ -80,6 +80,8 @@ namespace Drareno.Xml
 				{
 					startIndex = data.IndexOf( '"', startIndex);
 					endIndex = data.IndexOf( '"', startIndex + 1);
+					if (endIndex < 0)
+						break;
 
 					if (startIndex >= 0 && endIndex >= 0)
 					{

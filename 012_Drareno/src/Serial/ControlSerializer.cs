@@ -315,20 +315,26 @@ namespace Drareno.Serial
     #endregion
 
     /// <summary>
-    /// Failures are logged and not rethrown. The stream is not closed when the export throws.
+    /// Failures are logged and rethrown; the stream is closed either way.
     /// </summary>
     public void ExportToXml(Control ctrl, string file)
     {
+      FileStream fs = null;
       try
       {
-        FileStream fs = new FileStream(file, FileMode.Create, FileAccess.Write);
+        fs = new FileStream(file, FileMode.Create, FileAccess.Write);
         ExportToXml(ctrl, fs);
         fs.Flush();
-        fs.Close();
       }
       catch (Exception ex)
       {
         LogService.LogError(this, "ExportToXml", "Unable to create text resource file", ex);
+        throw;
+      }
+      finally
+      {
+        if (fs != null)
+          fs.Close();
       }
     }
 

@@ -160,6 +160,7 @@ namespace Drareno.Xml
 			{
 				LogService.LogError( this, "Format", 
 					"Failed to store object to output stream", ex);
+				throw;
 			}
 		}
 		
@@ -174,10 +175,16 @@ namespace Drareno.Xml
 			FileStream fileStream = new FileStream(
 				fileName, FileMode.Create, FileAccess.Write);
 			
-			((IXmlService)this).Format(obj, attribs, fileStream);
+			try
+			{
+				((IXmlService)this).Format(obj, attribs, fileStream);
 			
-			fileStream.Flush();
-			fileStream.Close();
+				fileStream.Flush();
+			}
+			finally
+			{
+				fileStream.Close();
+			}
 		}
 
 		object IXmlService.Parse(Stream str)

@@ -53,7 +53,7 @@ namespace Drareno.Xml
 
         private static bool IsBuiltIn(Type type)
         {
-            return (type.IsPrimitive || type.IsEnum || type == typeof(String));
+            return (type.IsPrimitive || type == typeof(Decimal) || type.IsEnum || type == typeof(String));
         }
 
         private static void SetTypeAttribute(XmlElement node, Type type)
@@ -184,7 +184,7 @@ namespace Drareno.Xml
         {
             Type type = mem.GetType();
             //use XmlUtil for floating point types to get possibly higher fidelity.
-            if (type.IsPrimitive)
+            if (type.IsPrimitive || type == typeof(Decimal))
             {
                 string val;
                 if (mem is Single)
@@ -256,7 +256,7 @@ namespace Drareno.Xml
 				LogService.LogError(inst, "Extract", "Missing Type Information in Node " + elt, null);
 				return null;
 			}
-			if(type.IsPrimitive)
+			if(type.IsPrimitive || type == typeof(Decimal))
 			{
 				string val = elt.GetAttribute("Value");
 				if (type == typeof(bool)) result = bool.Parse(val);

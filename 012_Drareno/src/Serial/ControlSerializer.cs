@@ -282,11 +282,11 @@ namespace Drareno.Serial
         XmlElement langs = root["Languages"];
         if (langs != null)
         {
-          // The array is sized by all child nodes, but only elements are enumerated; a comment
-          // inside Languages makes the cast in the loop fail.
-          string[] langList = new string[langs.ChildNodes.Count];
+          // Only element children name a language; comments inside Languages are skipped.
+          XmlNodeList langNodes = langs.SelectNodes("*");
+          string[] langList = new string[langNodes.Count];
           int l = 0;
-          foreach (XmlElement lang in langs)
+          foreach (XmlElement lang in langNodes)
             langList[l++] = lang.Name;
           return langList;
         }
@@ -749,12 +749,11 @@ namespace Drareno.Serial
         ListView lvw = (ListView)ctrl;
         // Column texts are matched by position; extra XML entries are ignored and extra columns
         // keep their text.
-        IEnumerator it = cols.ChildNodes.GetEnumerator();
+        IEnumerator it = cols.SelectNodes("*").GetEnumerator();
         foreach (ColumnHeader col in lvw.Columns)
         {
           if (it.MoveNext())
           {
-            // The cast fails if a comment or other non-element node sits among the column entries.
             XmlElement cn = (XmlElement)it.Current;
             XmlElement lang_n = cn[lang];
             if (lang_n != null)
@@ -769,7 +768,7 @@ namespace Drareno.Serial
       if (panels != null)
       {
         StatusBar stb = (StatusBar)ctrl;
-        IEnumerator it = panels.ChildNodes.GetEnumerator();
+        IEnumerator it = panels.SelectNodes("*").GetEnumerator();
         foreach (StatusBarPanel pan in stb.Panels)
         {
           if (it.MoveNext())
@@ -830,7 +829,7 @@ namespace Drareno.Serial
       {
         IResourceContainer rsc = (IResourceContainer)ctrl;
         IDictionary newDict = rsc.Resources;
-        foreach (XmlElement n in resources.ChildNodes)
+        foreach (XmlElement n in resources.SelectNodes("*"))
         {
           string key = n.Name;
           // A key already present in the dictionary keeps its old value when the file has no text
@@ -864,7 +863,7 @@ namespace Drareno.Serial
 
     private void RestoreMenuItems(MenuItem parent, IList menuItems, XmlNode node, string lang)
     {
-      foreach (XmlElement elt in node.ChildNodes)
+      foreach (XmlElement elt in node.SelectNodes("*"))
       {
         if (elt.Name == "Text")
         {
@@ -1278,9 +1277,8 @@ namespace Drareno.Serial
 
     private void MergeTextNodes(XmlNode resNode, XmlNode insNode)
     {
-      // Adds only the language texts that the resource lacks. The loop casts every child to an
-      // element, so a comment here would throw.
-      foreach (XmlElement rElt in insNode.ChildNodes)
+      // Adds only the language texts that the resource lacks.
+      foreach (XmlElement rElt in insNode.SelectNodes("*"))
       {
         string rName = rElt.Name;
 

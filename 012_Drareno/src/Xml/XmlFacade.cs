@@ -224,7 +224,7 @@ namespace Drareno.Xml
 				attribs.Add( att.Name, att.Value);
 			}
 			return XmlFormatter.Parse( 
-					(XmlElement)attElt.FirstChild);
+					(XmlElement)attElt.SelectSingleNode("*"));
 		}
 		
 		object IXmlService.Parse(TextReader reader)

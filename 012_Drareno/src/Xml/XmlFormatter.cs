@@ -290,9 +290,9 @@ namespace Drareno.Xml
 			{
 				result = elt.GetAttribute("Value");
 			}
-            else if (elt.FirstChild != null)
+            else if (elt.SelectSingleNode("*") != null)
             {
-                result = Parse(((XmlElement)elt.FirstChild));
+                result = Parse((XmlElement)elt.SelectSingleNode("*"));
             }
 			return result;
 		}

@@ -74,9 +74,10 @@ namespace Drareno.Xml
 
             foreach (string name in names)
             {
-                foreach (XmlElement curnode in node.ChildNodes)
+                foreach (XmlNode curchild in node.ChildNodes)
                 {//we don't _need_ to break out of this loop, but it should save us time
-                    if (curnode.Name.Equals(name))
+                    XmlElement curnode = curchild as XmlElement;
+                    if (curnode != null && curnode.Name.Equals(name))
                     {
                         MemberInfo[] infs = type.GetMember(name, MemberTypes.Field | MemberTypes.Property, BindingFlags.Instance | BindingFlags.Public);
                         if (infs.Length != 1) { LogService.LogError(inst, "ParseGeneric", "Found " + infs.Length + " members for " + name, null); break; }

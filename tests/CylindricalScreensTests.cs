@@ -159,6 +159,15 @@ namespace Gear.Tests
 		public void AlignmentIsCreatedAndRun() { OnUi(() =>
 		{
 			FormMain main = SpurGear();
+			// A setting box emptied (the fly radius): OK is refused until it is filled in again.
+			Call(main, "alignmentCreationToolStripMenuItem_Click");
+			FormCYGAlign a = main.frmCYGAlign;
+			Control ok = a.Controls.Find("btnOK", true)[0];
+			a.txtPartProgramName.Text = a.txtAlignmentFile.Text = a.txtProbeFile.Text = Probe(main);
+			Assert.True(ok.Enabled);
+			a.txtFlyRad.Text = "";
+			Assert.False(ok.Enabled);
+			Call(a, "btnClose_Click");
 			string aln = Align(main);
 			Commands cmds = main.pcdApplication.ActivePartProgram.Commands;
 			HashSet<string> ids = new HashSet<string>(Enumerable.Range(1, cmds.Count).Select(i => cmds.Item(i).ID));
@@ -302,6 +311,13 @@ namespace Gear.Tests
 			Assert.InRange(Cell(report, "T4", 1, 14), 95, 105);
 			Assert.InRange(Cell(report, "T4", 2, 14), 9.5, 10.5);
 			Assert.Equal(0.0, Cell(report, "T6", 2, 14));
+			// Evaluated over 18 of the 24 mm measured, the helix tilt is 3/4 of it, and so is the
+			// total deviation: the points outside the range do not count.
+			main.mesCylGear.measFeatures.featHelix.EvaParams.StartEvalRange = -24;
+			main.mesCylGear.measFeatures.featHelix.EvaParams.EndEvalRange = -6;
+			report = Report(main, false, true);
+			Assert.Equal(7.8, Cell(report, "T6", 1, 8));
+			Assert.InRange(Cell(report, "T6", 2, 8), 7.0, 7.8);
 			Shut(main);
 		}); }
 

@@ -227,6 +227,12 @@ namespace Gear.Tests
 			string report = Report(main, true, false);
 			Assert.Contains("AddString  \"T5\", \"10.6\", 1, 3", report);
 			Shut(main);
+
+			// A helical gear with root teeth listed but no tip teeth: the root circle is measured.
+			main = SpurGear(p => { p.rdoRightHelix.Checked = true; p.txtHelixAngle.Text = "15"; p.txtTipTeethNo.Text = ""; });
+			Measure(main);
+			Assert.Equal(57.0, main.mesCylGear.measFeatures.featTipRoot.minDiam, 6);
+			Shut(main);
 		}); }
 
 		// The evaluate job, pitch and profile/helix as chosen; the report lines go to a socket
@@ -340,6 +346,15 @@ namespace Gear.Tests
 			Assert.Equal(CYGearType.Helical, main.cylinderGear.BasicParams.GearType);
 			Assert.Equal(CYGearHelixDirection.Right, main.cylinderGear.BasicParams.HelixDirection);
 			Assert.Equal(15.0, main.cylinderGear.BasicParams.HelixAngle);
+
+			// Pitch not measured, with one of its fields left empty: OK takes the rest.
+			p = NewGearParams(main, "HELI2");
+			p.txtCYGPitchMeasDiam.Text = "";
+			p.chkCYGPitchMeasureNow.Checked = false;
+			Assert.Empty(Answering(() => Call(p, "btnOK_Click")));
+			Call(main.frmNewFile, "btnOK_Click");
+			Assert.Equal("HELI2", main.cylinderGear.Name);
+			Assert.False(main.mesCylGear.measFeatures.featPitch.MeasureNow);
 			Shut(main);
 		}); }
 	

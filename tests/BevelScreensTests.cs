@@ -189,8 +189,10 @@ namespace Gear.Tests
 			p.txtNormModule.Text = "";
 			Assert.False(p.btnOK.Enabled);
 			p.txtNormModule.Text = "5";
+			p.txtTopoMeasTeethNum.Text = "*";   // every tooth, after the list of 4 set before
 			Click(p, "btnOK");
 			Assert.Equal(SpiralBevelType.Spiral, g.BasicParams.GearType);
+			Assert.Equal(Enumerable.Range(1, 20), f.mesBevel.measFeatures.featTopograph.TeethNumbers);
 			int grade = 7;
 			double Fp = 0;
 			new DrarenoBevelQualityNumber().GearBVTolQua(ref grade, ref Fp, 2, "T", "Fp", 0.0, 85, 5, 0, "N");

@@ -42,6 +42,12 @@ namespace Gear.Tests
 			DLine line = (DLine)Assert.Single(f.Shapes);
 			Assert.Equal(25, line.Length);
 			Assert.Equal(30, line.Phi, 3);
+
+			// a curve point with a deviation along x (Phi 0 is not written) keeps its deviation
+			XmlFacade.Format(new Pt2d(3, 4, 0, 2), out xml);
+			Pt2d pt = (Pt2d)XmlFacade.Parse(new StringReader(xml));
+			Assert.Equal(5, pt.DevX, 3);
+			Assert.Equal(4, pt.DevY, 3);
 		}
 
 		[Fact]

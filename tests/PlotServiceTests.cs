@@ -118,6 +118,8 @@ namespace Gear.Tests
 			Assert.True(pa.Close());
 			// reopened at level 1: "two" is copied over from the old archive on Close
 			pa = new PageArchive(zip, 1);
+			// the old archive is kept beside the new one, not in the working folder
+			Assert.True(File.Exists(Path.Combine(dir, "pages_0.zip")));
 			Assert.True(pa.Save(pref, "one", 0));
 			Assert.True(pa.Close());
 
@@ -188,6 +190,9 @@ namespace Gear.Tests
 				Assert.False(doc.Print(sheet));
 				Assert.InRange(Ink(sheet), 100, 2000);
 				Assert.True(doc.Print(sheet)); // the next job starts again at the first page
+				// a list set while a job is cut off midway is printed from its own first page
+				doc.PageList = new[] { PageUtil.Load(xml).Page, PageUtil.Load(xml).Page };
+				Assert.True(doc.Print(sheet));
 			}
 			doc.Dispose();
 		}

@@ -176,6 +176,31 @@ namespace Gear.Tests
 		}
 
 		[Fact]
+		public void SearchUpInTheXmlListingFindsTheLastMatchAndMovesUpOnEachClick()
+		{
+			TabPage tab = Opened(SavedPage("search.xml", 741));
+			SearchDialog dlg = (SearchDialog)view.GetType().GetField("_searchDialog", Any).GetValue(view);
+			Func<string, object> field = n => typeof(SearchDialog).GetField(n, Any).GetValue(dlg);
+			int[] r = UI(() =>
+			{
+				Find<TabControl>(view)[0].SelectedTab = tab;
+				Click("Xml Listing");
+				Click("Search...");
+				RichTextBox box = (RichTextBox)Get(tab, "SourceBox");
+				string text = box.Text, last = text.TrimEnd().Split('\n').Last().Trim();
+				((CheckBox)field("searchUp")).Checked = true;
+				Func<string, int> next = p => { dlg.SearchPattern = p; ((Button)field("nextButton")).PerformClick(); return box.SelectionStart; };
+				int[] found = { next(System.Text.RegularExpressions.Regex.Escape(last)), text.LastIndexOf(last), next("<"), next("<"), text.LastIndexOf('<'), text.LastIndexOf('<', text.LastIndexOf('<') - 1) };
+				Click("Search...");
+				Click("Xml Listing");
+				return found;
+			});
+			Assert.Equal(r[1], r[0]); // the last closing tag, at the end of the listing
+			Assert.Equal(r[4], r[2]);
+			Assert.Equal(r[5], r[3]); // the next click goes on upward
+		}
+
+		[Fact]
 		public void NotAPageFileIsRefusedAndTheViewerStaysUsable()
 		{
 			string bad = Path.Combine(dir, "bad.xml");

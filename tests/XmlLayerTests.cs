@@ -62,6 +62,10 @@ namespace Gear.Tests
 				ok.Name = "okButton";
 				ok.Text = "OK";
 				form.Controls.Add(ok);
+				Label hint = new Label();
+				hint.Name = "hintLabel";
+				hint.Text = "Press \"Start\"\nthen wait";
+				form.Controls.Add(hint);
 				ControlSerializer ser = new ControlSerializer();
 				ser.ExportToXml(form, ms);
 
@@ -80,8 +84,10 @@ namespace Gear.Tests
 				ser.ImportFromXml(form, ms, "de");
 				Assert.Equal("Weiter", ok.Text);
 				Assert.Equal("Main", form.Text);
+				hint.Text = "";
 				ser.ImportFromXml(form, ms, "en");
 				Assert.Equal("OK", ok.Text);
+				Assert.Equal("Press \"Start\"\nthen wait", hint.Text);
 			}
 		}
 

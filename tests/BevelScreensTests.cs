@@ -143,8 +143,9 @@ namespace Gear.Tests
 			return new[] { r * Math.Cos(a) + Origin[0], r * Math.Sin(a) + Origin[1], -20.0 + 2 * row + Origin[2], -s * Math.Sin(a), s * Math.Cos(a), 0 };
 		}
 
-		/// <summary>Master Flank > Measure, nine points a flank taken by hand in the manual 3 x 3 dialog.</summary>
-		static FormMain WithMasterFlank()
+		/// <summary>Master Flank > Measure, nine points a flank taken by hand in the manual 3 x 3 dialog;
+		/// concaveLines, where given, is set as the concave line count in the Master Flank settings first.</summary>
+		static FormMain WithMasterFlank(int concaveLines = 0)
 		{
 			FormMain f = NewGear(false);
 			Align(f);
@@ -152,6 +153,16 @@ namespace Gear.Tests
 			Menu(f, "mAsterFlankToolStripMenuItem");
 			FormMeasure m = (FormMeasure)Array.Find(f.MdiChildren, c => c is FormMeasure);
 			m.txtProbeFile.Text = Path.Combine(f.DefaultGearPath, "PRB.prb");
+			if (concaveLines > 0)
+				using (Every(100, () =>
+				{
+					FormMasterFlankParams d = Application.OpenForms.OfType<FormMasterFlankParams>().FirstOrDefault(x => x.Modal);
+					if (d == null) return false;
+					d.txtMasterLinesNumConcave.Text = concaveLines.ToString();
+					d.btnOK.PerformClick();
+					return true;
+				}))
+					Click(m, "btnMasterFlankSetting");
 			using (Answer(DialogResult.OK))
 			using (Every(100, () =>
 			{
@@ -232,6 +243,22 @@ namespace Gear.Tests
 			back.ImportGleasonData(g.MasterFlk.GleasonFile);
 			Assert.Equal(nom.CV_Rows * nom.CV_Columns, back.NominalPointsMatrix.CV_Rows * back.NominalPointsMatrix.CV_Columns);
 			Assert.Equal(nom.ConcavePoints[1, 1].Y, back.NominalPointsMatrix.ConcavePoints[1, 1].Y, 3);
+			Close(f);
+		}
+
+		[Fact]
+		public void MasterFlankWithMoreConcaveThanConvexLines()
+		{
+			FormMain f = WithMasterFlank(11);
+			BevelGear g = (BevelGear)f.bevelGears[0];
+			Assert.True(g.IsMasterGridCreated);
+			PointsMatrix nom = g.MasterFlk.NominalPointsMatrix;
+			Assert.Equal(11, nom.CC_Rows);
+			Assert.True(nom.CV_Rows < nom.CC_Rows);
+			// the last concave line was measured too: it ends at the last hand-taken concave point
+			double[] last = Machine(nom.ConcavePoints[nom.CC_Rows - 1, nom.CC_Columns - 1], 0);
+			for (int i = 0; i < 6; i++)
+				Assert.Equal(Flank(false, 2, 2)[i], last[i], 3);
 			Close(f);
 		}
 

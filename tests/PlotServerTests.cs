@@ -231,6 +231,21 @@ namespace Gear.Tests
 		}
 
 		[Fact]
+		public void ReportHeaderHoldsTheRootCone()
+		{
+			BasicParam bp = measured.Value.bvMeasure.bvGear.BasicParams;
+			ConeDef root = bp.ConeRoot;
+			bp.ConeRoot.halfAngle = 27;
+			bp.ConeRoot.zCoordOfApex = 2.5;
+			try
+			{
+				string page = Report(1, (rs, gear, info, f) => rs.CreateReports(gear, info, f.featPitch))[0];
+				Assert.Contains("<Text Value=\"27,2.5\" />", page);
+			}
+			finally { bp.ConeRoot = root; }
+		}
+
+		[Fact]
 		public void PitchRunoutReport()
 		{
 			string page = Report(1, (rs, gear, info, f) => rs.CreateReports(gear, info, f.featPitch))[0];

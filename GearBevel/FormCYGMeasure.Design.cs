@@ -268,11 +268,11 @@ namespace RalraNor.Gear
 			// is NaN.
 			PitchAngleOffset = System.Math.Acos(prm.BaseCircleDiam / PitchDiam);
 			// Involute function inv(a) = tan(a) - a; 20 degrees gives about 0.0149.
-			double InvertPressAngle = System.Math.Tan(TransPressureAngle * Math.PI / 180) - TransPressureAngle * Math.PI / 180;
+			double InvolutePressAngle = System.Math.Tan(TransPressureAngle * Math.PI / 180) - TransPressureAngle * Math.PI / 180;
 			PitchPointOffset = System.Math.Tan(PitchAngleOffset) - PitchAngleOffset;
 			// Moves the half-thickness from the pitch circle to the measuring circle through the
 			// difference of the two involute values.
-			AngularOffset = NormalToothThickness - PitchDiam * (PitchPointOffset - InvertPressAngle);
+			AngularOffset = NormalToothThickness - PitchDiam * (PitchPointOffset - InvolutePressAngle);
 			PitchPoint = AngularOffset / PitchDiam;
 			TipDiamRadius = prm.TipCircleDiam / 2.0;
 			data[0] = TipDiamRadius * System.Math.Cos( -1.0 * PitchPoint ) + width;

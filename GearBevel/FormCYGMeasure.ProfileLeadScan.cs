@@ -46,7 +46,7 @@ namespace RalraNor.Gear
             long Type = 100010L;
             long SubType;
             double nUnits = 1.0;
-            bool handleHeightPeak = false;
+            bool isLeadScan = false;
             if( mpm.UseAnalogProbe )
             {
                 Scan = 2;
@@ -65,8 +65,8 @@ namespace RalraNor.Gear
             }
             // Any scan ID containing "LEAD" is treated as a helix (lead) scan. This switches to
             // Type 100145 for helical gears and adds the axis and radius block below.
-            if( ScnID.IndexOf( "LEAD" ) != -1 ) handleHeightPeak = true;
-            if( handleHeightPeak && cg.BasicParams.GearType != CYGearType.SpurGear )
+            if( ScnID.IndexOf( "LEAD" ) != -1 ) isLeadScan = true;
+            if( isLeadScan && cg.BasicParams.GearType != CYGearType.SpurGear )
             {
                 Type = 100145L;
             }
@@ -85,7 +85,7 @@ namespace RalraNor.Gear
 
             if( iCmd != null )
             {
-                if( handleHeightPeak && bpm.HelixDirection != CYGearHelixDirection.Spur )
+                if( isLeadScan && bpm.HelixDirection != CYGearHelixDirection.Spur )
                 {
                     iCmd.PutText( "0.0", ENUM_FIELD_TYPES.F_X1_COORD, 1000001 );
                     iCmd.PutText( "0.0", ENUM_FIELD_TYPES.F_Y1_COORD, 1000001 ); 

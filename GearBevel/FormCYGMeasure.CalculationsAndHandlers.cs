@@ -418,10 +418,10 @@ namespace RalraNor.Gear {
 			mainForm.mesCylGear.measParams.AutoEvaluate = chkAutoEval.Checked;
 			mainForm.mesCylGear.measParams.AutoSaveMeasData = chkAutoSave.Checked;
 			mainForm.mesCylGear.measParams.MeasureNow = chkMeasure.Checked;
-			mainForm.mesCylGear.measFeatures.featProfile.ScanDensity = (double)pointDensityProf;
-			mainForm.mesCylGear.measFeatures.featProfile.ScanSpeed = (double)scanSpeedProf;
-			mainForm.mesCylGear.measFeatures.featHelix.ScanDensity = (double)pointDensityHelix;
-			mainForm.mesCylGear.measFeatures.featHelix.ScanSpeed = (double)scanSpeedHelix;
+			mainForm.mesCylGear.measFeatures.featProfile.ScanDensity = pointDensityProf;
+			mainForm.mesCylGear.measFeatures.featProfile.ScanSpeed = scanSpeedProf;
+			mainForm.mesCylGear.measFeatures.featHelix.ScanDensity = pointDensityHelix;
+			mainForm.mesCylGear.measFeatures.featHelix.ScanSpeed = scanSpeedHelix;
 
 
 			mainForm.mesCylGear.measParams.ExecuteMode = execMode;

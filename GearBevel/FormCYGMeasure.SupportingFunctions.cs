@@ -181,7 +181,7 @@ namespace RalraNor.Gear
                     }
                     //create rest points based on cyclical formula
                     //theta only for calculation, dont display it in the results
-                    double theta = -360 * DEG2RAD / (double)basicParam.ToothNum;
+                    double theta = -360 * DEG2RAD / basicParam.ToothNum;
                     // The rotation is always based on the first right and first left points of the
                     // whole gear, not on the first point of this segment. Tooth j is that point
                     // rotated by (j-1) pitches.

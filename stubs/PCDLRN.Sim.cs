@@ -868,7 +868,7 @@ namespace PCDLRN
         // in effect. A level turns the axis onto the feature's vector; a rotation (about an axis)
         // turns the axis onto the line from the first feature to the second; an origin moves the
         // origin along the axis onto the feature. A step without FeatID takes its own ID as the
-        // feature (FormCYGAlign.5 names them so); a rotation without a second feature levels.
+        // feature (FormCYGAlign.CylAlign names them so); a rotation without a second feature levels.
         private void Align(Command cmd)
         {
             AlignCmnd a = cmd.AlignmentCommand;

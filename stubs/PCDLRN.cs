@@ -14,8 +14,8 @@ namespace PCDLRN
     // Command types of the part program. The alignment steps carry the numbers FormCYGAlign casts
     // (1 start, 2 level, 4 origin, 14 rotate, 19 end); each file spells the steps its own way and
     // those names point at the same numbers: the starts OB_ALIGNMENT, OBTYPE_ALIGNDCC and AUTO_TYPE
-    // (FormCYGAlign.4 opens DCCALIGN with it), the levels OBTYPE_ALIGNPLANE and ALIGN_IJK_Z, the
-    // origins MNT_ALIGN_TX, ALIGN_ORIG_X and OBTYPE_LEVEL_TO_AXIS (FormCYGAlign.2 sets the origins
+    // (FormCYGAlign.HelixCylAlign opens DCCALIGN with it), the levels OBTYPE_ALIGNPLANE and ALIGN_IJK_Z, the
+    // origins MNT_ALIGN_TX, ALIGN_ORIG_X and OBTYPE_LEVEL_TO_AXIS (FormCYGAlign.HelixAlign sets the origins
     // on DCCPLN and DCCCIR with it, after the level and the rotation), the rotations ALIGN_Y,
     // OBTYPE_CIRCLE_LINE and MNT_ALIGN_POLAR, the ends OBTYPE_STORE_TO_CURR_ALIGN and
     // DCC_ROTARY_SYS; MNT_SAVE_ALIGN is the save (ALIGN_CMND). PartProgramWrapper casts its own
@@ -348,7 +348,7 @@ namespace PCDLRN
         YAXIS = 2,
         AXIS_Y = YAXIS,
         Y_AXIS = YAXIS,
-        // FormCYGAlign.4 names the gear axis I (level and Z origin), the rotated axis J and the
+        // FormCYGAlign.HelixCylAlign names the gear axis I (level and Z origin), the rotated axis J and the
         // third axis K: the same Z, X and Y as the other steps.
         AT_I = ZAXIS,
         AT_J = XAXIS,

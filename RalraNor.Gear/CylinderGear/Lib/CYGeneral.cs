@@ -33,7 +33,7 @@ namespace RalraNor.Gear.CylinderGear.Lib
 		Internal,
 		// Other spellings of the screens. Space/Concave: the probe works in the tooth space
 		// (space width, concave flanks); Right: probe vector mirrored to -X. RightHand: profile
-		// start below end diameter (FormCYGEval.2).
+		// start below end diameter (FormCYGEval.Evaluate).
 		ExternalGear = External, cpgeaOutter = External, CYG_CONVEX = External, RightHand = External, ORIENTATION_UP = External,
 		InternalGear = Internal, cpgeaInner = Internal, Concave = Internal, Space = Internal, HelicalSpace = Internal,
 		Right = Internal, RIGHT = Internal
@@ -45,7 +45,7 @@ namespace RalraNor.Gear.CylinderGear.Lib
 		Left,
 		Right,
 		None,
-		// CYG_*_HELIXDIR are FormCYGEval.5's hands: its twist sign (direction -1 for
+		// CYG_*_HELIXDIR are FormCYGEval.Helix's hands: its twist sign (direction -1 for
 		// CYG_RIGHT_HELIXDIR) runs opposite to the measuring paths', so each names the other hand.
 		LeftHand = Left, LeftHelix = Left, CYG_RIGHT_HELIXDIR = Left,
 		RightHand = Right, RightHelix = Right, RIGHT = Right, CYG_LEFT_HELIXDIR = Right,

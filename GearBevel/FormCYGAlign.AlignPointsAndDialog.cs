@@ -132,9 +132,9 @@ namespace RalraNor.Gear
 					// The X value is written as fixed text with 4 decimals. Y and Z are
 					// expressions that are evaluated when the program runs.
 					s	= string.Format("{0:F4}", hh);
-					((ICommand)MoveCommand).SetExpression(s, ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_X,0);
-					((ICommand)MoveCommand).SetExpression("IPNT[2]", ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_Y,0);
-					((ICommand)MoveCommand).SetExpression(mp.AlignClearanceHeight.ToString(), ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_Z,0);
+					MoveCommand.SetExpression(s, ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_X,0);
+					MoveCommand.SetExpression("IPNT[2]", ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_Y,0);
+					MoveCommand.SetExpression(mp.AlignClearanceHeight.ToString(), ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_Z,0);
 				}
 			}
 
@@ -143,9 +143,9 @@ namespace RalraNor.Gear
 			{
 				Command			MoveCommand = prtWrapper.InsertMovePoint(hi);
 				s	= string.Format("{0:F4}", hh);
-				((ICommand)MoveCommand).SetExpression(s, ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_X,0);
-				((ICommand)MoveCommand).SetExpression("IPNT[2]", ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_Y,0);
-				((ICommand)MoveCommand).SetExpression("IPNT[3]", ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_Z,0);
+				MoveCommand.SetExpression(s, ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_X,0);
+				MoveCommand.SetExpression("IPNT[2]", ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_Y,0);
+				MoveCommand.SetExpression("IPNT[3]", ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_Z,0);
 			}
 
 			if (Man == true)
@@ -167,18 +167,18 @@ namespace RalraNor.Gear
 			Command	pttigaln1c1	= prtWrapper.
 									InsertVectorPoint(hi, s);
 
-			((ICommand)pttigaln1c1).SetExpression("IPNT[1]", ENUM_FIELD_TYPES.ENUM_FIELD_DISPLAY_X,0);
-			((ICommand)pttigaln1c1).SetExpression("IPNT[2]", ENUM_FIELD_TYPES.ENUM_FIELD_DISPLAY_Y,0);
-			((ICommand)pttigaln1c1).SetExpression("IPNT[3]", ENUM_FIELD_TYPES.ENUM_FIELD_DISPLAY_Z,0);
-			((ICommand)pttigaln1c1).SetExpression("IPNT[4]", ENUM_FIELD_TYPES.ENUM_FIELD_DISPLAY_I,0);
-			((ICommand)pttigaln1c1).SetExpression("IPNT[5]", ENUM_FIELD_TYPES.ENUM_FIELD_DISPLAY_J,0);
-			((ICommand)pttigaln1c1).SetExpression("IPNT[6]", ENUM_FIELD_TYPES.ENUM_FIELD_DISPLAY_K,0);
-			((ICommand)pttigaln1c1).SetExpression("IPNT[1]", ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_X,0);
-			((ICommand)pttigaln1c1).SetExpression("IPNT[2]", ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_Y,0);
-			((ICommand)pttigaln1c1).SetExpression("IPNT[3]", ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_Z,0);
-			((ICommand)pttigaln1c1).SetExpression("IPNT[4]", ENUM_FIELD_TYPES.ENUM_FIELD_VECTOR_I,0);
-			((ICommand)pttigaln1c1).SetExpression("IPNT[5]", ENUM_FIELD_TYPES.ENUM_FIELD_VECTOR_J,0);
-			((ICommand)pttigaln1c1).SetExpression("IPNT[6]", ENUM_FIELD_TYPES.ENUM_FIELD_VECTOR_K,0);
+			pttigaln1c1.SetExpression("IPNT[1]", ENUM_FIELD_TYPES.ENUM_FIELD_DISPLAY_X,0);
+			pttigaln1c1.SetExpression("IPNT[2]", ENUM_FIELD_TYPES.ENUM_FIELD_DISPLAY_Y,0);
+			pttigaln1c1.SetExpression("IPNT[3]", ENUM_FIELD_TYPES.ENUM_FIELD_DISPLAY_Z,0);
+			pttigaln1c1.SetExpression("IPNT[4]", ENUM_FIELD_TYPES.ENUM_FIELD_DISPLAY_I,0);
+			pttigaln1c1.SetExpression("IPNT[5]", ENUM_FIELD_TYPES.ENUM_FIELD_DISPLAY_J,0);
+			pttigaln1c1.SetExpression("IPNT[6]", ENUM_FIELD_TYPES.ENUM_FIELD_DISPLAY_K,0);
+			pttigaln1c1.SetExpression("IPNT[1]", ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_X,0);
+			pttigaln1c1.SetExpression("IPNT[2]", ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_Y,0);
+			pttigaln1c1.SetExpression("IPNT[3]", ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_Z,0);
+			pttigaln1c1.SetExpression("IPNT[4]", ENUM_FIELD_TYPES.ENUM_FIELD_VECTOR_I,0);
+			pttigaln1c1.SetExpression("IPNT[5]", ENUM_FIELD_TYPES.ENUM_FIELD_VECTOR_J,0);
+			pttigaln1c1.SetExpression("IPNT[6]", ENUM_FIELD_TYPES.ENUM_FIELD_VECTOR_K,0);
 
 			if (bp.Orientation != CYGearOrientation.HelicalSpace)
 			{
@@ -211,9 +211,9 @@ namespace RalraNor.Gear
 
 				Command MoveCommand = prtWrapper.InsertMovePoint(hi);
 				s	= string.Format("{0:F4}", hh);
-				((ICommand)MoveCommand).SetExpression(s, ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_X,0);
-				((ICommand)MoveCommand).SetExpression("IPNT[2]",  ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_Y,0);
-				((ICommand)MoveCommand).SetExpression("IPNT[3]",  ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_Z,0);
+				MoveCommand.SetExpression(s, ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_X,0);
+				MoveCommand.SetExpression("IPNT[2]",  ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_Y,0);
+				MoveCommand.SetExpression("IPNT[3]",  ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_Z,0);
 			}
 
 			s = String.Format("ARRAY({0:F6}",hi[0]);
@@ -232,9 +232,9 @@ namespace RalraNor.Gear
 				// This is the approach to the second point at radius hh.
 				Command MoveCommand = prtWrapper.InsertMovePoint(hi);
 				s	= string.Format("{0:F4}", hh);
-				((ICommand)MoveCommand).SetExpression(s, ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_X,0);
-				((ICommand)MoveCommand).SetExpression("IPNT[2]",  ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_Y,0);
-				((ICommand)MoveCommand).SetExpression("IPNT[3]", ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_Z,0);
+				MoveCommand.SetExpression(s, ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_X,0);
+				MoveCommand.SetExpression("IPNT[2]",  ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_Y,0);
+				MoveCommand.SetExpression("IPNT[3]", ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_Z,0);
 			}
 
 			// The second point ID is PntID with suffix 2. The first used suffix 1.
@@ -256,18 +256,18 @@ namespace RalraNor.Gear
 			Command	pttigaln1c2	= prtWrapper.
 									InsertVectorPoint(hi, s);
 
-			((ICommand)pttigaln1c2).SetExpression("IPNT[1]", ENUM_FIELD_TYPES.ENUM_FIELD_DISPLAY_X,0);
-			((ICommand)pttigaln1c2).SetExpression("IPNT[2]", ENUM_FIELD_TYPES.ENUM_FIELD_DISPLAY_Y,0);
-			((ICommand)pttigaln1c2).SetExpression("IPNT[3]", ENUM_FIELD_TYPES.ENUM_FIELD_DISPLAY_Z,0);
-			((ICommand)pttigaln1c2).SetExpression("IPNT[4]", ENUM_FIELD_TYPES.ENUM_FIELD_DISPLAY_I,0);
-			((ICommand)pttigaln1c2).SetExpression("IPNT[5]", ENUM_FIELD_TYPES.ENUM_FIELD_DISPLAY_J,0);
-			((ICommand)pttigaln1c2).SetExpression("IPNT[6]", ENUM_FIELD_TYPES.ENUM_FIELD_DISPLAY_K,0);
-			((ICommand)pttigaln1c2).SetExpression("IPNT[1]", ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_X,0);
-			((ICommand)pttigaln1c2).SetExpression("IPNT[2]", ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_Y,0);
-			((ICommand)pttigaln1c2).SetExpression("IPNT[3]", ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_Z,0);
-			((ICommand)pttigaln1c2).SetExpression("IPNT[4]", ENUM_FIELD_TYPES.ENUM_FIELD_VECTOR_I,0);
-			((ICommand)pttigaln1c2).SetExpression("IPNT[5]", ENUM_FIELD_TYPES.ENUM_FIELD_VECTOR_J,0);
-			((ICommand)pttigaln1c2).SetExpression("IPNT[6]", ENUM_FIELD_TYPES.ENUM_FIELD_VECTOR_K,0);
+			pttigaln1c2.SetExpression("IPNT[1]", ENUM_FIELD_TYPES.ENUM_FIELD_DISPLAY_X,0);
+			pttigaln1c2.SetExpression("IPNT[2]", ENUM_FIELD_TYPES.ENUM_FIELD_DISPLAY_Y,0);
+			pttigaln1c2.SetExpression("IPNT[3]", ENUM_FIELD_TYPES.ENUM_FIELD_DISPLAY_Z,0);
+			pttigaln1c2.SetExpression("IPNT[4]", ENUM_FIELD_TYPES.ENUM_FIELD_DISPLAY_I,0);
+			pttigaln1c2.SetExpression("IPNT[5]", ENUM_FIELD_TYPES.ENUM_FIELD_DISPLAY_J,0);
+			pttigaln1c2.SetExpression("IPNT[6]", ENUM_FIELD_TYPES.ENUM_FIELD_DISPLAY_K,0);
+			pttigaln1c2.SetExpression("IPNT[1]", ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_X,0);
+			pttigaln1c2.SetExpression("IPNT[2]", ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_Y,0);
+			pttigaln1c2.SetExpression("IPNT[3]", ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_Z,0);
+			pttigaln1c2.SetExpression("IPNT[4]", ENUM_FIELD_TYPES.ENUM_FIELD_VECTOR_I,0);
+			pttigaln1c2.SetExpression("IPNT[5]", ENUM_FIELD_TYPES.ENUM_FIELD_VECTOR_J,0);
+			pttigaln1c2.SetExpression("IPNT[6]", ENUM_FIELD_TYPES.ENUM_FIELD_VECTOR_K,0);
 
 			// This is the retract after the second hit, using the second point's Y and Z.
 			if (Man == false)
@@ -276,9 +276,9 @@ namespace RalraNor.Gear
 
 				Command MoveCommand = prtWrapper.InsertMovePoint(hi);
 				s	= string.Format("{0:F4}", hh);
-				((ICommand)MoveCommand).SetExpression(s, ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_X,0);
-				((ICommand)MoveCommand).SetExpression("IPNT[2]",  ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_Y,0);
-				((ICommand)MoveCommand).SetExpression("IPNT[3]",  ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_Z,0);
+				MoveCommand.SetExpression(s, ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_X,0);
+				MoveCommand.SetExpression("IPNT[2]",  ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_Y,0);
+				MoveCommand.SetExpression("IPNT[3]",  ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_Z,0);
 			}
 
 			return true;

@@ -171,7 +171,6 @@ public partial class FormCYGAlign : Form
 	private void StartPcdmis()
 	{
 		FormMain formMain = (FormMain)MdiParent;
-		Type type = null;
 		object pcdObject = null;
 		try
 		{
@@ -188,7 +187,7 @@ public partial class FormCYGAlign : Form
 		formMain.pcdApplication = pcdObject as PCDLRN.Application;
 		formMain.isPcdmisLoaded = true;
 		formMain.isPcdmisLoading = false;
-		((PCDLRN.IApplication)formMain.pcdApplication).Visible = formMain.isPcdmisVisible;
+		formMain.pcdApplication.Visible = formMain.isPcdmisVisible;
 	}
 
 	public bool AddExternManAlign()
@@ -197,7 +196,7 @@ public partial class FormCYGAlign : Form
 		CylinderGear.Lib.CylGear cylinderGear = formMain.cylinderGear;
 		CylinderGear.Lib.CYGBasicParam basicParams = cylinderGear.BasicParams;
 		CYGMeasure mesCylGear = formMain.mesCylGear;
-		PCDLRN.Commands objCommands = ((PCDLRN.IPartProgram)prtWrapper.partProgram).Commands;
+		PCDLRN.Commands objCommands = prtWrapper.partProgram.Commands;
 		PCDLRN.Command objCommand = null;
 		PCDLRN.AlignCmnd alignmentCommand = null;
 		FileInfo fileInfo = new FileInfo(txtAlignmentFile.Text);
@@ -343,7 +342,7 @@ public partial class FormCYGAlign : Form
 
 	private bool CreateFeatures(double dir, bool Out, bool WShft)
 	{
-		PCDLRN.Commands objCommands = ((PCDLRN.IPartProgram)prtWrapper.partProgram).Commands;
+		PCDLRN.Commands objCommands = prtWrapper.partProgram.Commands;
 		int planePoints = (int)numPlanePointsNum.Value;
 		int circlePoints = (int)numCirclePointsNum.Value;
 		// The span is divided by the point count, not by count minus one. Hits therefore start at
@@ -362,22 +361,22 @@ public partial class FormCYGAlign : Form
 		PCDLRN.Command objCommand = prtWrapper.InsertPlaneCommmand(planePoints, "DCCPLN", WShft, useVectors: true);
 		if (objCommand != null)
 		{
-			((PCDLRN.ICommand)objCommand).Next();
+			objCommand.Next();
 			for (int i = 1; i <= planePoints; i++)
 			{
-				((PCDLRN.ICommand)objCommand).Next();
+				objCommand.Next();
 				shtExpression = $"PRAD * COS(PSANG + {(i - 1) * planeStep:F4})";
-				((PCDLRN.ICommand)objCommand).SetExpression(shtExpression, (PCDLRN.ENUM_FIELD_TYPES)7, 0);
+				objCommand.SetExpression(shtExpression, (PCDLRN.ENUM_FIELD_TYPES)7, 0);
 				shtExpression = $"PRAD * SIN(PSANG + {(i - 1) * planeStep:F4})";
-				((PCDLRN.ICommand)objCommand).SetExpression(shtExpression, (PCDLRN.ENUM_FIELD_TYPES)8, 0);
+				objCommand.SetExpression(shtExpression, (PCDLRN.ENUM_FIELD_TYPES)8, 0);
 				shtExpression = "0.0";
-				((PCDLRN.ICommand)objCommand).SetExpression(shtExpression, (PCDLRN.ENUM_FIELD_TYPES)9, 0);
+				objCommand.SetExpression(shtExpression, (PCDLRN.ENUM_FIELD_TYPES)9, 0);
 				shtExpression = "MANPLN.I";
-				((PCDLRN.ICommand)objCommand).SetExpression(shtExpression, (PCDLRN.ENUM_FIELD_TYPES)16, 0);
+				objCommand.SetExpression(shtExpression, (PCDLRN.ENUM_FIELD_TYPES)16, 0);
 				shtExpression = "MANPLN.J";
-				((PCDLRN.ICommand)objCommand).SetExpression(shtExpression, (PCDLRN.ENUM_FIELD_TYPES)17, 0);
+				objCommand.SetExpression(shtExpression, (PCDLRN.ENUM_FIELD_TYPES)17, 0);
 				shtExpression = "MANPLN.K";
-				((PCDLRN.ICommand)objCommand).SetExpression(shtExpression, (PCDLRN.ENUM_FIELD_TYPES)18, 0);
+				objCommand.SetExpression(shtExpression, (PCDLRN.ENUM_FIELD_TYPES)18, 0);
 			}
 		}
 		else
@@ -399,41 +398,41 @@ public partial class FormCYGAlign : Form
 		objCommand = prtWrapper.InsertCircleCommmand(circlePoints, "DCCCIR", Out, useVectors: true);
 		if (objCommand != null)
 		{
-			((PCDLRN.ICommand)objCommand).SetExpression("MANCIR.D", (PCDLRN.ENUM_FIELD_TYPES)34, 0);
-			((PCDLRN.ICommand)objCommand).Next();
+			objCommand.SetExpression("MANCIR.D", (PCDLRN.ENUM_FIELD_TYPES)34, 0);
+			objCommand.Next();
 			for (int i = 1; i <= circlePoints; i++)
 			{
-				((PCDLRN.ICommand)objCommand).Next();
+				objCommand.Next();
 				// When Out is true, every hit after the first needs one extra advance to reach its
 				// fields. Changing the Out handling shifts which fields receive these expressions.
 				if (i > 1 && Out)
 				{
-					((PCDLRN.ICommand)objCommand).Next();
+					objCommand.Next();
 				}
 				// Circle hits sit on the manual circle's radius, at the Z of its first hit.
 				shtExpression = $"(MANCIR.D/2) * COS(CSANG + {(i - 1) * circleStep:F4})";
-				((PCDLRN.ICommand)objCommand).SetExpression(shtExpression, (PCDLRN.ENUM_FIELD_TYPES)7, 0);
+				objCommand.SetExpression(shtExpression, (PCDLRN.ENUM_FIELD_TYPES)7, 0);
 				shtExpression = $"(MANCIR.D/2) * SIN(CSANG + {(i - 1) * circleStep:F4})";
-				((PCDLRN.ICommand)objCommand).SetExpression(shtExpression, (PCDLRN.ENUM_FIELD_TYPES)8, 0);
+				objCommand.SetExpression(shtExpression, (PCDLRN.ENUM_FIELD_TYPES)8, 0);
 				shtExpression = "MANCIR.HIT[1].Z";
-				((PCDLRN.ICommand)objCommand).SetExpression(shtExpression, (PCDLRN.ENUM_FIELD_TYPES)9, 0);
+				objCommand.SetExpression(shtExpression, (PCDLRN.ENUM_FIELD_TYPES)9, 0);
 				// The approach vectors point away from the centre when Out is true and toward it
 				// otherwise. They follow the same angle as the hit position.
 				if (Out)
 				{
 					shtExpression = $"COS(CSANG + {(i - 1) * circleStep:F4})";
-					((PCDLRN.ICommand)objCommand).SetExpression(shtExpression, (PCDLRN.ENUM_FIELD_TYPES)16, 0);
+					objCommand.SetExpression(shtExpression, (PCDLRN.ENUM_FIELD_TYPES)16, 0);
 					shtExpression = $"SIN(CSANG + {(i - 1) * circleStep:F4})";
-					((PCDLRN.ICommand)objCommand).SetExpression(shtExpression, (PCDLRN.ENUM_FIELD_TYPES)17, 0);
+					objCommand.SetExpression(shtExpression, (PCDLRN.ENUM_FIELD_TYPES)17, 0);
 				}
 				else
 				{
 					shtExpression = $"-COS(CSANG + {(i - 1) * circleStep:F4})";
-					((PCDLRN.ICommand)objCommand).SetExpression(shtExpression, (PCDLRN.ENUM_FIELD_TYPES)16, 0);
+					objCommand.SetExpression(shtExpression, (PCDLRN.ENUM_FIELD_TYPES)16, 0);
 					shtExpression = $"-SIN(CSANG + {(i - 1) * circleStep:F4})";
-					((PCDLRN.ICommand)objCommand).SetExpression(shtExpression, (PCDLRN.ENUM_FIELD_TYPES)17, 0);
+					objCommand.SetExpression(shtExpression, (PCDLRN.ENUM_FIELD_TYPES)17, 0);
 				}
-				((PCDLRN.ICommand)objCommand).SetExpression("0.0", (PCDLRN.ENUM_FIELD_TYPES)18, 0);
+				objCommand.SetExpression("0.0", (PCDLRN.ENUM_FIELD_TYPES)18, 0);
 			}
 		}
 		else
@@ -464,7 +463,7 @@ public partial class FormCYGAlign : Form
 	{
 		FormMain formMain = (FormMain)MdiParent;
 		double[] probeVector = new double[3];
-		PCDLRN.Commands objCommands = ((PCDLRN.IPartProgram)prtWrapper.partProgram).Commands;
+		PCDLRN.Commands objCommands = prtWrapper.partProgram.Commands;
 		PCDLRN.Command objCommand = null;
 		PCDLRN.AlignCmnd alignmentCommand = null;
 		double alignClearanceHeight = formMain.mesCylGear.measParams.AlignClearanceHeight;

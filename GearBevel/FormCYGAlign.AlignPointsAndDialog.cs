@@ -164,21 +164,21 @@ namespace RalraNor.Gear
 			// field is then tied to IPNT, so that it follows the variable when the program runs.
 			prtWrapper.InsertVectorPointArray(hi, s);
 
-			Command	pttigaln1c1	= prtWrapper.
+			Command	vectorPoint1	= prtWrapper.
 									InsertVectorPoint(hi, s);
 
-			pttigaln1c1.SetExpression("IPNT[1]", ENUM_FIELD_TYPES.ENUM_FIELD_DISPLAY_X,0);
-			pttigaln1c1.SetExpression("IPNT[2]", ENUM_FIELD_TYPES.ENUM_FIELD_DISPLAY_Y,0);
-			pttigaln1c1.SetExpression("IPNT[3]", ENUM_FIELD_TYPES.ENUM_FIELD_DISPLAY_Z,0);
-			pttigaln1c1.SetExpression("IPNT[4]", ENUM_FIELD_TYPES.ENUM_FIELD_DISPLAY_I,0);
-			pttigaln1c1.SetExpression("IPNT[5]", ENUM_FIELD_TYPES.ENUM_FIELD_DISPLAY_J,0);
-			pttigaln1c1.SetExpression("IPNT[6]", ENUM_FIELD_TYPES.ENUM_FIELD_DISPLAY_K,0);
-			pttigaln1c1.SetExpression("IPNT[1]", ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_X,0);
-			pttigaln1c1.SetExpression("IPNT[2]", ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_Y,0);
-			pttigaln1c1.SetExpression("IPNT[3]", ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_Z,0);
-			pttigaln1c1.SetExpression("IPNT[4]", ENUM_FIELD_TYPES.ENUM_FIELD_VECTOR_I,0);
-			pttigaln1c1.SetExpression("IPNT[5]", ENUM_FIELD_TYPES.ENUM_FIELD_VECTOR_J,0);
-			pttigaln1c1.SetExpression("IPNT[6]", ENUM_FIELD_TYPES.ENUM_FIELD_VECTOR_K,0);
+			vectorPoint1.SetExpression("IPNT[1]", ENUM_FIELD_TYPES.ENUM_FIELD_DISPLAY_X,0);
+			vectorPoint1.SetExpression("IPNT[2]", ENUM_FIELD_TYPES.ENUM_FIELD_DISPLAY_Y,0);
+			vectorPoint1.SetExpression("IPNT[3]", ENUM_FIELD_TYPES.ENUM_FIELD_DISPLAY_Z,0);
+			vectorPoint1.SetExpression("IPNT[4]", ENUM_FIELD_TYPES.ENUM_FIELD_DISPLAY_I,0);
+			vectorPoint1.SetExpression("IPNT[5]", ENUM_FIELD_TYPES.ENUM_FIELD_DISPLAY_J,0);
+			vectorPoint1.SetExpression("IPNT[6]", ENUM_FIELD_TYPES.ENUM_FIELD_DISPLAY_K,0);
+			vectorPoint1.SetExpression("IPNT[1]", ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_X,0);
+			vectorPoint1.SetExpression("IPNT[2]", ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_Y,0);
+			vectorPoint1.SetExpression("IPNT[3]", ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_Z,0);
+			vectorPoint1.SetExpression("IPNT[4]", ENUM_FIELD_TYPES.ENUM_FIELD_VECTOR_I,0);
+			vectorPoint1.SetExpression("IPNT[5]", ENUM_FIELD_TYPES.ENUM_FIELD_VECTOR_J,0);
+			vectorPoint1.SetExpression("IPNT[6]", ENUM_FIELD_TYPES.ENUM_FIELD_VECTOR_K,0);
 
 			if (bp.Orientation != CYGearOrientation.HelicalSpace)
 			{
@@ -253,21 +253,21 @@ namespace RalraNor.Gear
 			// Create Second point
 			prtWrapper.InsertVectorPointArray(hi, s);
 
-			Command	pttigaln1c2	= prtWrapper.
+			Command	vectorPoint2	= prtWrapper.
 									InsertVectorPoint(hi, s);
 
-			pttigaln1c2.SetExpression("IPNT[1]", ENUM_FIELD_TYPES.ENUM_FIELD_DISPLAY_X,0);
-			pttigaln1c2.SetExpression("IPNT[2]", ENUM_FIELD_TYPES.ENUM_FIELD_DISPLAY_Y,0);
-			pttigaln1c2.SetExpression("IPNT[3]", ENUM_FIELD_TYPES.ENUM_FIELD_DISPLAY_Z,0);
-			pttigaln1c2.SetExpression("IPNT[4]", ENUM_FIELD_TYPES.ENUM_FIELD_DISPLAY_I,0);
-			pttigaln1c2.SetExpression("IPNT[5]", ENUM_FIELD_TYPES.ENUM_FIELD_DISPLAY_J,0);
-			pttigaln1c2.SetExpression("IPNT[6]", ENUM_FIELD_TYPES.ENUM_FIELD_DISPLAY_K,0);
-			pttigaln1c2.SetExpression("IPNT[1]", ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_X,0);
-			pttigaln1c2.SetExpression("IPNT[2]", ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_Y,0);
-			pttigaln1c2.SetExpression("IPNT[3]", ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_Z,0);
-			pttigaln1c2.SetExpression("IPNT[4]", ENUM_FIELD_TYPES.ENUM_FIELD_VECTOR_I,0);
-			pttigaln1c2.SetExpression("IPNT[5]", ENUM_FIELD_TYPES.ENUM_FIELD_VECTOR_J,0);
-			pttigaln1c2.SetExpression("IPNT[6]", ENUM_FIELD_TYPES.ENUM_FIELD_VECTOR_K,0);
+			vectorPoint2.SetExpression("IPNT[1]", ENUM_FIELD_TYPES.ENUM_FIELD_DISPLAY_X,0);
+			vectorPoint2.SetExpression("IPNT[2]", ENUM_FIELD_TYPES.ENUM_FIELD_DISPLAY_Y,0);
+			vectorPoint2.SetExpression("IPNT[3]", ENUM_FIELD_TYPES.ENUM_FIELD_DISPLAY_Z,0);
+			vectorPoint2.SetExpression("IPNT[4]", ENUM_FIELD_TYPES.ENUM_FIELD_DISPLAY_I,0);
+			vectorPoint2.SetExpression("IPNT[5]", ENUM_FIELD_TYPES.ENUM_FIELD_DISPLAY_J,0);
+			vectorPoint2.SetExpression("IPNT[6]", ENUM_FIELD_TYPES.ENUM_FIELD_DISPLAY_K,0);
+			vectorPoint2.SetExpression("IPNT[1]", ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_X,0);
+			vectorPoint2.SetExpression("IPNT[2]", ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_Y,0);
+			vectorPoint2.SetExpression("IPNT[3]", ENUM_FIELD_TYPES.ENUM_FIELD_GOTO_Z,0);
+			vectorPoint2.SetExpression("IPNT[4]", ENUM_FIELD_TYPES.ENUM_FIELD_VECTOR_I,0);
+			vectorPoint2.SetExpression("IPNT[5]", ENUM_FIELD_TYPES.ENUM_FIELD_VECTOR_J,0);
+			vectorPoint2.SetExpression("IPNT[6]", ENUM_FIELD_TYPES.ENUM_FIELD_VECTOR_K,0);
 
 			// This is the retract after the second hit, using the second point's Y and Z.
 			if (Man == false)

@@ -186,12 +186,12 @@ namespace RalraNor.Gear
 			phi=System.Math.Asin(System.Math.Sin(beta)*System.Math.Cos(alpha));
 			diameter_0=(toothnum)*dMod/System.Math.Cos(beta);
 	
-			string strstce;
+			string strCrownEval;
 
 			if (evalCrown==1)
-				strstce="Y";    //crown evaluated
+				strCrownEval="Y";    //crown evaluated
 			else
-				strstce="N";
+				strCrownEval="N";
 
 			// With no teeth, the method returns before any array is sized or anything is sent to
 			// the plotter.
@@ -436,7 +436,7 @@ namespace RalraNor.Gear
 					double px2ysum=0.0;
 					int nest=0;
 
-					if (strstce=="N")
+					if (strCrownEval=="N")
 					{
 						//linear fit of the helix trace
 						for (int ia=0;ia<max;ia++)
@@ -550,7 +550,7 @@ namespace RalraNor.Gear
 					}
 
 					//nominal crown parabola
-					if (strstce=="Y")
+					if (strCrownEval=="Y")
 					{
 						// This parabola is zero at ai and at bi and peaks at amcrwn at the middle
 						// of the range. For example, with ai=0, bi=20 and amcrwn=0.01: par3[0] =
@@ -623,7 +623,7 @@ namespace RalraNor.Gear
 					// example, a rise of 0.005 mm gives 5 µm in metric.
 					double slopedev=hsgn*(dxj2-dxj1)*devScale;
 
-					if (strstce=="Y")
+					if (strCrownEval=="Y")
 					{
 						dxj1=(par1[0]*ai+par1[1])*ai+par1[2];
 						dxj2=(par1[0]*bi+par1[1])*bi+par1[2];
@@ -1119,7 +1119,7 @@ namespace RalraNor.Gear
 					WriteToPlotterServer(cmd);
 				}
 
-				if (strstce=="Y")
+				if (strCrownEval=="Y")
 				{
 					str=String.Format("{0:F1}",crowndev[ixx]);
 					cmd="AddString  \"T6\", \""+str+"\", 4,"+str2;
@@ -1171,7 +1171,7 @@ namespace RalraNor.Gear
 				cmd="AddString  \"T6\", \""+str+"\", 3, 11";
 				WriteToPlotterServer(cmd);
 			}
-			if ((strstce=="Y")&&(ucrwn*crownScale>0.01))
+			if ((strCrownEval=="Y")&&(ucrwn*crownScale>0.01))
 			{
 				if ((ucrwn*crownScale>100.0)||(lcrwn*crownScale>100.0))
 					str=String.Format("{0}/{1}",ucrwn*crownScale,lcrwn*crownScale);

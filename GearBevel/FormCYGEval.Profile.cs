@@ -147,11 +147,11 @@ namespace RalraNor.Gear
 			double baseheliangleabs  = Math.Asin(Math.Sin(radhelixangle)*Math.Cos(radpressangle));
 			double refdiamtimescaleabs  = referencediametgear*normdiametpit/Math.Cos(radhelixangle);
 			
-			string strfedevtol;
+			string strCrownEval;
 			if (crownstr==1) 
-				{strfedevtol = "Y";}
+				{strCrownEval = "Y";}
 			else 
-				{strfedevtol = "N";}
+				{strCrownEval = "N";}
 
 			// With no teeth there is nothing to fit or plot.
 			if (numteethaval <= 0) return;
@@ -439,7 +439,7 @@ namespace RalraNor.Gear
 					}
 				
 					//first fit
-					if (strfedevtol=="N")
+					if (strCrownEval=="N")
 					{
 						su=0; 
 						sx=0;
@@ -557,7 +557,7 @@ namespace RalraNor.Gear
 					if (indx < 2) return;
 				
 					//second fit
-					if (strfedevtol=="N")
+					if (strCrownEval=="N")
 					{
 						su=0; 
 						sx=0;
@@ -593,7 +593,7 @@ namespace RalraNor.Gear
 						}
 					}
 					else
-					{	//strfedevtol=="Y"
+					{	//strCrownEval=="Y"
 						su=0.0;  
 						sx=0.0;  
 						sx2=0.0;  
@@ -662,7 +662,7 @@ namespace RalraNor.Gear
 						evalregcroesschoordleft = maxboundhold;
 					}
 				
-					if (strfedevtol == "Y")
+					if (strCrownEval == "Y")
 					{
 						// This is the nominal crown parabola a(x - mid)^2 + c, with a = -4c/L^2.
 						// It is zero at both ends of the range and equals the mean allowed crown c
@@ -731,7 +731,7 @@ namespace RalraNor.Gear
 					// multiplied by 10.
 					procesparamnew=parameter*(val16-val15)*devscale; 
 				
-					if (strfedevtol=="Y")
+					if (strCrownEval=="Y")
 					{
 						val15=(linvoli1[0]*evalregfacchoord+linvoli1[1])*evalregfacchoord+linvoli1[2];
 						val16=(linvoli1[0]*evalrehefachoord+linvoli1[1])*evalrehefachoord+linvoli1[2];
@@ -919,7 +919,7 @@ namespace RalraNor.Gear
 			GearQual(qualitystandard,"Q","Vphi",ref k7,ref rs, toprootleftfl,normdiametpit,abshelixangle,refdiamtimescaleabs,scaledfacewidth,referencediametgear,unitflag);
 			
 			////
-			string strxmlstring, strpmpzdlov, strscaling, strfedaeralal, strpixel, indentationsagittal, indentationsagittal1;
+			string strxmlstring, plotCmd, strscaling, strVScale, strpixel, indentationsagittal, indentationsagittal1;
 			string outfilepath="";
 			// Only Chinese and English layouts are chosen here. Every culture other than zh-CN
 			// falls back to English.
@@ -943,8 +943,8 @@ namespace RalraNor.Gear
 			WriteToPlotterServer(strxmlstring);
 	
 			//layout
-			strpmpzdlov = "SetMargins 0, 17, 15, 20, 20";
-			WriteToPlotterServer(strpmpzdlov);
+			plotCmd = "SetMargins 0, 17, 15, 20, 20";
+			WriteToPlotterServer(plotCmd);
 
 			double evaElLength, diffrreihendat;
 			int pointer;
@@ -1033,12 +1033,12 @@ namespace RalraNor.Gear
 				// The tooth labels use the same four-per-page offset as MeasuredData.
 				strxmlstring=string.Format("{0}",iTeethNo[pageIndex+m_PageNo*4]);
 				dummyString=string.Format("{0}",5-pageIndex);
-				strpmpzdlov = "AddString \"T2\",\""+strxmlstring+"\", 6, "+dummyString;
-				WriteToPlotterServer(strpmpzdlov);
+				plotCmd = "AddString \"T2\",\""+strxmlstring+"\", 6, "+dummyString;
+				WriteToPlotterServer(plotCmd);
 
 				dummyString=string.Format("{0}",7+pageIndex);
-				strpmpzdlov = "AddString \"T2\",\""+strxmlstring+"\", 6, "+dummyString;
-				WriteToPlotterServer(strpmpzdlov);
+				plotCmd = "AddString \"T2\",\""+strxmlstring+"\", 6, "+dummyString;
+				WriteToPlotterServer(plotCmd);
 			}
 						
 			//insert box test-crown			
@@ -1108,8 +1108,8 @@ namespace RalraNor.Gear
 				}
 			}
 
-			strpmpzdlov = "SetUnifyScale  \"PLOFLD1\", 1, 1, 0";
-			WriteToPlotterServer(strpmpzdlov);
+			plotCmd = "SetUnifyScale  \"PLOFLD1\", 1, 1, 0";
+			WriteToPlotterServer(plotCmd);
 
 			if(crownmagnfdev<=.10) crownmagnfdev=200.0;
 			// With no vertical magnification given, the evaluation length is stretched to about 45
@@ -1125,38 +1125,38 @@ namespace RalraNor.Gear
 			{
 				strxmlstring=string.Format("{0:F2}",profilescale1[toothSide]);
 				strscaling=string.Format("{0:F2}",hscale);
-				strfedaeralal=string.Format("{0:F2}",vscale);
+				strVScale=string.Format("{0:F2}",vscale);
 				dummyString=string.Format("{0:F2}",profilescale2[toothSide]);
-				strpmpzdlov = "SetPScale \"PLOFLD1\","+strxmlstring+", 0, 0,"+strscaling+","+dummyString+", 0";
-				WriteToPlotterServer(strpmpzdlov);
-				strpmpzdlov = "SetPScale \"PLOFLD1\","+strxmlstring+", 0, 1,"+strfedaeralal+", -1, 0";
-				WriteToPlotterServer(strpmpzdlov);
+				plotCmd = "SetPScale \"PLOFLD1\","+strxmlstring+", 0, 0,"+strscaling+","+dummyString+", 0";
+				WriteToPlotterServer(plotCmd);
+				plotCmd = "SetPScale \"PLOFLD1\","+strxmlstring+", 0, 1,"+strVScale+", -1, 0";
+				WriteToPlotterServer(plotCmd);
 			}
 						
 			//text1-scaling1
 			if(unitflag==1) //mm
 			{
 				strscaling=string.Format("{0}",(int)(hscale*1000.0));
-				strfedaeralal=string.Format("{0:F2}",vscale);
+				strVScale=string.Format("{0:F2}",vscale);
 			}
 			else
 			{
 				// The inch label multiplies by 1000/2.54 and rounds. It reads in 0.0001 in, to
 				// match the unit text drawn below.
 				strscaling=string.Format("{0}",(int)(hscale*1000.0/2.54+0.50));
-				strfedaeralal=string.Format("{0:F2}",vscale/25.4);
+				strVScale=string.Format("{0:F2}",vscale/25.4);
 			}
 			dummyString="DrawString \"T2\\HA\", \""+strscaling+"\", 5, 3.5, 0, 0, 0, \"AR\", 2.5, \"Black\", 131074, 0";
 
 			WriteToPlotterServer(dummyString);
-			dummyString="DrawString \"T2\\VA\", \""+strfedaeralal+"\", 5, 1, 0, 0, 0, \"AR\", 2.5, \"Black\", 131074, 0";
+			dummyString="DrawString \"T2\\VA\", \""+strVScale+"\", 5, 1, 0, 0, 0, \"AR\", 2.5, \"Black\", 131074, 0";
 			WriteToPlotterServer(dummyString);
 			//text1'-scaling1'
 			strscaling=string.Format("{0}",(int)crownmagnfdev);
-			strfedaeralal=string.Format("{0:F1}",domaxminrat);
+			strVScale=string.Format("{0:F1}",domaxminrat);
 			dummyString="DrawString \"T2\\HA\", \""+strscaling+":1\", 5, 12, 0, 0, 0, \"AR\", 2.5, \"Black\", 131074, 0";
 			WriteToPlotterServer(dummyString);
-			dummyString="DrawString \"T2\\VA\", \""+strfedaeralal+":1\", 5, -5, 0, 0, 0, \"AR\", 2.5, \"Black\", 131074, 0";
+			dummyString="DrawString \"T2\\VA\", \""+strVScale+":1\", 5, -5, 0, 0, 0, \"AR\", 2.5, \"Black\", 131074, 0";
 			WriteToPlotterServer(dummyString);
 
 			//text1''-units
@@ -1189,65 +1189,65 @@ namespace RalraNor.Gear
 			WriteToPlotterServer(dummyString);
 			
 			//text4'-information
-			strpmpzdlov="AddString  \"T1\",\""+fmMain.evaCylGear.plotInfo.PartNumber+"\", 1, 3";
-			WriteToPlotterServer(strpmpzdlov);
-			strpmpzdlov="AddString  \"T1\",\""+fmMain.evaCylGear.plotInfo.Notation+"\", 2, 3";
-			WriteToPlotterServer(strpmpzdlov);
-			strpmpzdlov="AddString  \"T1\",\""+" "+"\", 3, 3";
-			WriteToPlotterServer(strpmpzdlov);
-			strpmpzdlov="AddString  \"T1\",\""+fmMain.evaCylGear.plotInfo.SerialNumber+"\", 4, 3";
-			WriteToPlotterServer(strpmpzdlov);
-			strpmpzdlov="AddString  \"T1\",\""+" "+"\", 5, 3";
-			WriteToPlotterServer(strpmpzdlov);
-			strpmpzdlov="AddString  \"T1\",\""+fmMain.evaCylGear.plotInfo.MachineID+"\", 6, 3";
-			WriteToPlotterServer(strpmpzdlov);
+			plotCmd="AddString  \"T1\",\""+fmMain.evaCylGear.plotInfo.PartNumber+"\", 1, 3";
+			WriteToPlotterServer(plotCmd);
+			plotCmd="AddString  \"T1\",\""+fmMain.evaCylGear.plotInfo.Notation+"\", 2, 3";
+			WriteToPlotterServer(plotCmd);
+			plotCmd="AddString  \"T1\",\""+" "+"\", 3, 3";
+			WriteToPlotterServer(plotCmd);
+			plotCmd="AddString  \"T1\",\""+fmMain.evaCylGear.plotInfo.SerialNumber+"\", 4, 3";
+			WriteToPlotterServer(plotCmd);
+			plotCmd="AddString  \"T1\",\""+" "+"\", 5, 3";
+			WriteToPlotterServer(plotCmd);
+			plotCmd="AddString  \"T1\",\""+fmMain.evaCylGear.plotInfo.MachineID+"\", 6, 3";
+			WriteToPlotterServer(plotCmd);
 
-			strpmpzdlov="AddString  \"T1\",\""+fmMain.evaCylGear.plotInfo.Inspector+"\", 1, 9";
-			WriteToPlotterServer(strpmpzdlov);
-			strpmpzdlov="AddString  \"T1\",\""+fmMain.evaCylGear.plotInfo.DateTime+"\", 2, 9";
-			WriteToPlotterServer(strpmpzdlov);
-			strpmpzdlov="AddString  \"T1\",\""+gqual+"\", 3, 9";
-			WriteToPlotterServer(strpmpzdlov);
+			plotCmd="AddString  \"T1\",\""+fmMain.evaCylGear.plotInfo.Inspector+"\", 1, 9";
+			WriteToPlotterServer(plotCmd);
+			plotCmd="AddString  \"T1\",\""+fmMain.evaCylGear.plotInfo.DateTime+"\", 2, 9";
+			WriteToPlotterServer(plotCmd);
+			plotCmd="AddString  \"T1\",\""+gqual+"\", 3, 9";
+			WriteToPlotterServer(plotCmd);
 			
 			//
 			strpixel=string.Format("{0}",numberteethmeasuredgear);
-			strpmpzdlov="AddString  \"T1\",\""+strpixel+"\", 1, 6";
-			WriteToPlotterServer(strpmpzdlov);	
+			plotCmd="AddString  \"T1\",\""+strpixel+"\", 1, 6";
+			WriteToPlotterServer(plotCmd);	
 
 			strpixel=string.Format("{0:F3}",normdiametpit);
-			strpmpzdlov="AddString  \"T1\",\""+strpixel+"\", 2, 6";
-			WriteToPlotterServer(strpmpzdlov);	
+			plotCmd="AddString  \"T1\",\""+strpixel+"\", 2, 6";
+			WriteToPlotterServer(plotCmd);	
 			strpixel=string.Format("{0:F5}",ref_pressangle);
-			strpmpzdlov="AddString  \"T1\", \""+ strpixel+"\", 3, 6";
-			WriteToPlotterServer(strpmpzdlov);
+			plotCmd="AddString  \"T1\", \""+ strpixel+"\", 3, 6";
+			WriteToPlotterServer(plotCmd);
 			strpixel=string.Format("{0:F5}",abshelixangle);
-			strpmpzdlov="AddString  \"T1\", \""+ strpixel+"\", 4, 6";
-			WriteToPlotterServer(strpmpzdlov);
+			plotCmd="AddString  \"T1\", \""+ strpixel+"\", 4, 6";
+			WriteToPlotterServer(plotCmd);
 			if (helixdirection==0)
 			{
-				strpmpzdlov="AddString  \"T1\", \"S\", 5, 6";
+				plotCmd="AddString  \"T1\", \"S\", 5, 6";
 			}
 			else if (helixdirection==1)
 			{
-				strpmpzdlov="AddString  \"T1\", \"LH\", 5, 6";
+				plotCmd="AddString  \"T1\", \"LH\", 5, 6";
 			}
 			else
 			{
-				strpmpzdlov="AddString  \"T1\", \"RH\", 5, 6";
+				plotCmd="AddString  \"T1\", \"RH\", 5, 6";
 			}
-			WriteToPlotterServer(strpmpzdlov);
+			WriteToPlotterServer(plotCmd);
 			strpixel=string.Format("{0:F3}",facewidth);
-			strpmpzdlov="AddString  \"T1\", \""+strpixel+"\", 6, 6";
-			WriteToPlotterServer(strpmpzdlov);
+			plotCmd="AddString  \"T1\", \""+strpixel+"\", 6, 6";
+			WriteToPlotterServer(plotCmd);
 			if (unitflag==0)
 			{
-				strpmpzdlov="AddString  \"T1\", \""+ "Inch"+"\", 6, 9";
+				plotCmd="AddString  \"T1\", \""+ "Inch"+"\", 6, 9";
 			}
 			else
 			{
-				strpmpzdlov="AddString  \"T1\", \""+ "mm"+"\", 6, 9";
+				plotCmd="AddString  \"T1\", \""+ "mm"+"\", 6, 9";
 			}
-			WriteToPlotterServer(strpmpzdlov);
+			WriteToPlotterServer(plotCmd);
 			//test1	
 			for(toothSide=0; toothSide < 2*numProfilesInPage; toothSide++)
 			{
@@ -1258,35 +1258,35 @@ namespace RalraNor.Gear
 				indentationsagittal1=string.Format("{0}",ia[toothSide]+1);
 
 				strpixel=string.Format("{0:F1}",roundval[toothSide]);
-				strpmpzdlov="AddString  \"T4\", \""+strpixel+"\", 1,"+indentationsagittal;
-				WriteToPlotterServer(strpmpzdlov);
+				plotCmd="AddString  \"T4\", \""+strpixel+"\", 1,"+indentationsagittal;
+				WriteToPlotterServer(plotCmd);
 				
 				// A tolerance of 0.01 or less counts as unset, so no out-of-tolerance mark is
 				// drawn.
 				if ((tolanglealdev>.010) && (Math.Abs(roundval[toothSide])>tolanglealdev))
 				{
-					strpmpzdlov="AddString  \"T4\", \""+"@@25C4"+"\", 1,"+indentationsagittal1;
-					WriteToPlotterServer(strpmpzdlov);
+					plotCmd="AddString  \"T4\", \""+"@@25C4"+"\", 1,"+indentationsagittal1;
+					WriteToPlotterServer(plotCmd);
 				}
 
 				strpixel=string.Format("{0:F1}",smal[toothSide]);
-				strpmpzdlov="AddString  \"T4\", \""+strpixel+"\", 2,"+indentationsagittal;
-				WriteToPlotterServer(strpmpzdlov);
+				plotCmd="AddString  \"T4\", \""+strpixel+"\", 2,"+indentationsagittal;
+				WriteToPlotterServer(plotCmd);
 
 				if (tolprofdev>.010 && smal[toothSide]>tolprofdev)
 				{
-					strpmpzdlov="AddString  \"T4\", \""+"@@25C4"+"\", 2,"+indentationsagittal1;
-					WriteToPlotterServer(strpmpzdlov);
+					plotCmd="AddString  \"T4\", \""+"@@25C4"+"\", 2,"+indentationsagittal1;
+					WriteToPlotterServer(plotCmd);
 				}
 				
 				strpixel=string.Format("{0:F1}",smal1[toothSide]);
-				strpmpzdlov="AddString  \"T4\", \""+strpixel+"\", 3,"+indentationsagittal;
-				WriteToPlotterServer(strpmpzdlov);
+				plotCmd="AddString  \"T4\", \""+strpixel+"\", 3,"+indentationsagittal;
+				WriteToPlotterServer(plotCmd);
 
 				if (tolformdev>.010 && smal1[toothSide]>tolformdev)
 				{
-					strpmpzdlov="AddString  \"T4\", \""+"@@25C4"+"\", 3,"+indentationsagittal1;
-					WriteToPlotterServer(strpmpzdlov);
+					plotCmd="AddString  \"T4\", \""+"@@25C4"+"\", 3,"+indentationsagittal1;
+					WriteToPlotterServer(plotCmd);
 				}
 
 				if (unitflag==0)
@@ -1299,18 +1299,18 @@ namespace RalraNor.Gear
 				}
 
 				//crown
-				if (strfedevtol=="Y")
+				if (strCrownEval=="Y")
 				{
 					strpixel=string.Format("{0:F1}",meangebingval[toothSide]);
-					strpmpzdlov="AddString  \"T4\", \""+strpixel+"\", 4,"+indentationsagittal;
-					WriteToPlotterServer(strpmpzdlov);
+					plotCmd="AddString  \"T4\", \""+strpixel+"\", 4,"+indentationsagittal;
+					WriteToPlotterServer(plotCmd);
 
 					// The crown is flagged when it falls outside [mincrown, maxcrown], with both
 					// limits scaled to output units.
 					if ((meangebingval[toothSide]>maxcrown*maxr) || (meangebingval[toothSide]<mincrown*maxr))
 					{
-						strpmpzdlov="AddString  \"T4\", \""+"@@25C4"+"\", 4,"+indentationsagittal1;
-						WriteToPlotterServer(strpmpzdlov);
+						plotCmd="AddString  \"T4\", \""+"@@25C4"+"\", 4,"+indentationsagittal1;
+						WriteToPlotterServer(plotCmd);
 					}
 				}
 
@@ -1318,13 +1318,13 @@ namespace RalraNor.Gear
 				if (qualitystandard==0)
 				{
 					strpixel=string.Format("{0:F1}",minval[toothSide]);
-					strpmpzdlov="AddString  \"T4\", \""+strpixel+"\", 5,"+indentationsagittal;
-					WriteToPlotterServer(strpmpzdlov);
+					plotCmd="AddString  \"T4\", \""+strpixel+"\", 5,"+indentationsagittal;
+					WriteToPlotterServer(plotCmd);
 
 					if (tolprofangleerr>.010 && minval[toothSide]>tolprofangleerr)
 					{
-						strpmpzdlov="AddString  \"T4\", \""+"@@25C4"+"\", 5,"+indentationsagittal1;
-						WriteToPlotterServer(strpmpzdlov);
+						plotCmd="AddString  \"T4\", \""+"@@25C4"+"\", 5,"+indentationsagittal1;
+						WriteToPlotterServer(plotCmd);
 					}
 				}
 			}
@@ -1343,26 +1343,26 @@ namespace RalraNor.Gear
 			if (tolanglealdev>.010)
 			{
 				strpixel=string.Format("{0:F1}",tolanglealdev);
-				strpmpzdlov="AddString  \"T4\", \""+strpixel+"\", 1, 11";
-				WriteToPlotterServer(strpmpzdlov);
+				plotCmd="AddString  \"T4\", \""+strpixel+"\", 1, 11";
+				WriteToPlotterServer(plotCmd);
 			}
 
 			if (tolprofdev>.010)
 			{
 				strpixel=string.Format("{0:F1}",tolprofdev);
-				strpmpzdlov="AddString  \"T4\", \""+strpixel+"\", 2, 11";
-				WriteToPlotterServer(strpmpzdlov);
+				plotCmd="AddString  \"T4\", \""+strpixel+"\", 2, 11";
+				WriteToPlotterServer(plotCmd);
 			}
 
 			if (tolformdev>.010)
 			{
 				strpixel=string.Format("{0:F1}",tolformdev);
-				strpmpzdlov="AddString  \"T4\", \""+strpixel+"\", 3, 11";
-				WriteToPlotterServer(strpmpzdlov);
+				plotCmd="AddString  \"T4\", \""+strpixel+"\", 3, 11";
+				WriteToPlotterServer(plotCmd);
 			}
 			
 			//crown tolerance
-			if (strfedevtol=="Y" && maxcrown*maxrtemp>.010)
+			if (strCrownEval=="Y" && maxcrown*maxrtemp>.010)
 			{
 				// Crown limits above 100 are printed without decimals so they fit the table cell.
 				if (maxcrown*maxrtemp >100.0 || mincrown*maxrtemp >100.0)
@@ -1373,154 +1373,154 @@ namespace RalraNor.Gear
 				{
 					strpixel=string.Format("{0:F1}/{1:F1}",maxcrown*maxrtemp,mincrown*maxrtemp);
 				}
-					strpmpzdlov="AddString  \"T4\", \""+strpixel+"\", 4, 11";
-					WriteToPlotterServer(strpmpzdlov);
+					plotCmd="AddString  \"T4\", \""+strpixel+"\", 4, 11";
+					WriteToPlotterServer(plotCmd);
 			}
 						
 			//
 			if (tolprofangleerr>.010)
 			{
 				strpixel=string.Format("{0:F1}",tolprofangleerr);
-				strpmpzdlov="AddString  \"T4\", \""+strpixel+"\", 5, 11";
-				WriteToPlotterServer(strpmpzdlov);
+				plotCmd="AddString  \"T4\", \""+strpixel+"\", 5, 11";
+				WriteToPlotterServer(plotCmd);
 			}
 		
 			//
 			if (k1>=0)
 			{
 				strxmlstring=string.Format("{0}",k1);
-				strpmpzdlov="AddString  \"T4\", \""+strxmlstring+"\", 1, 10";
-				WriteToPlotterServer(strpmpzdlov);
+				plotCmd="AddString  \"T4\", \""+strxmlstring+"\", 1, 10";
+				WriteToPlotterServer(plotCmd);
 			}
 			else if (k1==-1)
 			{
 				strxmlstring=string.Format("{0}","XX");
-				strpmpzdlov="AddString  \"T4\", \""+strxmlstring+"\", 1, 10";
-				WriteToPlotterServer(strpmpzdlov);
+				plotCmd="AddString  \"T4\", \""+strxmlstring+"\", 1, 10";
+				WriteToPlotterServer(plotCmd);
 			}
 
 			if (k3>=0)
 			{
 				strxmlstring=string.Format("{0}",k3);
-				strpmpzdlov="AddString  \"T4\", \""+strxmlstring+"\", 2, 10";
-				WriteToPlotterServer(strpmpzdlov);
+				plotCmd="AddString  \"T4\", \""+strxmlstring+"\", 2, 10";
+				WriteToPlotterServer(plotCmd);
 			}
 			else if (k3==-1)
 			{
 				strxmlstring=string.Format("{0}","XX");
-				strpmpzdlov="AddString  \"T4\", \""+strxmlstring+"\", 2, 10";
-				WriteToPlotterServer(strpmpzdlov);
+				plotCmd="AddString  \"T4\", \""+strxmlstring+"\", 2, 10";
+				WriteToPlotterServer(plotCmd);
 			}
 			
 			if (k5>=0)
 			{
 				strxmlstring=string.Format("{0}",k5);
-				strpmpzdlov="AddString  \"T4\", \""+strxmlstring+"\", 3, 10";
-				WriteToPlotterServer(strpmpzdlov);
+				plotCmd="AddString  \"T4\", \""+strxmlstring+"\", 3, 10";
+				WriteToPlotterServer(plotCmd);
 			}
 			else if (k5==-1)
 			{
 				strxmlstring=string.Format("{0}","XX");
-				strpmpzdlov="AddString  \"T4\", \""+strxmlstring+"\", 3, 10";
-				WriteToPlotterServer(strpmpzdlov);
+				plotCmd="AddString  \"T4\", \""+strxmlstring+"\", 3, 10";
+				WriteToPlotterServer(plotCmd);
 			}
 
 			if (k7>=0)
 			{
 				strxmlstring=string.Format("{0}",k7);
-				strpmpzdlov="AddString  \"T4\", \""+strxmlstring+"\", 5, 10";
-				WriteToPlotterServer(strpmpzdlov);
+				plotCmd="AddString  \"T4\", \""+strxmlstring+"\", 5, 10";
+				WriteToPlotterServer(plotCmd);
 			}
 			else if (k7==-1)
 			{
 				strxmlstring=string.Format("{0}","XX");
-				strpmpzdlov="AddString  \"T4\", \""+strxmlstring+"\", 5, 10";
-				WriteToPlotterServer(strpmpzdlov);
+				plotCmd="AddString  \"T4\", \""+strxmlstring+"\", 5, 10";
+				WriteToPlotterServer(plotCmd);
 			}
 
 			if (k>=0)
 			{
 				strxmlstring=string.Format("{0}",k);
-				strpmpzdlov="AddString  \"T4\", \""+strxmlstring+"\", 1, 22";
-				WriteToPlotterServer(strpmpzdlov);
+				plotCmd="AddString  \"T4\", \""+strxmlstring+"\", 1, 22";
+				WriteToPlotterServer(plotCmd);
 			}
 			else if (k==-1)
 			{
 				strxmlstring=string.Format("{0}","XX");
-				strpmpzdlov="AddString  \"T4\", \""+strxmlstring+"\", 1, 22";
-				WriteToPlotterServer(strpmpzdlov);
+				plotCmd="AddString  \"T4\", \""+strxmlstring+"\", 1, 22";
+				WriteToPlotterServer(plotCmd);
 			}
 			
 			if (k2>=0)
 			{
 				strxmlstring=string.Format("{0}",k2);
-				strpmpzdlov="AddString  \"T4\", \""+strxmlstring+"\", 2, 22";
-				WriteToPlotterServer(strpmpzdlov);
+				plotCmd="AddString  \"T4\", \""+strxmlstring+"\", 2, 22";
+				WriteToPlotterServer(plotCmd);
 			}
 			else if (k2==-1)
 			{
 				strxmlstring=string.Format("{0}","XX");
-				strpmpzdlov="AddString  \"T4\", \""+strxmlstring+"\", 2, 22";
-				WriteToPlotterServer(strpmpzdlov);
+				plotCmd="AddString  \"T4\", \""+strxmlstring+"\", 2, 22";
+				WriteToPlotterServer(plotCmd);
 			}
 			
 			if (k4>=0)
 			{
 				strxmlstring=string.Format("{0}",k4);
-				strpmpzdlov="AddString  \"T4\", \""+strxmlstring+"\", 3, 22";
-				WriteToPlotterServer(strpmpzdlov);
+				plotCmd="AddString  \"T4\", \""+strxmlstring+"\", 3, 22";
+				WriteToPlotterServer(plotCmd);
 			}
 			else if (k4==-1)
 			{
 				strxmlstring=string.Format("{0}","XX");
-				strpmpzdlov="AddString  \"T4\", \""+strxmlstring+"\", 3, 22";
-				WriteToPlotterServer(strpmpzdlov);
+				plotCmd="AddString  \"T4\", \""+strxmlstring+"\", 3, 22";
+				WriteToPlotterServer(plotCmd);
 			}
 	
 			if (k6>=0)
 			{
 				strxmlstring=string.Format("{0}",k6);
-				strpmpzdlov="AddString  \"T4\", \""+strxmlstring+"\", 5, 22";
-				WriteToPlotterServer(strpmpzdlov);
+				plotCmd="AddString  \"T4\", \""+strxmlstring+"\", 5, 22";
+				WriteToPlotterServer(plotCmd);
 			}
 			else if (k6==-1)
 			{
 				strxmlstring=string.Format("{0}","XX");
-				strpmpzdlov="AddString  \"T4\", \""+strxmlstring+"\", 5, 22";
-				WriteToPlotterServer(strpmpzdlov);
+				plotCmd="AddString  \"T4\", \""+strxmlstring+"\", 5, 22";
+				WriteToPlotterServer(plotCmd);
 			}
 			//quality type
 			if (qualitystandard==0)
 			{
-				strpmpzdlov="AddString  \"T4\", \""+"A"+"\", 5, 12";
-				WriteToPlotterServer(strpmpzdlov);
+				plotCmd="AddString  \"T4\", \""+"A"+"\", 5, 12";
+				WriteToPlotterServer(plotCmd);
 			}
 			else if (qualitystandard==1)
 			{
-				strpmpzdlov="AddString  \"T4\", \""+"D"+"\", 1, 12";
-				WriteToPlotterServer(strpmpzdlov);
-				strpmpzdlov="AddString  \"T4\", \""+"D"+"\", 2, 12";
-				WriteToPlotterServer(strpmpzdlov);
-				strpmpzdlov="AddString  \"T4\", \""+"D"+"\", 3, 12";
-				WriteToPlotterServer(strpmpzdlov);				
+				plotCmd="AddString  \"T4\", \""+"D"+"\", 1, 12";
+				WriteToPlotterServer(plotCmd);
+				plotCmd="AddString  \"T4\", \""+"D"+"\", 2, 12";
+				WriteToPlotterServer(plotCmd);
+				plotCmd="AddString  \"T4\", \""+"D"+"\", 3, 12";
+				WriteToPlotterServer(plotCmd);				
 			}
 			else if (qualitystandard==2)
 			{
-				strpmpzdlov="AddString  \"T4\", \""+"I"+"\", 1, 12";
-				WriteToPlotterServer(strpmpzdlov);
-				strpmpzdlov="AddString  \"T4\", \""+"I"+"\", 2, 12";
-				WriteToPlotterServer(strpmpzdlov);
-				strpmpzdlov="AddString  \"T4\", \""+"I"+"\", 3, 12";
-				WriteToPlotterServer(strpmpzdlov);
+				plotCmd="AddString  \"T4\", \""+"I"+"\", 1, 12";
+				WriteToPlotterServer(plotCmd);
+				plotCmd="AddString  \"T4\", \""+"I"+"\", 2, 12";
+				WriteToPlotterServer(plotCmd);
+				plotCmd="AddString  \"T4\", \""+"I"+"\", 3, 12";
+				WriteToPlotterServer(plotCmd);
 			}
 			else if (qualitystandard==3)
 			{
-				strpmpzdlov="AddString  \"T4\", \""+"J"+"\", 1, 12";
-				WriteToPlotterServer(strpmpzdlov);
-				strpmpzdlov="AddString  \"T4\", \""+"J"+"\", 2, 12";
-				WriteToPlotterServer(strpmpzdlov);
-				strpmpzdlov="AddString  \"T4\", \""+"J"+"\", 3, 12";
-				WriteToPlotterServer(strpmpzdlov);
+				plotCmd="AddString  \"T4\", \""+"J"+"\", 1, 12";
+				WriteToPlotterServer(plotCmd);
+				plotCmd="AddString  \"T4\", \""+"J"+"\", 2, 12";
+				WriteToPlotterServer(plotCmd);
+				plotCmd="AddString  \"T4\", \""+"J"+"\", 3, 12";
+				WriteToPlotterServer(plotCmd);
 			}
 			
 			// The requested grade is printed beside the standard's letter. A grade of -2 is
@@ -1530,19 +1530,19 @@ namespace RalraNor.Gear
 				strxmlstring=string.Format("{0}",qualitygrade);
 				if (qualitystandard==0)
 				{
-					strpmpzdlov="AddString  \"T4\", \""+strxmlstring+"\", 5, 13";
-					WriteToPlotterServer(strpmpzdlov);
+					plotCmd="AddString  \"T4\", \""+strxmlstring+"\", 5, 13";
+					WriteToPlotterServer(plotCmd);
 				}
 				else
 				{
 					if (qualitystandard==1 || qualitystandard==2 || qualitystandard==3)
 					{
-						strpmpzdlov="AddString  \"T4\", \""+strxmlstring+"\", 1, 13";
-						WriteToPlotterServer(strpmpzdlov);
-						strpmpzdlov="AddString  \"T4\", \""+strxmlstring+"\", 2, 13";
-						WriteToPlotterServer(strpmpzdlov);
-						strpmpzdlov="AddString  \"T4\", \""+strxmlstring+"\", 3, 13";
-						WriteToPlotterServer(strpmpzdlov);
+						plotCmd="AddString  \"T4\", \""+strxmlstring+"\", 1, 13";
+						WriteToPlotterServer(plotCmd);
+						plotCmd="AddString  \"T4\", \""+strxmlstring+"\", 2, 13";
+						WriteToPlotterServer(plotCmd);
+						plotCmd="AddString  \"T4\", \""+strxmlstring+"\", 3, 13";
+						WriteToPlotterServer(plotCmd);
 					}
 				}
 			}

@@ -32,10 +32,10 @@ internal unsafe partial class Module
 		dxc, dxj, dxn, dxo, dye, dyh, dzh, dzi, dzk, dzq, dzs, dzv, eac, eag, eah, eax, eba, ech, eci,
 		ecm, ede, edj, edt, ees, efe, efl, eho, ehu, eju, ejv, ejx, ekf, ekh, ekk, ekr, ekv, ekw, elm,
 		elp, ely, elz, emb, emi, eml, emp, emx, enb, enc, eny, eob, evt, evu, evx, ewg, ewi, ewm, ewy,
-		exd, exe, eyb, eyh, eyp, eyq, eys, eza, ezc, ezf, ezm, ezq, ezr, fak, fan, fcg, fcx, fee, fjr,
-		fks, fng, fui, fyk, gaq, goo, grp, hcy, hcz, hdb, hdi, hdk, hdn, hdu, hdz, hea, heq, het, hfn,
-		hfo, hfq, hfx, hfz, hgc, hgj, hgo, hgp, hhf, hhi, hid, hie, hig, hin, hip, his, hiz, hje, hjf,
-		hjv, hjy, hkd, hke, hkh, hkq, hks, hkz, hlh, hlm, hln, hmf, hmj, ho, hq, ht, jf, jl, kb, le, lv,
+		exd, exe, eyb, eyh, DblOnePlusA, RadToDegA, DblSmallA, DblToleranceA, DegToRadA, DblOneMinusA, InvSqrt2A, Sqrt2A, Sqrt3A, HalfPiA, TwoPiA, DblOnePlusB, RadToDegB, DblSmallB, DblToleranceB,
+		DegToRadB, DblOneMinusB, InvSqrt2B, Sqrt2B, Sqrt3B, HalfPiB, TwoPiB, DblOnePlusC, RadToDegC, DblSmallC, DblToleranceC, DegToRadC, DblOneMinusC, InvSqrt2C, Sqrt2C, Sqrt3C, HalfPiC, TwoPiC, DblOnePlusD,
+		RadToDegD, DblSmallD, DblToleranceD, DegToRadD, DblOneMinusD, InvSqrt2D, Sqrt2D, Sqrt3D, HalfPiD, TwoPiD, DblOnePlusE, RadToDegE, DblSmallE, DblToleranceE, DegToRadE, DblOneMinusE, InvSqrt2E, Sqrt2E, Sqrt3E,
+		HalfPiE, TwoPiE, DblOnePlusF, RadToDegF, DblSmallF, DblToleranceF, DegToRadF, DblOneMinusF, InvSqrt2F, Sqrt2F, Sqrt3F, HalfPiF, TwoPiF, ho, hq, ht, jf, jl, kb, le, lv,
 		mn, os, pn, sf, sg, si, sp, sr, sw, te, tj, tk, ud, ug, vm, vn, vp, vw, vy, wb, wi, wn, wo, xe,
 		xh, xy, xz, yc, yu, yy, zd, zs;
 
@@ -60,10 +60,10 @@ internal unsafe partial class Module
 		dny, dog, doj, don, dop, dpn, dpq, dpr, dqe, dqm, dqp, dqt, dqv, dsi, dsp, dsq, dtt, duk, dun,
 		duw, dva, dwq, dwu, dwv, dxi, dxp, dxs, dxw, dxy, dzl, dzn, dzo, eab, eai, eal, eap, ear, eco,
 		ecy, ecz, eef, eft, efx, egn, egw, ejy, ekc, ekd, ekq, ekx, ela, ele, elg, emc, emf, emg, emv,
-		ene, enh, enn, enq, evy, ewd, ewe, eww, exh, exk, exq, ext, eyt, eyx, eyy, ezl, ezt, ezw, faa,
-		fad, fej, fhb, fhc, frb, gde, gdp, ggw, gjf, hdc, hdf, hdg, hdt, heb, hee, hei, hek, hfr, hfu,
-		hfv, hgi, hgq, hgt, hgx, hgz, hih, hik, hil, hiy, hjg, hjj, hjn, hjp, hki, hkn, hko, hlg, hlo,
-		hlr, hlv, hlz, hv, ij, ik, kq, mw, na, nq, ny, sj, sm, sn, td, tl, tp, tv, tx, vq, vt, vu, wh,
+		ene, enh, enn, enq, evy, ewd, ewe, eww, exh, exk, exq, ext, FltTwoPiA, FltPiA, FltDegToRadA, FltEpsA, FltOnePlusA, FltSmallA, FltOneMinusA,
+		FltRadToDegA, FltTwoPiB, FltPiB, FltDegToRadB, FltEpsB, FltOnePlusB, FltSmallB, FltOneMinusB, FltRadToDegB, FltTwoPiC, FltPiC, FltDegToRadC, FltEpsC, FltOnePlusC, FltSmallC, FltOneMinusC, FltRadToDegC, FltTwoPiD, FltPiD,
+		FltDegToRadD, FltEpsD, FltOnePlusD, FltSmallD, FltOneMinusD, FltRadToDegD, FltTwoPiE, FltPiE, FltDegToRadE, FltEpsE, FltOnePlusE, FltSmallE, FltOneMinusE, FltRadToDegE, FltTwoPiF, FltPiF, FltDegToRadF, FltEpsF, FltOnePlusF,
+		FltSmallF, FltOneMinusF, FltRadToDegF, hv, ij, ik, kq, mw, na, nq, ny, sj, sm, sn, td, tl, tp, tv, tx, vq, vt, vu, wh,
 		wp, ws, ww, wy, yd, yo, yp, zp;
 
 	/// <summary>nf: the service registry has been started (hym and every handler). hkf: the

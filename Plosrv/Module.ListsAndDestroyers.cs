@@ -66,92 +66,92 @@ unsafe partial class Module{
     /// group's float forms copy from that group's doubles, so every Init routine that a derived
     /// value reads has to run before it.
     /// </summary>
-    public static void InitSqrt2A (){ ezq=sqrt(2); }
-    public static void InitSqrt3A (){ ezr=sqrt(3); }
+    public static void InitSqrt2A (){ Sqrt2A=sqrt(2); }
+    public static void InitSqrt3A (){ Sqrt3A=sqrt(3); }
     /// <summary>
-    /// Reads ezq, so InitSqrt2A must run first or this divides by an unset value.
+    /// Reads Sqrt2A, so InitSqrt2A must run first or this divides by an unset value.
     /// </summary>
-    public static void InitInvSqrt2A (){ ezm=1/(double)(ezq); }
+    public static void InitInvSqrt2A (){ InvSqrt2A=1/(double)(Sqrt2A); }
     /// <summary>
     /// Equals 24 times 2^-52, which is 24 double epsilons, for use as a relative tolerance on
     /// doubles.
     /// </summary>
-    public static void InitDblToleranceA (){ eza=5.329070518200751E-15; }
+    public static void InitDblToleranceA (){ DblToleranceA=5.329070518200751E-15; }
     /// <summary>
     /// Equals 2^-37. It is used as a small absolute threshold on doubles.
     /// </summary>
-    public static void InitDblSmallA (){ eys=7.2759576141834259E-12; }
+    public static void InitDblSmallA (){ DblSmallA=7.2759576141834259E-12; }
     /// <summary>
     /// This is 1 - 2^-52, the largest double below 1.
     /// </summary>
-    public static void InitDblOneMinusA (){ ezf=0.99999999999999978; }
-    public static void InitDblOnePlusA (){ eyp=1.000001; }
+    public static void InitDblOneMinusA (){ DblOneMinusA=0.99999999999999978; }
+    public static void InitDblOnePlusA (){ DblOnePlusA=1.000001; }
     /// <summary>
     /// 2π in double precision. The B through E groups use the same literal.
     /// </summary>
-    public static void InitTwoPiA (){ fan=6.283185307179586; }
-    public static void InitHalfPiA (){ fak=1.5707963267948966; }
+    public static void InitTwoPiA (){ TwoPiA=6.283185307179586; }
+    public static void InitHalfPiA (){ HalfPiA=1.5707963267948966; }
     /// <summary>
     /// π/180, used to convert degrees to radians. For example, 90 × 0.0174532925 gives 1.5707963,
     /// which equals the half-pi value.
     /// </summary>
-    public static void InitDegToRadA (){ ezc=0.017453292519943295; }
+    public static void InitDegToRadA (){ DegToRadA=0.017453292519943295; }
     /// <summary>
     /// 180/π, used to convert radians to degrees.
     /// </summary>
-    public static void InitRadToDegA (){ eyq=57.295779513082323; }
+    public static void InitRadToDegA (){ RadToDegA=57.295779513082323; }
     /// <summary>
     /// This is 4 × 2^-23, which is 4 float epsilons.
     /// </summary>
-    public static void InitFltEpsA (){ ezl=4.7683716e-07f; }
-    public static void InitFltOneMinusA (){ faa=(float)0.9999999000; }
-    public static void InitFltSmallA (){ ezw=(float)0.00000100; }
+    public static void InitFltEpsA (){ FltEpsA=4.7683716e-07f; }
+    public static void InitFltOneMinusA (){ FltOneMinusA=(float)0.9999999000; }
+    public static void InitFltSmallA (){ FltSmallA=(float)0.00000100; }
     /// <summary>
-    /// Rounds eyp to float precision, so InitDblOnePlusA has to run before it.
+    /// Rounds DblOnePlusA to float precision, so InitDblOnePlusA has to run before it.
     /// </summary>
-    public static void InitFltOnePlusA (){ ezt=(float)eyp; }
+    public static void InitFltOnePlusA (){ FltOnePlusA=(float)DblOnePlusA; }
     /// <summary>
-    /// Reads ezc, so InitDegToRadA has to run first.
+    /// Reads DegToRadA, so InitDegToRadA has to run first.
     /// </summary>
-    public static void InitFltDegToRadA (){ eyy=(float)ezc; }
+    public static void InitFltDegToRadA (){ FltDegToRadA=(float)DegToRadA; }
     /// <summary>
-    /// Reads eyq, so InitRadToDegA has to run first.
+    /// Reads RadToDegA, so InitRadToDegA has to run first.
     /// </summary>
-    public static void InitFltRadToDegA (){ fad=(float)eyq; }
+    public static void InitFltRadToDegA (){ FltRadToDegA=(float)RadToDegA; }
     /// <summary>
     /// A float literal for π. Rounded to float it equals (float)Math.PI.
     /// </summary>
-    public static void InitFltPiA (){ eyx=(float)3.141592741; }
+    public static void InitFltPiA (){ FltPiA=(float)3.141592741; }
     /// <summary>
-    /// Reads fan, so InitTwoPiA has to run first.
+    /// Reads TwoPiA, so InitTwoPiA has to run first.
     /// </summary>
-    public static void InitFltTwoPiA (){ eyt=(float)fan; }
-    public static void InitSqrt2B (){ fyk=sqrt(2); }
-    public static void InitSqrt3B (){ gaq=sqrt(3); }
+    public static void InitFltTwoPiA (){ FltTwoPiA=(float)TwoPiA; }
+    public static void InitSqrt2B (){ Sqrt2B=sqrt(2); }
+    public static void InitSqrt3B (){ Sqrt3B=sqrt(3); }
     /// <summary>
-    /// Reads fyk, so InitSqrt2B has to run before this.
+    /// Reads Sqrt2B, so InitSqrt2B has to run before this.
     /// </summary>
-    public static void InitInvSqrt2B (){ fui=1/(double)(fyk); }
-    public static void InitDblToleranceB (){ fjr=5.329070518200751E-15; }
-    public static void InitDblSmallB (){ fee=7.2759576141834259E-12; }
-    public static void InitDblOneMinusB (){ fng=0.99999999999999978; }
-    public static void InitDblOnePlusB (){ fcg=1.000001; }
-    public static void InitTwoPiB (){ grp=6.283185307179586; }
-    public static void InitHalfPiB (){ goo=1.5707963267948966; }
-    public static void InitDegToRadB (){ fks=0.017453292519943295; }
-    public static void InitRadToDegB (){ fcx=57.295779513082323; }
-    public static void InitFltEpsB (){ frb=4.7683716e-07f; }
-    public static void InitFltOneMinusB (){ ggw=(float)0.9999999000; }
-    public static void InitFltSmallB (){ gdp=(float)0.00000100; }
+    public static void InitInvSqrt2B (){ InvSqrt2B=1/(double)(Sqrt2B); }
+    public static void InitDblToleranceB (){ DblToleranceB=5.329070518200751E-15; }
+    public static void InitDblSmallB (){ DblSmallB=7.2759576141834259E-12; }
+    public static void InitDblOneMinusB (){ DblOneMinusB=0.99999999999999978; }
+    public static void InitDblOnePlusB (){ DblOnePlusB=1.000001; }
+    public static void InitTwoPiB (){ TwoPiB=6.283185307179586; }
+    public static void InitHalfPiB (){ HalfPiB=1.5707963267948966; }
+    public static void InitDegToRadB (){ DegToRadB=0.017453292519943295; }
+    public static void InitRadToDegB (){ RadToDegB=57.295779513082323; }
+    public static void InitFltEpsB (){ FltEpsB=4.7683716e-07f; }
+    public static void InitFltOneMinusB (){ FltOneMinusB=(float)0.9999999000; }
+    public static void InitFltSmallB (){ FltSmallB=(float)0.00000100; }
     /// <summary>
     /// Each float value in group B reads its double counterpart in the same group, so the B double
     /// initializers have to run first.
     /// </summary>
-    public static void InitFltOnePlusB (){ gde=(float)fcg; }
-    public static void InitFltDegToRadB (){ fhc=(float)fks; }
-    public static void InitFltRadToDegB (){ gjf=(float)fcx; }
-    public static void InitFltPiB (){ fhb=(float)3.141592741; }
-    public static void InitFltTwoPiB (){ fej=(float)grp; }
+    public static void InitFltOnePlusB (){ FltOnePlusB=(float)DblOnePlusB; }
+    public static void InitFltDegToRadB (){ FltDegToRadB=(float)DegToRadB; }
+    public static void InitFltRadToDegB (){ FltRadToDegB=(float)RadToDegB; }
+    public static void InitFltPiB (){ FltPiB=(float)3.141592741; }
+    public static void InitFltTwoPiB (){ FltTwoPiB=(float)TwoPiB; }
     [return:MarshalAs(UnmanagedType.U1)]
     public static bool Wait ([In] KLock*a,int tmo){
         // Waits on the event that is embedded 4 bytes into the lock. The timeout tmo is passed
@@ -465,25 +465,25 @@ unsafe partial class Module{
     /// Sets the position to the length, so the next write appends after the existing data.
     /// </summary>
     public static void SeekEnd ([In,Out] au*a){ (*(uint*)((long)a+3*4))=(*(uint*)((long)a+1*4)); }
-    public static void InitSqrt2C (){ hdz=sqrt(2); }
-    public static void InitSqrt3C (){ hea=sqrt(3); }
-    public static void InitInvSqrt2C (){ hdu=1/(double)(hdz); }
-    public static void InitDblToleranceC (){ hdi=5.329070518200751E-15; }
-    public static void InitDblSmallC (){ hdb=7.2759576141834259E-12; }
-    public static void InitDblOneMinusC (){ hdn=0.99999999999999978; }
-    public static void InitDblOnePlusC (){ hcy=1.000001; }
-    public static void InitTwoPiC (){ het=6.283185307179586; }
-    public static void InitHalfPiC (){ heq=1.5707963267948966; }
-    public static void InitDegToRadC (){ hdk=0.017453292519943295; }
-    public static void InitRadToDegC (){ hcz=57.295779513082323; }
-    public static void InitFltEpsC (){ hdt=4.7683716e-07f; }
-    public static void InitFltOneMinusC (){ hei=(float)0.9999999000; }
-    public static void InitFltSmallC (){ hee=(float)0.00000100; }
-    public static void InitFltOnePlusC (){ heb=(float)hcy; }
-    public static void InitFltDegToRadC (){ hdg=(float)hdk; }
-    public static void InitFltRadToDegC (){ hek=(float)hcz; }
-    public static void InitFltPiC (){ hdf=(float)3.141592741; }
-    public static void InitFltTwoPiC (){ hdc=(float)het; }
+    public static void InitSqrt2C (){ Sqrt2C=sqrt(2); }
+    public static void InitSqrt3C (){ Sqrt3C=sqrt(3); }
+    public static void InitInvSqrt2C (){ InvSqrt2C=1/(double)(Sqrt2C); }
+    public static void InitDblToleranceC (){ DblToleranceC=5.329070518200751E-15; }
+    public static void InitDblSmallC (){ DblSmallC=7.2759576141834259E-12; }
+    public static void InitDblOneMinusC (){ DblOneMinusC=0.99999999999999978; }
+    public static void InitDblOnePlusC (){ DblOnePlusC=1.000001; }
+    public static void InitTwoPiC (){ TwoPiC=6.283185307179586; }
+    public static void InitHalfPiC (){ HalfPiC=1.5707963267948966; }
+    public static void InitDegToRadC (){ DegToRadC=0.017453292519943295; }
+    public static void InitRadToDegC (){ RadToDegC=57.295779513082323; }
+    public static void InitFltEpsC (){ FltEpsC=4.7683716e-07f; }
+    public static void InitFltOneMinusC (){ FltOneMinusC=(float)0.9999999000; }
+    public static void InitFltSmallC (){ FltSmallC=(float)0.00000100; }
+    public static void InitFltOnePlusC (){ FltOnePlusC=(float)DblOnePlusC; }
+    public static void InitFltDegToRadC (){ FltDegToRadC=(float)DegToRadC; }
+    public static void InitFltRadToDegC (){ FltRadToDegC=(float)RadToDegC; }
+    public static void InitFltPiC (){ FltPiC=(float)3.141592741; }
+    public static void InitFltTwoPiC (){ FltTwoPiC=(float)TwoPiC; }
     /// <summary>
     /// Second worker thread entry point. It always exits with 0.
     /// </summary>
@@ -502,44 +502,44 @@ unsafe partial class Module{
     /// </summary>
     public static void SetError ([In,Out] au*a,[In] int err){
         (*(int*)((long)a+8*4))=err;}
-    public static void InitSqrt2D (){ hgo=sqrt(2); }
-    public static void InitSqrt3D (){ hgp=sqrt(3); }
-    public static void InitInvSqrt2D (){ hgj=1/(double)(hgo); }
-    public static void InitDblToleranceD (){ hfx=5.329070518200751E-15; }
-    public static void InitDblSmallD (){ hfq=7.2759576141834259E-12; }
-    public static void InitDblOneMinusD (){ hgc=0.99999999999999978; }
-    public static void InitDblOnePlusD (){ hfn=1.000001; }
-    public static void InitTwoPiD (){ hhi=6.283185307179586; }
-    public static void InitHalfPiD (){ hhf=1.5707963267948966; }
-    public static void InitDegToRadD (){ hfz=0.017453292519943295; }
-    public static void InitRadToDegD (){ hfo=57.295779513082323; }
-    public static void InitFltEpsD (){ hgi=4.7683716e-07f; }
-    public static void InitFltOneMinusD (){ hgx=(float)0.9999999000; }
-    public static void InitFltSmallD (){ hgt=(float)0.00000100; }
-    public static void InitFltOnePlusD (){ hgq=(float)hfn; }
-    public static void InitFltDegToRadD (){ hfv=(float)hfz; }
-    public static void InitFltRadToDegD (){ hgz=(float)hfo; }
-    public static void InitFltPiD (){ hfu=(float)3.141592741; }
-    public static void InitFltTwoPiD (){ hfr=(float)hhi; }
+    public static void InitSqrt2D (){ Sqrt2D=sqrt(2); }
+    public static void InitSqrt3D (){ Sqrt3D=sqrt(3); }
+    public static void InitInvSqrt2D (){ InvSqrt2D=1/(double)(Sqrt2D); }
+    public static void InitDblToleranceD (){ DblToleranceD=5.329070518200751E-15; }
+    public static void InitDblSmallD (){ DblSmallD=7.2759576141834259E-12; }
+    public static void InitDblOneMinusD (){ DblOneMinusD=0.99999999999999978; }
+    public static void InitDblOnePlusD (){ DblOnePlusD=1.000001; }
+    public static void InitTwoPiD (){ TwoPiD=6.283185307179586; }
+    public static void InitHalfPiD (){ HalfPiD=1.5707963267948966; }
+    public static void InitDegToRadD (){ DegToRadD=0.017453292519943295; }
+    public static void InitRadToDegD (){ RadToDegD=57.295779513082323; }
+    public static void InitFltEpsD (){ FltEpsD=4.7683716e-07f; }
+    public static void InitFltOneMinusD (){ FltOneMinusD=(float)0.9999999000; }
+    public static void InitFltSmallD (){ FltSmallD=(float)0.00000100; }
+    public static void InitFltOnePlusD (){ FltOnePlusD=(float)DblOnePlusD; }
+    public static void InitFltDegToRadD (){ FltDegToRadD=(float)DegToRadD; }
+    public static void InitFltRadToDegD (){ FltRadToDegD=(float)RadToDegD; }
+    public static void InitFltPiD (){ FltPiD=(float)3.141592741; }
+    public static void InitFltTwoPiD (){ FltTwoPiD=(float)TwoPiD; }
     /// <summary>
     /// Fourth worker thread entry point. It runs lbx and always returns 0.
     /// </summary>
     public static uint IpPhase4Thread ([In] void*TPar){ lbx(TPar); return 0; }
-    public static void InitSqrt2E (){ hje=sqrt(2); }
-    public static void InitSqrt3E (){ hjf=sqrt(3); }
-    public static void InitInvSqrt2E (){ hiz=1/(double)(hje); }
-    public static void InitDblToleranceE (){ hin=5.329070518200751E-15; }
-    public static void InitDblSmallE (){ hig=7.2759576141834259E-12; }
-    public static void InitDblOneMinusE (){ his=0.99999999999999978; }
-    public static void InitDblOnePlusE (){ hid=1.000001; }
-    public static void InitTwoPiE (){ hjy=6.283185307179586; }
-    public static void InitHalfPiE (){ hjv=1.5707963267948966; }
-    public static void InitDegToRadE (){ hip=0.017453292519943295; }
-    public static void InitRadToDegE (){ hie=57.295779513082323; }
-    public static void InitFltEpsE (){ hiy=4.7683716e-07f; }
-    public static void InitFltOneMinusE (){ hjn=(float)0.9999999000; }
-    public static void InitFltSmallE (){ hjj=(float)0.00000100; }
-    public static void InitFltOnePlusE (){ hjg=(float)hid; }
-    public static void InitFltDegToRadE (){ hil=(float)hip; }
-    public static void InitFltRadToDegE (){ hjp=(float)hie; }
+    public static void InitSqrt2E (){ Sqrt2E=sqrt(2); }
+    public static void InitSqrt3E (){ Sqrt3E=sqrt(3); }
+    public static void InitInvSqrt2E (){ InvSqrt2E=1/(double)(Sqrt2E); }
+    public static void InitDblToleranceE (){ DblToleranceE=5.329070518200751E-15; }
+    public static void InitDblSmallE (){ DblSmallE=7.2759576141834259E-12; }
+    public static void InitDblOneMinusE (){ DblOneMinusE=0.99999999999999978; }
+    public static void InitDblOnePlusE (){ DblOnePlusE=1.000001; }
+    public static void InitTwoPiE (){ TwoPiE=6.283185307179586; }
+    public static void InitHalfPiE (){ HalfPiE=1.5707963267948966; }
+    public static void InitDegToRadE (){ DegToRadE=0.017453292519943295; }
+    public static void InitRadToDegE (){ RadToDegE=57.295779513082323; }
+    public static void InitFltEpsE (){ FltEpsE=4.7683716e-07f; }
+    public static void InitFltOneMinusE (){ FltOneMinusE=(float)0.9999999000; }
+    public static void InitFltSmallE (){ FltSmallE=(float)0.00000100; }
+    public static void InitFltOnePlusE (){ FltOnePlusE=(float)DblOnePlusE; }
+    public static void InitFltDegToRadE (){ FltDegToRadE=(float)DegToRadE; }
+    public static void InitFltRadToDegE (){ FltRadToDegE=(float)RadToDegE; }
 }

@@ -2,13 +2,13 @@ using System;
 
 partial class Module
 {
-    public static void lcp()
+    public static void InitFltPiE()
     {
-        hik = 3.1415927f;
+        FltPiE = 3.1415927f;
     }
-    public static void lcq()
+    public static void InitFltTwoPiE()
     {
-        hih = (unchecked(((float)(hjy))));
+        FltTwoPiE = (unchecked(((float)(TwoPiE))));
     }
     public static unsafe void lcr(KThread* a)
     {
@@ -28,87 +28,87 @@ partial class Module
         lcw(TPar);
         return 0;
     }
-    public static void lcx()
+    public static void InitSqrt2F()
     {
-        hlm = sqrt(2.0);
+        Sqrt2F = sqrt(2.0);
     }
-    public static void lcy()
+    public static void InitSqrt3F()
     {
-        hln = sqrt(3.0);
+        Sqrt3F = sqrt(3.0);
     }
-    public static void lcz()
+    public static void InitInvSqrt2F()
     {
-        // Reads hlm, so lcx must run first or this yields infinity from 1/0; with it set, hlh is
+        // Reads Sqrt2F, so InitSqrt2F must run first or this yields infinity from 1/0; with it set, InvSqrt2F is
         // 1/sqrt(2), about 0.70711.
-        hlh = 1.0 / hlm;
+        InvSqrt2F = 1.0 / Sqrt2F;
     }
-    public static void lda()
+    public static void InitDblToleranceF()
     {
-        hkq = 5.329070518200751e-15;
+        DblToleranceF = 5.329070518200751e-15;
     }
-    public static void ldb()
+    public static void InitDblSmallF()
     {
-        hkh = 7.275957614183426e-12;
+        DblSmallF = 7.275957614183426e-12;
     }
-    public static void ldc()
+    public static void InitDblOneMinusF()
     {
-        hkz = 0.9999999999999998;
+        DblOneMinusF = 0.9999999999999998;
     }
-    public static void ldd()
+    public static void InitDblOnePlusF()
     {
-        hkd = 1.000001;
+        DblOnePlusF = 1.000001;
     }
-    public static void lde()
+    public static void InitTwoPiF()
     {
-        hmj = 6.283185307179586;
+        TwoPiF = 6.283185307179586;
     }
-    public static void ldf()
+    public static void InitHalfPiF()
     {
-        hmf = 1.5707963267948966;
+        HalfPiF = 1.5707963267948966;
     }
-    public static void ldg()
+    public static void InitDegToRadF()
     {
         // This is pi/180, the degrees-to-radians factor: 90 degrees times this gives 1.5708.
-        hks = 0.017453292519943295;
+        DegToRadF = 0.017453292519943295;
     }
-    public static void ldh()
+    public static void InitRadToDegF()
     {
-        // This is 180/pi, the radians-to-degrees factor and the inverse of hks.
-        hke = 57.29577951308232;
+        // This is 180/pi, the radians-to-degrees factor and the inverse of DegToRadF.
+        RadToDegF = 57.29577951308232;
     }
-    public static void ldi()
+    public static void InitFltEpsF()
     {
-        hlg = 4.7683716e-07f;
+        FltEpsF = 4.7683716e-07f;
     }
-    public static void ldj()
+    public static void InitFltOneMinusF()
     {
-        hlv = 0.9999999f;
+        FltOneMinusF = 0.9999999f;
     }
-    public static void ldk()
+    public static void InitFltSmallF()
     {
-        hlr = 1e-06f;
+        FltSmallF = 1e-06f;
     }
-    public static void ldl()
+    public static void InitFltOnePlusF()
     {
-        // Float copies read their double sources, so ldd, ldg, ldh and lde must run before ldl,
-        // ldm, ldn and ldp, or they copy zero.
-        hlo = (unchecked(((float)(hkd))));
+        // Float copies read their double sources, so InitDblOnePlusF, InitDegToRadF, InitRadToDegF and InitTwoPiF must run before InitFltOnePlusF,
+        // InitFltDegToRadF, InitFltRadToDegF and InitFltTwoPiF, or they copy zero.
+        FltOnePlusF = (unchecked(((float)(DblOnePlusF))));
     }
-    public static void ldm()
+    public static void InitFltDegToRadF()
     {
-        hko = (unchecked(((float)(hks))));
+        FltDegToRadF = (unchecked(((float)(DegToRadF))));
     }
-    public static void ldn()
+    public static void InitFltRadToDegF()
     {
-        hlz = (unchecked(((float)(hke))));
+        FltRadToDegF = (unchecked(((float)(RadToDegF))));
     }
-    public static void ldo()
+    public static void InitFltPiF()
     {
-        hkn = 3.1415927f;
+        FltPiF = 3.1415927f;
     }
-    public static void ldp()
+    public static void InitFltTwoPiF()
     {
-        hki = (unchecked(((float)(hmj))));
+        FltTwoPiF = (unchecked(((float)(TwoPiF))));
     }
     public static unsafe void ldt(KLockedCounter* a)
     {

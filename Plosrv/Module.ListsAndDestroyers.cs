@@ -57,7 +57,7 @@ unsafe partial class Module{
     /// also the 1-based index of the new slot for TblItmAt. The slot contents are not cleared.
     /// </summary>
     public static uint AppendSlot ([In,Out] ap*a){
-        uint count=(uint)((*(uint*)((long)a+4)+1));
+        uint count=*(uint*)((long)a+4)+1;
         if (count> *(uint*)((long)a+8*1))kab(a,count);
         (*(uint*)((long)a+4))=count;
         return count;}
@@ -71,7 +71,7 @@ unsafe partial class Module{
     /// <summary>
     /// Reads Sqrt2A, so InitSqrt2A must run first or this divides by an unset value.
     /// </summary>
-    public static void InitInvSqrt2A (){ InvSqrt2A=1/(double)(Sqrt2A); }
+    public static void InitInvSqrt2A (){ InvSqrt2A=1/Sqrt2A; }
     /// <summary>
     /// Equals 24 times 2^-52, which is 24 double epsilons, for use as a relative tolerance on
     /// doubles.
@@ -131,7 +131,7 @@ unsafe partial class Module{
     /// <summary>
     /// Reads Sqrt2B, so InitSqrt2B has to run before this.
     /// </summary>
-    public static void InitInvSqrt2B (){ InvSqrt2B=1/(double)(Sqrt2B); }
+    public static void InitInvSqrt2B (){ InvSqrt2B=1/Sqrt2B; }
     public static void InitDblToleranceB (){ DblToleranceB=5.329070518200751E-15; }
     public static void InitDblSmallB (){ DblSmallB=7.2759576141834259E-12; }
     public static void InitDblOneMinusB (){ DblOneMinusB=0.99999999999999978; }
@@ -467,7 +467,7 @@ unsafe partial class Module{
     public static void SeekEnd ([In,Out] au*a){ (*(uint*)((long)a+3*4))=(*(uint*)((long)a+1*4)); }
     public static void InitSqrt2C (){ Sqrt2C=sqrt(2); }
     public static void InitSqrt3C (){ Sqrt3C=sqrt(3); }
-    public static void InitInvSqrt2C (){ InvSqrt2C=1/(double)(Sqrt2C); }
+    public static void InitInvSqrt2C (){ InvSqrt2C=1/Sqrt2C; }
     public static void InitDblToleranceC (){ DblToleranceC=5.329070518200751E-15; }
     public static void InitDblSmallC (){ DblSmallC=7.2759576141834259E-12; }
     public static void InitDblOneMinusC (){ DblOneMinusC=0.99999999999999978; }
@@ -504,7 +504,7 @@ unsafe partial class Module{
         (*(int*)((long)a+8*4))=err;}
     public static void InitSqrt2D (){ Sqrt2D=sqrt(2); }
     public static void InitSqrt3D (){ Sqrt3D=sqrt(3); }
-    public static void InitInvSqrt2D (){ InvSqrt2D=1/(double)(Sqrt2D); }
+    public static void InitInvSqrt2D (){ InvSqrt2D=1/Sqrt2D; }
     public static void InitDblToleranceD (){ DblToleranceD=5.329070518200751E-15; }
     public static void InitDblSmallD (){ DblSmallD=7.2759576141834259E-12; }
     public static void InitDblOneMinusD (){ DblOneMinusD=0.99999999999999978; }
@@ -527,7 +527,7 @@ unsafe partial class Module{
     public static uint IpPhase4Thread ([In] void*TPar){ lbx(TPar); return 0; }
     public static void InitSqrt2E (){ Sqrt2E=sqrt(2); }
     public static void InitSqrt3E (){ Sqrt3E=sqrt(3); }
-    public static void InitInvSqrt2E (){ InvSqrt2E=1/(double)(Sqrt2E); }
+    public static void InitInvSqrt2E (){ InvSqrt2E=1/Sqrt2E; }
     public static void InitDblToleranceE (){ DblToleranceE=5.329070518200751E-15; }
     public static void InitDblSmallE (){ DblSmallE=7.2759576141834259E-12; }
     public static void InitDblOneMinusE (){ DblOneMinusE=0.99999999999999978; }

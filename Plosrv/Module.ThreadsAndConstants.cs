@@ -8,7 +8,7 @@ partial class Module
     }
     public static void InitFltTwoPiE()
     {
-        FltTwoPiE = (unchecked(((float)(TwoPiE))));
+        FltTwoPiE = (float)TwoPiE;
     }
     public static unsafe void lcr(KThread* a)
     {
@@ -92,15 +92,15 @@ partial class Module
     {
         // Float copies read their double sources, so InitDblOnePlusF, InitDegToRadF, InitRadToDegF and InitTwoPiF must run before InitFltOnePlusF,
         // InitFltDegToRadF, InitFltRadToDegF and InitFltTwoPiF, or they copy zero.
-        FltOnePlusF = (unchecked(((float)(DblOnePlusF))));
+        FltOnePlusF = (float)DblOnePlusF;
     }
     public static void InitFltDegToRadF()
     {
-        FltDegToRadF = (unchecked(((float)(DegToRadF))));
+        FltDegToRadF = (float)DegToRadF;
     }
     public static void InitFltRadToDegF()
     {
-        FltRadToDegF = (unchecked(((float)(RadToDegF))));
+        FltRadToDegF = (float)RadToDegF;
     }
     public static void InitFltPiF()
     {
@@ -108,7 +108,7 @@ partial class Module
     }
     public static void InitFltTwoPiF()
     {
-        FltTwoPiF = (unchecked(((float)(TwoPiF))));
+        FltTwoPiF = (float)TwoPiF;
     }
     public static unsafe void ldt(KLockedCounter* a)
     {

@@ -360,7 +360,6 @@ using PCDLRN;
                 pcdApp.WriteRegistryString("Option", "RecallAlignUserSearchDirectory", DefaultGearPath, true);
                 pcdApp.WriteRegistryString("Option", "DefaultPartProgram", DefaultGearPath, true);
 
-                //For Bug 397;
                 pcdApp.WriteRegistryInt("Option", "OptionPrintToPrinter", 0, true);
                 pcdApp.WriteRegistryInt("Option", "OptionPrintToFile", 0, true);
                 pcdApp.WriteRegistryInt("Option", "OptionPrintToPDFFile", 0, true);
@@ -387,7 +386,6 @@ using PCDLRN;
                 pcdApp.WriteRegistryString("Option", "RecallAlignUserSearchDirectory", DefAlignPath, true);
                 pcdApp.WriteRegistryString("Option", "DefaultPartProgram", DefProgPath, true);
 
-                //For Bug 397;
                 pcdApp.WriteRegistryInt("Option", "OptionPrintToPrinter", PrintToPrinter, true);
                 pcdApp.WriteRegistryInt("Option", "OptionPrintToFile", PrintToFile, true);
                 pcdApp.WriteRegistryInt("Option", "OptionPrintToPDFFile", PrintToFilePDF, true);

@@ -299,8 +299,8 @@ namespace RalraNor.Gear
                             featPitch.EvaParams.ThickMax = xmlFile.PRThicknessUT;
                             featPitch.EvaParams.ThickMin = xmlFile.PRThicknessLT;
                             featPitch.MeasureNow = xmlFile.PRIfMeasure == 1;
-                            GearPoint pitchPointsLeft = (GearPoint) (object) xmlFile.PitchPointsLeft;
-                            GearPoint pitchPointsRight = (GearPoint) (object) xmlFile.PitchPointsRight;
+                            GearPoint pitchPointsLeft = (GearPoint) xmlFile.PitchPointsLeft;
+                            GearPoint pitchPointsRight = (GearPoint) xmlFile.PitchPointsRight;
                             featPitch.LeftPoints.Clear();
                             featPitch.RightPoints.Clear();
                             this.logWriter.WriteLine("Reading pitch data...");

@@ -67,7 +67,7 @@ namespace RalraNor.Gear.SpiralBevelGear.Lib
 	//=
 	public enum GearType				{ BevelGear, CylinderGear,
 										Bevel = BevelGear, bevel = BevelGear, SpiralBevelGear = BevelGear, spiralBevel = BevelGear,
-										// FormMain.8 closes the cylindrical dialogs under the name Spiral.
+										// FormMain.FileAndMeasureMenus closes the cylindrical dialogs under the name Spiral.
 										Cylindrical = CylinderGear, CylindricalGear = CylinderGear, CylGear = CylinderGear, cylinder = CylinderGear, Spiral = CylinderGear};
 
 

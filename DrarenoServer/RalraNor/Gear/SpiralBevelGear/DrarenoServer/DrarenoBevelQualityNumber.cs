@@ -25,10 +25,10 @@ namespace RalraNor.Gear.SpiralBevelGear.DrarenoServer
 		/// <param name="initValue">Measured value in the gear unit; 0 to ask for the tolerance of qualityNumber.</param>
 		/// <param name="length">Tolerance diameter: mm, or inch for AGMA 390.03a.</param>
 		/// <param name="normModule">Normal module in mm (AGMA 2009, DIN 3965).</param>
-		/// <param name="radius">Diametral pitch in 1/inch (AGMA 390.03a).</param>
+		/// <param name="diametralPitch">Diametral pitch in 1/inch (AGMA 390.03a).</param>
 		/// <param name="unit">"Y" for English units, otherwise metric.</param>
 		public void GearBVTolQua(ref int qualityNumber, ref double tolerance, int evaStandard, string gearType,
-			string calculateType, double initValue, double length, double normModule, double radius, string unit)
+			string calculateType, double initValue, double length, double normModule, double diametralPitch, string unit)
 		{
 			EvaluationStandards standard;
 			double diameter, module;
@@ -37,7 +37,7 @@ namespace RalraNor.Gear.SpiralBevelGear.DrarenoServer
 				case 1:
 					standard = EvaluationStandards.AGMA_390_03A;
 					diameter = 25.4*length;
-					module = radius != 0.0 ? 25.4/radius : 0.0;
+					module = diametralPitch != 0.0 ? 25.4/diametralPitch : 0.0;
 					break;
 				case 2:
 					standard = EvaluationStandards.DIN_3965;

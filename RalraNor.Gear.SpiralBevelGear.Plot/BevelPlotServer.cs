@@ -476,7 +476,7 @@ namespace RalraNor.Gear.SpiralBevelGear.Plot
 			int curveLength = arraylist.Count;
 			LPoint	lp = new LPoint();
 			// This unmanaged buffer holds one LPoint at a time and is freed after the loop.
-			IntPtr cbHashHandle = Marshal.AllocHGlobal(Marshal.SizeOf(lp));
+			IntPtr pointBuffer = Marshal.AllocHGlobal(Marshal.SizeOf(lp));
 
 			byteArray =  new byte[curveLength*Marshal.SizeOf(lp)];
 
@@ -484,15 +484,15 @@ namespace RalraNor.Gear.SpiralBevelGear.Plot
 			{
 				lp = (LPoint)arraylist[y1];
 				
-				Marshal.StructureToPtr(lp,cbHashHandle,true); 
+				Marshal.StructureToPtr(lp,pointBuffer,true); 
 				// The copy stride of 48 must equal Marshal.SizeOf(LPoint), because the array is
 				// sized with SizeOf but indexed in steps of 48.
 				for (int i=0;i<48;i++)
 				{
-					byteArray[48*y1+i] = Marshal.ReadByte(cbHashHandle,i);
+					byteArray[48*y1+i] = Marshal.ReadByte(pointBuffer,i);
 				}
 			}
-			Marshal.FreeHGlobal(cbHashHandle);
+			Marshal.FreeHGlobal(pointBuffer);
 			// After this call, byteArray is the longer encoded array, so its length is not
 			// curveLength*48.
 			BinEncode(ref byteArray);

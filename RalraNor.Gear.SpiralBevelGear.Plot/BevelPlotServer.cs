@@ -345,7 +345,7 @@ namespace RalraNor.Gear.SpiralBevelGear.Plot
 			//	the length of the big string will be
 			//	its original count plus the mask count (m)
 
-			int tlen = (int)(slen+mg);
+			int tlen = slen+mg;
 
 			// The array is grown so the copied data has room for the mask. The caller's reference
 			// now points to the new array.

@@ -100,7 +100,7 @@ namespace RalraNor.Gear.SpiralBevelGear.Plot
         /// </summary>
         private void FillTittle(BevelGear bevelgearSpiral,PlotInformation informationPlot)
         {
-            this.plotServer.AddString("T1",((GearOrientation)bevelgearSpiral.BasicParams.Orientation).ToString(),1,3);
+            this.plotServer.AddString("T1",bevelgearSpiral.BasicParams.Orientation.ToString(),1,3);
             this.plotServer.AddString("T1",bevelgearSpiral.BasicParams.ToothNum.ToString(),2,3);
             this.plotServer.AddString("T1",bevelgearSpiral.BasicParams.NormModule.ToString(),3,3);
             this.plotServer.AddString("T1",bevelgearSpiral.BasicParams.MeanSpiralAngle.ToString(),4,3);
@@ -1274,16 +1274,16 @@ namespace RalraNor.Gear.SpiralBevelGear.Plot
             // The vertical plot scale is 10/magnication. With magnication 1000, that is 0.01 per
             // layout unit. Both fields use the same factor, so the pitch and runout charts share
             // one scale.
-            this.plotServer.SetFramePScale("PLOFLD1",(int)1,10f/(float)magnication,50f,0f);
+            this.plotServer.SetFramePScale("PLOFLD1",1,10f/(float)magnication,50f,0f);
 
             this.plotServer.DrawCurve(CurveStyle.BarChart,"PLOFLD2",22,3,"Name5",CurveColors.Red,tmp[4]);
-            this.plotServer.SetFramePScale("PLOFLD2",(int)1,10f/(float)magnication,50f,0f);
+            this.plotServer.SetFramePScale("PLOFLD2",1,10f/(float)magnication,50f,0f);
 
             
 
             // This rewrites the first six rows of column 3 in T1 with the same values FillTittle
             // has already placed there.
-            this.plotServer.AddString("T1",((GearOrientation)bevelgearSpiral.BasicParams.Orientation).ToString(),1,3);
+            this.plotServer.AddString("T1",bevelgearSpiral.BasicParams.Orientation.ToString(),1,3);
             this.plotServer.AddString("T1",bevelgearSpiral.BasicParams.ToothNum.ToString(),2,3);
             this.plotServer.AddString("T1",bevelgearSpiral.BasicParams.NormModule.ToString(),3,3);
             this.plotServer.AddString("T1",bevelgearSpiral.BasicParams.MeanSpiralAngle.ToString(),4,3);

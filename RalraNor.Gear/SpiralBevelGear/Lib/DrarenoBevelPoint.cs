@@ -170,16 +170,16 @@ namespace RalraNor.Gear.SpiralBevelGear.Lib
 			ProbeTip curtip = null;
 			// Starts above any possible |angle| (at most 180), so the first checked tip always
 			// wins the first comparison. On ties the earlier tip is kept.
-			double powa = 360.0;
+			double minAngle = 360.0;
 			double angle = 0.0;
 			for (int i=1; i<tipList.Count; i++)
 			{
 				ProbeTip tempTip = (ProbeTip)tipList[i];
 				angle = tempTip.AngleBetween2D(normr);
 				angle = Math.Abs(angle);
-				if (angle < powa) 
+				if (angle < minAngle) 
 				{
-					powa = angle;
+					minAngle = angle;
 					curtip = tempTip;
 				}
 			}

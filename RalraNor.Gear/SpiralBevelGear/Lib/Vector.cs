@@ -84,9 +84,9 @@ namespace RalraNor.Gear.SpiralBevelGear.Lib
 			double j1 = vec.J;
 			double i2 = vec1.i;
 			double j2 = vec1.J;
-			double inadd = i1*i2 + j1*j2;
+			double dot = i1*i2 + j1*j2;
 			// Both inputs are unit vectors here, so the dot product is the cosine.
-			double angle = Math.Acos(Math.Max(-1.0, Math.Min(1.0, inadd)));
+			double angle = Math.Acos(Math.Max(-1.0, Math.Min(1.0, dot)));
 			if ((i1*j2-i2*j1)<0)
 				return -angle*180/Math.PI;
 			else

@@ -44,8 +44,7 @@ namespace RalraNor.Gear.SpiralBevelGear.Lib
 		//Á½Ïòµã»ý
 		public static double Dot(Vector vec1, Vector vec2)
 		{
-			double insadd = vec1.I*vec2.I + vec1.J*vec2.J + vec1.K*vec2.K;
-			return insadd;
+			return vec1.I*vec2.I + vec1.J*vec2.J + vec1.K*vec2.K;
 		}
 
 		//Á½Ïò²æ»ý

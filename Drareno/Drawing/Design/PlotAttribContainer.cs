@@ -35,7 +35,7 @@ namespace Drareno.Drawing.Design {
 			object ret;
 			string s = val as string;
 			// Strings are parsed from their leading id, so "5: Rect; w=5" and "5" both give 5.
-			if (s != null) ret = (object)ParseShape(s);
+			if (s != null) ret = ParseShape(s);
 			else ret = base.ConvertFrom(context,info,val);
 			return ret;
 		}

@@ -12,8 +12,8 @@ namespace Drareno.Xml.Formatter.Controls {
 			base.Format(doc, node, obj);
 			XmlElement root = (XmlElement)node.LastChild;
 			ButtonBase b = (ButtonBase)obj;
-			XmlFormatter.Append(doc, root, "FlatStyle", (object)b.FlatStyle);
-			XmlFormatter.Append(doc, root, "TextAlign", (object)b.TextAlign);
+			XmlFormatter.Append(doc, root, "FlatStyle", b.FlatStyle);
+			XmlFormatter.Append(doc, root, "TextAlign", b.TextAlign);
 		}
 
 		public override object Parse(XmlElement elt) {

@@ -13,7 +13,7 @@ namespace Drareno.Xml.Formatter.Controls
 			base.Format(doc, node, obj);
 			XmlElement root = (XmlElement)node.LastChild;
 			Button b = (Button)obj;
-			XmlFormatter.Append(doc, root, "DialogResult", (object)b.DialogResult);
+			XmlFormatter.Append(doc, root, "DialogResult", b.DialogResult);
 		}
 
 		public override object Parse(XmlElement elt) {

@@ -14,11 +14,11 @@ namespace Drareno.Xml.Formatter.Controls
 			base.Format(doc, node, obj);
 			XmlElement root = (XmlElement)node.LastChild;
 			CheckBox c = (CheckBox)obj;
-			XmlFormatter.Append(doc, root, "AutoCheck", (object)c.AutoCheck);
-			XmlFormatter.Append(doc, root, "Appearance", (object)c.Appearance);
-			XmlFormatter.Append(doc, root, "CheckAlign", (object)c.CheckAlign);
-			XmlFormatter.Append(doc, root, "CheckState", (object)c.CheckState);
-			XmlFormatter.Append(doc, root, "ThreeState", (object)c.ThreeState);
+			XmlFormatter.Append(doc, root, "AutoCheck", c.AutoCheck);
+			XmlFormatter.Append(doc, root, "Appearance", c.Appearance);
+			XmlFormatter.Append(doc, root, "CheckAlign", c.CheckAlign);
+			XmlFormatter.Append(doc, root, "CheckState", c.CheckState);
+			XmlFormatter.Append(doc, root, "ThreeState", c.ThreeState);
 		}
 
 		public override object Parse(XmlElement elt) {

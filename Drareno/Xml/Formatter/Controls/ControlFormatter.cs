@@ -19,18 +19,18 @@ namespace Drareno.Xml.Formatter.Controls {
 			base.Format(doc, node, obj);
 			XmlElement root = (XmlElement)node.LastChild;
 			Control c = (Control)obj;
-			XmlFormatter.Append(doc, root, "Anchor", (object)c.Anchor);
-			XmlFormatter.Append(doc, root, "BackColor", (object)c.BackColor);
-			XmlFormatter.Append(doc, root, "Bounds", (object)c.Bounds);
+			XmlFormatter.Append(doc, root, "Anchor", c.Anchor);
+			XmlFormatter.Append(doc, root, "BackColor", c.BackColor);
+			XmlFormatter.Append(doc, root, "Bounds", c.Bounds);
 			XmlFormatter.Append(doc, root, "Cursor", c.Cursor);
-			XmlFormatter.Append(doc, root, "Dock", (object)c.Dock);
-			XmlFormatter.Append(doc, root, "Enabled", (object)c.Enabled);
+			XmlFormatter.Append(doc, root, "Dock", c.Dock);
+			XmlFormatter.Append(doc, root, "Enabled", c.Enabled);
 			XmlFormatter.Append(doc, root, "Font", c.Font);
-			XmlFormatter.Append(doc, root, "ForeColor", (object)c.ForeColor);
+			XmlFormatter.Append(doc, root, "ForeColor", c.ForeColor);
 			XmlFormatter.Append(doc, root, "Name", c.Name);
-			XmlFormatter.Append(doc, root, "RightToLeft", (object)c.RightToLeft);
+			XmlFormatter.Append(doc, root, "RightToLeft", c.RightToLeft);
 			XmlFormatter.Append(doc, root, "Text", c.Text);
-			XmlFormatter.Append(doc, root, "Visible", (object)c.Visible);
+			XmlFormatter.Append(doc, root, "Visible", c.Visible);
 			XmlFormatter.Append(doc, root, "Tag", c.Tag);
 			if (c.Controls.Count > 0) {
 				XmlElement ctrl = doc.CreateElement("Controls");

@@ -14,10 +14,10 @@ namespace Drareno.Xml.Formatter.Controls
 			base.Format(doc, node, obj);
 			XmlElement root = (XmlElement)node.LastChild;
 			RadioButton b = (RadioButton)obj;
-			XmlFormatter.Append(doc, root, "AutoCheck", (object)b.AutoCheck);
-			XmlFormatter.Append(doc, root, "Appearance", (object)b.Appearance);
-			XmlFormatter.Append(doc, root, "CheckAlign", (object)b.CheckAlign);
-			XmlFormatter.Append(doc, root, "Checked", (object)b.Checked);
+			XmlFormatter.Append(doc, root, "AutoCheck", b.AutoCheck);
+			XmlFormatter.Append(doc, root, "Appearance", b.Appearance);
+			XmlFormatter.Append(doc, root, "CheckAlign", b.CheckAlign);
+			XmlFormatter.Append(doc, root, "Checked", b.Checked);
 		}
 
 		public override object Parse(XmlElement elt) {

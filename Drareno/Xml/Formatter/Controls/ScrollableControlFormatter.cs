@@ -14,10 +14,10 @@ namespace Drareno.Xml.Formatter.Controls
 			base.Format(doc, node, obj);
 			XmlElement root = (XmlElement)node.LastChild;
 			ScrollableControl p = (ScrollableControl)obj;
-			XmlFormatter.Append(doc, root, "AutoScroll", (object)p.AutoScroll);
-			XmlFormatter.Append(doc, root, "AutoScrollMargin", (object)p.AutoScrollMargin);
-			XmlFormatter.Append(doc, root, "AutoScrollMinSize", (object)p.AutoScrollMinSize);
-			XmlFormatter.Append(doc, root, "DockPadding", (object)GetDockPadding(p));
+			XmlFormatter.Append(doc, root, "AutoScroll", p.AutoScroll);
+			XmlFormatter.Append(doc, root, "AutoScrollMargin", p.AutoScrollMargin);
+			XmlFormatter.Append(doc, root, "AutoScrollMinSize", p.AutoScrollMinSize);
+			XmlFormatter.Append(doc, root, "DockPadding", GetDockPadding(p));
 		}
 
 		public override object Parse(XmlElement elt) {

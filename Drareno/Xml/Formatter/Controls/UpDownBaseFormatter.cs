@@ -13,11 +13,11 @@ namespace Drareno.Xml.Formatter.Controls
 			base.Format(doc, node, obj);
 			XmlElement root = (XmlElement)node.LastChild;
 			UpDownBase b = (UpDownBase)obj;
-			XmlFormatter.Append(doc, root, "BorderStyle", (object)b.BorderStyle);
-			XmlFormatter.Append(doc, root, "InterceptArrowKeys", (object)b.InterceptArrowKeys);
-			XmlFormatter.Append(doc, root, "ReadOnly", (object)b.ReadOnly);
-			XmlFormatter.Append(doc, root, "TextAlign", (object)b.TextAlign);
-			XmlFormatter.Append(doc, root, "UpDownAlign", (object)b.UpDownAlign);
+			XmlFormatter.Append(doc, root, "BorderStyle", b.BorderStyle);
+			XmlFormatter.Append(doc, root, "InterceptArrowKeys", b.InterceptArrowKeys);
+			XmlFormatter.Append(doc, root, "ReadOnly", b.ReadOnly);
+			XmlFormatter.Append(doc, root, "TextAlign", b.TextAlign);
+			XmlFormatter.Append(doc, root, "UpDownAlign", b.UpDownAlign);
 		}
 
 		public override object Parse(XmlElement elt) {

@@ -116,8 +116,7 @@ namespace Drareno.Alias
 		{
 			get 
 			{ 
-				AliasNode node = base[index] as AliasNode;
-				return node;
+				return base[index] as AliasNode;
 			}
 			set
 			{

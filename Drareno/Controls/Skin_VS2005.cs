@@ -22,8 +22,7 @@ namespace Drareno.Controls
 			get
 			{
 				// Returns null when the stored item is not a MagicTabPage.
-				MagicTabPage result = List[index] as MagicTabPage;
-				return result;
+				return List[index] as MagicTabPage;
 			}
 		}
 

@@ -137,8 +137,7 @@ namespace Drareno.Drawing {
                 }
 
                 if (info.Style != FontStyle.Regular) {
-                    string name = info.Name + "&" + info.Style.ToString().Replace (", ", "&");
-                    return name;
+                    return info.Name + "&" + info.Style.ToString().Replace (", ", "&");
                 }
                 else {
                     return info.Name;

@@ -228,8 +228,7 @@ namespace Drareno.Drawing
 		{
 			float[] trans = p.Transform.Elements;
 			float f = System.Math.Min(trans[0],trans[3]);
-			float width = p.Width * f;
-			return width;
+			return p.Width * f;
 		}
 
 		static public void SetPenWidth(Pen p, float width)

@@ -853,8 +853,7 @@ namespace Drareno.Serial
         XmlElement e = n[lang];
         if (e != null)
         {
-          string val = ParseString(e.InnerText);
-          return val;
+          return ParseString(e.InnerText);
         }
       }
 

@@ -15,8 +15,7 @@ namespace Drareno.Drawing.Design {
 		/// </summary>
 		public override bool CanConvertFrom(
 		ITypeDescriptorContext context, Type sourceType) {
-			bool sup = (sourceType == typeof(string)) || base.CanConvertFrom(context, sourceType);
-			return sup;
+			return (sourceType == typeof(string)) || base.CanConvertFrom(context, sourceType);
 		}
 		public override object ConvertFrom(
 		ITypeDescriptorContext context,

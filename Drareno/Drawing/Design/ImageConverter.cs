@@ -42,8 +42,7 @@ namespace Drareno.Drawing.Design
 
 		public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
 		{
-			bool canCast = (sourceType == typeof(string) || base.CanConvertFrom(context, sourceType)); 
-			return canCast;
+			return (sourceType == typeof(string) || base.CanConvertFrom(context, sourceType));
 		}
 
 		public override object ConvertFrom(ITypeDescriptorContext context, System.Globalization.CultureInfo info, object val)

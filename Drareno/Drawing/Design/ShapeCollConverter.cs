@@ -164,8 +164,7 @@ namespace Drareno.Drawing.Design {
       }
 
       public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType) {
-         bool rc = sourceType == typeof(string) || base.CanConvertFrom(context, sourceType);
-         return rc;
+         return sourceType == typeof(string) || base.CanConvertFrom(context, sourceType);
       }
 
       public override object ConvertFrom(ITypeDescriptorContext context, System.Globalization.CultureInfo info, object val) {
@@ -284,8 +283,7 @@ namespace Drareno.Drawing.Design {
    internal class RemoveShapeConverter : TypeConverter {
 
       public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType) {
-         bool rc = sourceType == typeof(string) || base.CanConvertFrom(context, sourceType);
-         return rc;
+         return sourceType == typeof(string) || base.CanConvertFrom(context, sourceType);
       }
 
       public override object ConvertFrom(ITypeDescriptorContext context, System.Globalization.CultureInfo info, object val) {

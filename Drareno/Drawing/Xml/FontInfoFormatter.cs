@@ -29,8 +29,7 @@ public class FontInfoFormatter : XmlFormatterAbstr
 	{
 		string name = elt.GetAttribute("Name");
 		FontStyle style = (FontStyle) Enum.Parse(typeof(FontStyle), elt.GetAttribute("Style"));
-		FontInfo fi = new FontInfo(name, style);
-		return fi;
+		return new FontInfo(name, style);
 	}
 }
 }

@@ -133,8 +133,7 @@ namespace Drareno.Pages.Design
     #region IMPLEMENTIONS
     protected override IShape CreateShape()
     {
-      CylPlotFrame f = new CylPlotFrame();
-      return f;
+      return new CylPlotFrame();
     }
 
     protected override void Dispose(bool disp)

@@ -23,8 +23,7 @@ namespace Drareno.Plotting.Design
 		/// <summary>conversion source</summary>
 		public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
 		{
-			bool b = sourceType == typeof(string) || base.CanConvertFrom(context, sourceType);
-			return b;
+			return sourceType == typeof(string) || base.CanConvertFrom(context, sourceType);
 		}
 
 		/// <summary>convert an object into a named item</summary>

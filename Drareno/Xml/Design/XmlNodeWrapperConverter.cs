@@ -74,15 +74,13 @@ namespace Drareno.Xml.Design
 
 		public override bool CanConvertFrom(ITypeDescriptorContext context, Type src)
 		{
-			bool b = src == typeof(string) || base.CanConvertFrom(context, src);
-			return b;
+			return src == typeof(string) || base.CanConvertFrom(context, src);
 		}
 
 		public override object ConvertFrom(ITypeDescriptorContext context,
 			System.Globalization.CultureInfo culture, object value)
 		{
-			object val = value is string ? value : base.ConvertFrom(context, culture, value);
-			return val;
+			return value is string ? value : base.ConvertFrom(context, culture, value);
 		}
 
 		public override object ConvertTo(ITypeDescriptorContext context,
@@ -90,8 +88,7 @@ namespace Drareno.Xml.Design
 		{
 			// For the string display this goes through XmlNodeWrapper.ToString, which is blank for
 			// non-leaf elements.
-			object val = dest == typeof(string) ? value.ToString() : base.ConvertTo(context, culture, value, dest);
-			return val;
+			return dest == typeof(string) ? value.ToString() : base.ConvertTo(context, culture, value, dest);
 		}
 	}
 }

@@ -169,8 +169,7 @@ namespace Drareno.Xml.Formatter.Controls
 		{
 			// The cursor is rebuilt from the stored handle value alone, and no other cursor data
 			// is read.
-			Cursor cursor = new Cursor(new IntPtr(XmlUtil.ToInt(elt.GetAttribute("Handle"))));
-			return cursor;
+			return new Cursor(new IntPtr(XmlUtil.ToInt(elt.GetAttribute("Handle"))));
 		}
 		#endregion
 	}

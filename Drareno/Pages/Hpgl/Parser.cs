@@ -168,7 +168,7 @@ namespace Drareno.Pages.Hpgl
 			_pen = PENS[_pnr];
 			_brush = BRUSHES[_pnr];
 			_dash = null;
-			_fill = 1;
+			_fill = FILL_SOLID;
 
 			_down=false;
 			_relative = false;

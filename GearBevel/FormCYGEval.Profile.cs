@@ -139,13 +139,13 @@ namespace RalraNor.Gear
 			// This is the transverse pressure angle. From it, the base diameter is
 			// z*mn*cos(at)/cos(beta). For example, z = 20, mn = 2, alpha = 20 and beta = 0 give
 			// 40*cos 20 = 37.59.
-			double trangesquareup    = Math.Atan(Math.Tan(radpressangle)/Math.Cos(radhelixangle));
-			double profilesquareup   = referencediametgear*normdiametpit*Math.Cos(trangesquareup)/ Math.Cos(radhelixangle);
-			double baseradabs        = 0.5*profilesquareup;
+			double transPressAngle    = Math.Atan(Math.Tan(radpressangle)/Math.Cos(radhelixangle));
+			double baseDiam   = referencediametgear*normdiametpit*Math.Cos(transPressAngle)/ Math.Cos(radhelixangle);
+			double baseradabs        = 0.5*baseDiam;
 			// The base helix angle follows from sin(beta_b) = sin(beta)*cos(alpha_n). It is zero
 			// for a spur gear.
 			double baseheliangleabs  = Math.Asin(Math.Sin(radhelixangle)*Math.Cos(radpressangle));
-			double refdiamtimescaleabs  = referencediametgear*normdiametpit/Math.Cos(radhelixangle);
+			double refDiam  = referencediametgear*normdiametpit/Math.Cos(radhelixangle);
 			
 			string strCrownEval;
 			if (crownstr==1) 
@@ -162,36 +162,36 @@ namespace RalraNor.Gear
 			int[] NumPointMapRight=new int[numProfilesInPage];
 			int[] NumPointMapLeft=new int[numProfilesInPage];
 
-			double arrwertek, anglechangez, rad, radindx, arcval, dataarc, arclength, anglevaldiff;
+			double flankSign, probeRadius, rad, radindx, arcval, dataarc, arclength, anglevaldiff;
 			double[] fdata=new double[7];	//profile data
 			double[,] radfdata=null;
 
 			double axtermroot=0, axtermhead=0, averageaxterm;
-			double evalregfacchoord=0, evalrehefachoord=0;
+			double evalRollMin=0, evalRollMax=0;
 			double rd, dfdata, diff, helval, rowval, dummy, phistrich, factor;
 			double su, sx, sx2, sx3, sx4, sd, sxd, sx2d, b2, a2, det;
-			double facinvpreslopconvtoriginal, facinvpreslopconvtoroot;
-			double minboundhold, maxboundhold, evalregcroesschoordright, evalregcroesschoordleft;
+			double midFitDev, midFitAngle;
+			double minboundhold, maxboundhold, sideWindowMin, sideWindowMax;
 			double abnorm, linear, abs;
-			double xoid, yoid, xcoidr, ycoidr, dataval;
-			double linearnesserrorright, linearnesserrorleft;
-			double parameter, val15, val16, val25, val26, datap1, datap2, procesparamnew;
-			double parallelerror=0;
-			double offsetheight=0;
-			double tiltabstol;
-			double refleftf, refrightf, middledif, difinter, savedatamax, dataanglehead, gearvalrel, datacoidr;
+			double maxCrownDev, minCrownDev, maxFitDev, minFitDev, dataval;
+			double totalDeviation, formDeviation;
+			double parameter, val15, val16, val25, val26, datap1, datap2, angleDeviation;
+			double crownValue=0;
+			double crownPos=0;
+			double startFitValue;
+			double refleftf, refrightf, middledif, difinter, topDev, slopeErr, maxSlopeErr, datacoidr;
 			
 			double[] fh=new double[3];
-			double[] linvoli1=new double[3];
-			double[] linvoli2=new double[3];
-			double[] arcvalgeastephvalcal=new double[6];
+			double[] fitCoef=new double[3];
+			double[] crownCoef=new double[3];
+			double[] pointVals=new double[6];
 
-			double[] roundval=new double[8];
-			double[] smal=new double[8];
-			double[] smal1=new double[8];
-			double[] minval=new double[8];
-			double[] meangebingval=new double[8];
-			double[] helseitval=new double[8];
+			double[] angleDevs=new double[8];
+			double[] totalDevs=new double[8];
+			double[] formDevs=new double[8];
+			double[] vphiDevs=new double[8];
+			double[] crownDevs=new double[8];
+			double[] crownLocs=new double[8];
 			
 			//input number of points at each page
 			int pointNum=-1;
@@ -258,12 +258,12 @@ namespace RalraNor.Gear
 					iPageNo++;
 					if(toothSide==1)
 					{
-						arrwertek=1;
+						flankSign=1;
 						numpointsonprof = NumPointMapRight[pageIndex];
 					}
 					else
 					{
-						arrwertek=-1;
+						flankSign=-1;
 						numpointsonprof = NumPointMapLeft[pageIndex];
 					}
 					
@@ -289,7 +289,7 @@ namespace RalraNor.Gear
 
 							//head diameter z diff.
 							fdata[6] = conversion*((DrarenoBevelPoint)((ToothPoints)objProfile.MeasuredData[pageIndex+m_PageNo*4]).RightPoints[j]).TipDiam/2.0;
-							anglechangez = fdata[6];
+							probeRadius = fdata[6];
 						}
 						else
 						{
@@ -302,7 +302,7 @@ namespace RalraNor.Gear
 							
 							//head diameter z diff.
 							fdata[6] = conversion*((DrarenoBevelPoint)((ToothPoints)objProfile.MeasuredData[pageIndex+m_PageNo*4]).LeftPoints[j]).TipDiam/2.0;
-							anglechangez = fdata[6];
+							probeRadius = fdata[6];
 						}
 
 						rad = Math.Sqrt(Math.Pow(fdata[0],2.0)+Math.Pow(fdata[1],2.0));
@@ -318,20 +318,20 @@ namespace RalraNor.Gear
 							// Acos only returns 0..180 degrees. Points with negative y are mapped
 							// to 180..360 so that the polar angle covers the full circle.
 							if (fdata[1] < 0.0) {arcval=360.0-arcval;}
-							dataarc = arcval + arrwertek*Math.Acos(baseradabs/rad)*RAD2DEG;
+							dataarc = arcval + flankSign*Math.Acos(baseradabs/rad)*RAD2DEG;
 							// The polar angle is turned into the involute roll angle. The
 							// probe-radius offset along the base helix is corrected in the same
 							// step.
-							arclength = dataarc-arrwertek*(radindx-gearsign1*anglechangez*Math.Cos(baseheliangleabs))/baseradabs*RAD2DEG;
+							arclength = dataarc-flankSign*(radindx-gearsign1*probeRadius*Math.Cos(baseheliangleabs))/baseradabs*RAD2DEG;
 							// The measured normal is replaced by the theoretical involute normal.
 							// The contact point is then moved back by the probe radius along that
 							// normal.
-							radfdata[indx,3] = fdata[3] = gearsign1*arrwertek*Math.Sin(dataarc*DEG2RAD)*Math.Cos(baseheliangleabs);
-							radfdata[indx,4] = fdata[4] = (-gearsign1)*arrwertek* Math.Cos(dataarc*DEG2RAD)*Math.Cos(baseheliangleabs);
-							radfdata[indx,5] = fdata[5] = gearsign1*arrwertek*headcuttersign*Math.Sin(baseheliangleabs);
-							radfdata[indx,0] = fdata[0] = fdata[0] - anglechangez*fdata[3];
-							radfdata[indx,1] = fdata[1] = fdata[1] - anglechangez*fdata[4];
-							radfdata[indx,2] = fdata[2] = fdata[2] - anglechangez*fdata[5];
+							radfdata[indx,3] = fdata[3] = gearsign1*flankSign*Math.Sin(dataarc*DEG2RAD)*Math.Cos(baseheliangleabs);
+							radfdata[indx,4] = fdata[4] = (-gearsign1)*flankSign* Math.Cos(dataarc*DEG2RAD)*Math.Cos(baseheliangleabs);
+							radfdata[indx,5] = fdata[5] = gearsign1*flankSign*headcuttersign*Math.Sin(baseheliangleabs);
+							radfdata[indx,0] = fdata[0] = fdata[0] - probeRadius*fdata[3];
+							radfdata[indx,1] = fdata[1] = fdata[1] - probeRadius*fdata[4];
+							radfdata[indx,2] = fdata[2] = fdata[2] - probeRadius*fdata[5];
 
 							tempprofile = Math.Sqrt(fdata[0]*fdata[0]+fdata[1]*fdata[1]);
 							minrange= Math.Min(tempprofile, minrange);
@@ -353,30 +353,30 @@ namespace RalraNor.Gear
 					// An evaluation diameter below the base diameter is replaced by the measured
 					// extent. This keeps the square roots below real. The sign of gearsign1 picks
 					// which extreme is used.
-					if (evalstart_head<profilesquareup)
+					if (evalstart_head<baseDiam)
 					{
 						if(gearsign1>0)
 						{
-							evalstart_head=Math.Max(2.0*minrange,profilesquareup);
+							evalstart_head=Math.Max(2.0*minrange,baseDiam);
 						}
 						else
 						{
-							evalstart_head=Math.Max(2.0*maxrange,profilesquareup);
+							evalstart_head=Math.Max(2.0*maxrange,baseDiam);
 						}
 					}
 					
-					if(evalend_head<profilesquareup)
+					if(evalend_head<baseDiam)
 					{
 						if (gearsign1>0)
 						{
-							evalend_head=Math.Max(2.0*maxrange,profilesquareup);
+							evalend_head=Math.Max(2.0*maxrange,baseDiam);
 							// The end of the range is pulled in by 8% of the range length, so the
 							// evaluation stays clear of the tip edge.
 							evalend_head=evalend_head-.08*Math.Abs(evalend_head-evalstart_head);
 						}
 						else
 						{
-							evalend_head=Math.Max(2.0*minrange,profilesquareup);
+							evalend_head=Math.Max(2.0*minrange,baseDiam);
 							evalend_head=evalend_head+.08*Math.Abs(evalend_head-evalstart_head);
 						}
 					}
@@ -387,8 +387,8 @@ namespace RalraNor.Gear
 					axtermhead         = Math.Sqrt(Math.Pow(evalend_head/2.0,2.0)-baseradabs*baseradabs);
 					// The fit window always runs from the smaller roll length to the larger one,
 					// whatever the flank direction.
-					evalregfacchoord   = Math.Min(axtermroot,axtermhead);
-					evalrehefachoord   = Math.Max(axtermroot,axtermhead);
+					evalRollMin   = Math.Min(axtermroot,axtermhead);
+					evalRollMax   = Math.Max(axtermroot,axtermhead);
 					averageaxterm      = 0.5*(axtermroot+axtermhead);
 						   
 					//point nearest to the middle of the evaluation range
@@ -410,14 +410,14 @@ namespace RalraNor.Gear
 						}
 					}
 					j=nr;
-					arcvalgeastephvalcal[0]=radfdata[j,0];
-					arcvalgeastephvalcal[1]=radfdata[j,1];
-					arcvalgeastephvalcal[2]=radfdata[j,2];
-					arcvalgeastephvalcal[3]=radfdata[j,3];
-					arcvalgeastephvalcal[4]=radfdata[j,4];
-					arcvalgeastephvalcal[5]=radfdata[j,5];
+					pointVals[0]=radfdata[j,0];
+					pointVals[1]=radfdata[j,1];
+					pointVals[2]=radfdata[j,2];
+					pointVals[3]=radfdata[j,3];
+					pointVals[4]=radfdata[j,4];
+					pointVals[5]=radfdata[j,5];
 					phistrich = radfdata[j,6];
-					factor = -arrwertek*gearsign1*baseradabs;
+					factor = -flankSign*gearsign1*baseradabs;
 					
 					//round angle dif
 					for(j= 0; j < indx; j++)
@@ -451,7 +451,7 @@ namespace RalraNor.Gear
 						{
 							rowval=radfdata[j,7];
 							dummy=radfdata[j,8];
-							if ((rowval>=evalregfacchoord) && (rowval<=evalrehefachoord))
+							if ((rowval>=evalRollMin) && (rowval<=evalRollMax))
 							{
 								n=n+1; 
 								su=su+1.0; 
@@ -468,13 +468,13 @@ namespace RalraNor.Gear
 							// In that case the slope is taken as zero.
 							if (Math.Abs(det)>Torr) {b2=((su*sxd)-(sx*sd))/det;} else {b2=0;}
 							a2=(sd-b2*sx)/su;
-							linvoli1[0]=0.0;linvoli1[1]=b2;linvoli1[2]=a2;
+							fitCoef[0]=0.0;fitCoef[1]=b2;fitCoef[2]=a2;
 						}
 						else
 						{
 							// A single point gives a constant fit equal to that point's deviation.
 							if (n!=1) return;
-							linvoli1[0]=0.0;linvoli1[1]=0.0;linvoli1[2]=sd;
+							fitCoef[0]=0.0;fitCoef[1]=0.0;fitCoef[2]=sd;
 						}
 					}
 					else
@@ -492,7 +492,7 @@ namespace RalraNor.Gear
 						{
 							rowval=radfdata[j,7];
 							dummy=radfdata[j,8];
-							if ((rowval>=evalregfacchoord) && (rowval<=evalrehefachoord))
+							if ((rowval>=evalRollMin) && (rowval<=evalRollMax))
 							{
 								n    = n+1;
 								su   = su+1;
@@ -510,7 +510,7 @@ namespace RalraNor.Gear
 						// stops.
 						if (n<3)
 						{
-							linvoli1[0]=0;linvoli1[1]=0;linvoli1[2]=0;
+							fitCoef[0]=0;fitCoef[1]=0;fitCoef[2]=0;
 							return;
 						}
 						
@@ -522,19 +522,19 @@ namespace RalraNor.Gear
 						fh[2] = sx4*sx2*sd+sx3*sxd*sx2+sx2d*sx3*sx-Math.Pow(sx2,2.0)*sx2d-sx*sxd*sx4-sd*Math.Pow(sx3,2.0);
 						if (Math.Abs(det)>Torr) 
 						{
-							linvoli1[0]=fh[0]/det;linvoli1[1]=fh[1]/det;linvoli1[2]=fh[2]/det;
+							fitCoef[0]=fh[0]/det;fitCoef[1]=fh[1]/det;fitCoef[2]=fh[2]/det;
 						}
-						else {linvoli1[0]=0;linvoli1[1]=0;linvoli1[2]=0;}
+						else {fitCoef[0]=0;fitCoef[1]=0;fitCoef[2]=0;}
 					}
 
 					// This is the fitted deviation at the middle roll length, turned into an
 					// angle. Shifting the reference by it centres the second pass on the fitted
 					// profile.
-					facinvpreslopconvtoriginal=(linvoli1[0]*averageaxterm+linvoli1[1])*averageaxterm+linvoli1[2];
-					facinvpreslopconvtoroot=facinvpreslopconvtoriginal/baseradabs*RAD2DEG;
+					midFitDev=(fitCoef[0]*averageaxterm+fitCoef[1])*averageaxterm+fitCoef[2];
+					midFitAngle=midFitDev/baseradabs*RAD2DEG;
 								
-					phistrich=phistrich-arrwertek*facinvpreslopconvtoroot;
-					factor = -arrwertek*gearsign1*baseradabs;
+					phistrich=phistrich-flankSign*midFitAngle;
+					factor = -flankSign*gearsign1*baseradabs;
 					outputincrement=-1;
 
 					for(j= 0; j < indx; j++)
@@ -569,7 +569,7 @@ namespace RalraNor.Gear
 						{
 							rowval=radfdata[j,7];
 							dummy=radfdata[j,8];
-							if ((rowval>=evalregfacchoord) && (rowval<=evalrehefachoord))
+							if ((rowval>=evalRollMin) && (rowval<=evalRollMax))
 							{
 								n=n+1; 
 								su=su+1.0; 
@@ -584,12 +584,12 @@ namespace RalraNor.Gear
 							det=su*sx2-sx*sx;
 							if (Math.Abs(det)>Torr) {b2=((su*sxd)-(sx*sd))/det;} else {b2=0;}
 							a2=(sd-b2*sx)/su;
-							linvoli1[0]=0.0;linvoli1[1]=b2;linvoli1[2]=a2;
+							fitCoef[0]=0.0;fitCoef[1]=b2;fitCoef[2]=a2;
 						}
 						else
 						{
 							if (n!=1) return;
-							linvoli1[0]=0.0;linvoli1[1]=0.0;linvoli1[2]=sd;
+							fitCoef[0]=0.0;fitCoef[1]=0.0;fitCoef[2]=sd;
 						}
 					}
 					else
@@ -607,7 +607,7 @@ namespace RalraNor.Gear
 						{
 							rowval=radfdata[j,7];
 							dummy=radfdata[j,8];
-							if ((rowval>=evalregfacchoord) && (rowval<=evalrehefachoord))
+							if ((rowval>=evalRollMin) && (rowval<=evalRollMax))
 							{
 								n = n+1;
 								su   = su+1.0;
@@ -622,7 +622,7 @@ namespace RalraNor.Gear
 						}
 						if (n<3)
 						{
-							linvoli1[0]=0;linvoli1[1]=0;linvoli1[2]=0;
+							fitCoef[0]=0;fitCoef[1]=0;fitCoef[2]=0;
 							return;
 						}
 
@@ -633,33 +633,33 @@ namespace RalraNor.Gear
 					
 						if (Math.Abs(det)>Torr)
 						{
-							linvoli1[0]=fh[0]/det;
-							linvoli1[1]=fh[1]/det;
-							linvoli1[2]=fh[2]/det;
+							fitCoef[0]=fh[0]/det;
+							fitCoef[1]=fh[1]/det;
+							fitCoef[2]=fh[2]/det;
 						}
 						else
 						{
-							linvoli1[0]=0;
-							linvoli1[1]=0;
-							linvoli1[2]=0;
+							fitCoef[0]=0;
+							fitCoef[1]=0;
+							fitCoef[2]=0;
 						}
 					}
 				
 					if (gearsign1>0)
 					{
-						minboundhold = evalregfacchoord;
-						maxboundhold = evalrehefachoord;
-						evalregcroesschoordright = minboundhold;
+						minboundhold = evalRollMin;
+						maxboundhold = evalRollMax;
+						sideWindowMin = minboundhold;
 						// For gearsign1 > 0 the first window runs from the start roll length with
 						// no upper limit. Otherwise it runs from 0 to the end roll length.
-						evalregcroesschoordleft = 10000.0;
+						sideWindowMax = 10000.0;
 					}
 					else
 					{
-						minboundhold = evalregfacchoord;
-						maxboundhold = evalrehefachoord;
-						evalregcroesschoordright = 0.0;
-						evalregcroesschoordleft = maxboundhold;
+						minboundhold = evalRollMin;
+						maxboundhold = evalRollMax;
+						sideWindowMin = 0.0;
+						sideWindowMax = maxboundhold;
 					}
 				
 					if (strCrownEval == "Y")
@@ -670,41 +670,41 @@ namespace RalraNor.Gear
 						abnorm=-4.0*averagecrown/Math.Pow(minboundhold-maxboundhold,2.0);
 						linear=-abnorm*(minboundhold+maxboundhold);
 						abs=abnorm*Math.Pow((minboundhold+maxboundhold)/2.0,2.0)+averagecrown;
-						linvoli2[0]=abnorm;
-						linvoli2[1]=linear;
-						linvoli2[2]=abs;
+						crownCoef[0]=abnorm;
+						crownCoef[1]=linear;
+						crownCoef[2]=abs;
 					}
 					else
 					{
-						linvoli2[0]=0.0;
-						linvoli2[1]=0.0;
-						linvoli2[2]=0.0;
+						crownCoef[0]=0.0;
+						crownCoef[1]=0.0;
+						crownCoef[2]=0.0;
 					}
 
-					xoid=-1e10;yoid=1e10;xcoidr=-1e10;ycoidr=1e10;rowindr=-1;rowindl=-1;
+					maxCrownDev=-1e10;minCrownDev=1e10;maxFitDev=-1e10;minFitDev=1e10;rowindr=-1;rowindl=-1;
 					for(j= 0; j< indx;j++)
 					{
 						fdata[0]= radfdata[j,7];
 						fdata[1]= radfdata[j,8];				
-						if ((fdata[0]>=evalregcroesschoordright) && (fdata[0]<=evalregcroesschoordleft))
+						if ((fdata[0]>=sideWindowMin) && (fdata[0]<=sideWindowMax))
 						{						
-							// The largest deviation from the nominal crown (xoid) and from the fit
-							// (xcoidr) are collected over the one-sided window. The smallest,
+							// The largest deviation from the nominal crown (maxCrownDev) and from the fit
+							// (maxFitDev) are collected over the one-sided window. The smallest,
 							// below, are collected over the evaluation window.
-							dataval=fdata[1]-((linvoli2[0]*fdata[0]+linvoli2[1])*fdata[0]+linvoli2[2]);
-							if (dataval>xoid) {xoid=dataval;}
-							datacoidr=fdata[1]-((linvoli1[0]*fdata[0]+linvoli1[1])*fdata[0]+linvoli1[2]);
-							if (datacoidr>xcoidr) {xcoidr=datacoidr;}
+							dataval=fdata[1]-((crownCoef[0]*fdata[0]+crownCoef[1])*fdata[0]+crownCoef[2]);
+							if (dataval>maxCrownDev) {maxCrownDev=dataval;}
+							datacoidr=fdata[1]-((fitCoef[0]*fdata[0]+fitCoef[1])*fdata[0]+fitCoef[2]);
+							if (datacoidr>maxFitDev) {maxFitDev=datacoidr;}
 							rowindr=j;
 						}
 					
 						if ((fdata[0]>=minboundhold) && (fdata[0]<=maxboundhold))
 						{
-							dataval=fdata[1]-((linvoli2[0]*fdata[0]+linvoli2[1])*fdata[0]+linvoli2[2]);
-							if (dataval<yoid) {yoid=dataval;}
+							dataval=fdata[1]-((crownCoef[0]*fdata[0]+crownCoef[1])*fdata[0]+crownCoef[2]);
+							if (dataval<minCrownDev) {minCrownDev=dataval;}
 						
-							datacoidr=fdata[1]-((linvoli1[0]*fdata[0]+linvoli1[1])*fdata[0]+linvoli1[2]);
-							if (datacoidr<ycoidr) {ycoidr=datacoidr;}
+							datacoidr=fdata[1]-((fitCoef[0]*fdata[0]+fitCoef[1])*fdata[0]+fitCoef[2]);
+							if (datacoidr<minFitDev) {minFitDev=datacoidr;}
 							rowindl=j;
 						}
 					}
@@ -715,49 +715,49 @@ namespace RalraNor.Gear
 					{
 						// The spread about the nominal crown is reported as the total deviation,
 						// and the spread about the fit as the form deviation.
-						linearnesserrorright=(xoid-yoid)*devscale;
-						linearnesserrorleft=(xcoidr-ycoidr)*devscale;
+						totalDeviation=(maxCrownDev-minCrownDev)*devscale;
+						formDeviation=(maxFitDev-minFitDev)*devscale;
 					}
 					else
 					{
-						linearnesserrorright=0;
-						linearnesserrorleft=0;
+						totalDeviation=0;
+						formDeviation=0;
 					}
 				
 					parameter=10.0;
-					val15=(linvoli1[0]*evalregfacchoord+linvoli1[1])*evalregfacchoord+linvoli1[2];
-					val16=(linvoli1[0]*evalrehefachoord+linvoli1[1])*evalrehefachoord+linvoli1[2];
+					val15=(fitCoef[0]*evalRollMin+fitCoef[1])*evalRollMin+fitCoef[2];
+					val16=(fitCoef[0]*evalRollMax+fitCoef[1])*evalRollMax+fitCoef[2];
 					// This is the rise of the fit across the evaluation range in output units,
 					// multiplied by 10.
-					procesparamnew=parameter*(val16-val15)*devscale; 
+					angleDeviation=parameter*(val16-val15)*devscale; 
 				
 					if (strCrownEval=="Y")
 					{
-						val15=(linvoli1[0]*evalregfacchoord+linvoli1[1])*evalregfacchoord+linvoli1[2];
-						val16=(linvoli1[0]*evalrehefachoord+linvoli1[1])*evalrehefachoord+linvoli1[2];
+						val15=(fitCoef[0]*evalRollMin+fitCoef[1])*evalRollMin+fitCoef[2];
+						val16=(fitCoef[0]*evalRollMax+fitCoef[1])*evalRollMax+fitCoef[2];
 						val25=0.5*(val15+val16);
-						val26=0.5*(evalregfacchoord+evalrehefachoord);
+						val26=0.5*(evalRollMin+evalRollMax);
 						// The crown is the fitted value at the middle minus the mean of the two
 						// end values. It is zero for a straight fit.
-						parallelerror=(linvoli1[0]*val26+linvoli1[1])*val26+linvoli1[2]-val25;
-						parallelerror=devscale*parallelerror;
-						datap1=2.0*linvoli1[0]*evalregfacchoord+linvoli1[1];
-						datap2=2.0*linvoli1[0]*evalrehefachoord+linvoli1[1];
+						crownValue=(fitCoef[0]*val26+fitCoef[1])*val26+fitCoef[2]-val25;
+						crownValue=devscale*crownValue;
+						datap1=2.0*fitCoef[0]*evalRollMin+fitCoef[1];
+						datap2=2.0*fitCoef[0]*evalRollMax+fitCoef[1];
 						// When the fit slope changes sign inside the range, the crown top is the
 						// parabola vertex -b/(2a). Otherwise it is the higher end.
 						if (datap1*datap2<0.0)
 						{
-							offsetheight=-0.5*linvoli1[1]/linvoli1[0];
+							crownPos=-0.5*fitCoef[1]/fitCoef[0];
 						}
 						else
 						{
 							if (val16>=val15)
 							{
-								offsetheight=evalrehefachoord;
+								crownPos=evalRollMax;
 							}
 							else
 							{
-								offsetheight=evalregfacchoord;
+								crownPos=evalRollMin;
 							}
 						}
 					}
@@ -766,66 +766,66 @@ namespace RalraNor.Gear
 					{
 						// The fitted value at the start side of the flank is subtracted from the
 						// data and from the fit. Both then start at zero there for plotting.
-						tiltabstol=(linvoli1[0]*evalregfacchoord+linvoli1[1])*evalregfacchoord+linvoli1[2];
+						startFitValue=(fitCoef[0]*evalRollMin+fitCoef[1])*evalRollMin+fitCoef[2];
 					}
 					else
 					{
-						tiltabstol=(linvoli1[0]*evalrehefachoord+linvoli1[1])*evalrehefachoord+linvoli1[2];
+						startFitValue=(fitCoef[0]*evalRollMax+fitCoef[1])*evalRollMax+fitCoef[2];
 					}
 	
 					for(j= 0; j < indx; j++)
 					{		
-						radfdata[j,8]=radfdata[j,8]-tiltabstol;
+						radfdata[j,8]=radfdata[j,8]-startFitValue;
 					}
-					linvoli1[2]=linvoli1[2]-tiltabstol;
+					fitCoef[2]=fitCoef[2]-startFitValue;
 
 					for(j=0; j <3; j++)
 					{
 						// fhfinal has eight rows, which means four teeth times two flanks.
-						fhfinal[iPageNo,j]=linvoli1[j];
+						fhfinal[iPageNo,j]=fitCoef[j];
 					}
 
 					//tolerance band
-					refleftf        = evalregfacchoord;
-					refrightf       = evalrehefachoord;
+					refleftf        = evalRollMin;
+					refrightf       = evalRollMax;
 					middledif       = 0.5*(refleftf+refrightf);
 					difinter        = refrightf - refleftf;
 					// The loops below find the highest deviation. Each point's drop below it is
 					// then scaled by the full range over its distance from the far end, and the
 					// largest result is kept.
-					savedatamax     = -1e10;
-					dataanglehead   = 0;
-					gearvalrel      = 0;
+					topDev     = -1e10;
+					slopeErr   = 0;
+					maxSlopeErr      = 0;
 					for(j= 0; j < indx; j++)
 					{
-						arcvalgeastephvalcal[0]=radfdata[j,7];
-						arcvalgeastephvalcal[1]=radfdata[j,8];
-						if ((arcvalgeastephvalcal[0]>=minboundhold) && (arcvalgeastephvalcal[0]<=maxboundhold))
-							savedatamax=Math.Max(arcvalgeastephvalcal[1],savedatamax);
+						pointVals[0]=radfdata[j,7];
+						pointVals[1]=radfdata[j,8];
+						if ((pointVals[0]>=minboundhold) && (pointVals[0]<=maxboundhold))
+							topDev=Math.Max(pointVals[1],topDev);
 					}
 					for(j= 0; j < indx; j++)
 					{
-						arcvalgeastephvalcal[0]=radfdata[j,7];
-						arcvalgeastephvalcal[1]=radfdata[j,8];
-						if ((arcvalgeastephvalcal[0]>=minboundhold) && (arcvalgeastephvalcal[0]<=maxboundhold))
+						pointVals[0]=radfdata[j,7];
+						pointVals[1]=radfdata[j,8];
+						if ((pointVals[0]>=minboundhold) && (pointVals[0]<=maxboundhold))
 						{
-							datacoidr=savedatamax-arcvalgeastephvalcal[1];
-							if (arcvalgeastephvalcal[0]>=middledif)
+							datacoidr=topDev-pointVals[1];
+							if (pointVals[0]>=middledif)
 							{
 								// A point at the far end would divide by zero. The e0 guard skips
-								// that point, and the previous dataanglehead is kept.
-								if (Math.Abs(arcvalgeastephvalcal[0]-refleftf)>e0)
-								dataanglehead=difinter*datacoidr/(arcvalgeastephvalcal[0]-refleftf);
+								// that point, and the previous slopeErr is kept.
+								if (Math.Abs(pointVals[0]-refleftf)>e0)
+								slopeErr=difinter*datacoidr/(pointVals[0]-refleftf);
 							}
 							else
 							{
-								if (Math.Abs(refrightf-arcvalgeastephvalcal[0])>e0)
-								dataanglehead=datacoidr*difinter/(refrightf-arcvalgeastephvalcal[0]);
+								if (Math.Abs(refrightf-pointVals[0])>e0)
+								slopeErr=datacoidr*difinter/(refrightf-pointVals[0]);
 							}
 						}
 						// This line sits outside the window test. Points outside the window repeat
 						// the last in-window ratio rather than resetting it.
-						gearvalrel=Math.Max(dataanglehead,gearvalrel);
+						maxSlopeErr=Math.Max(slopeErr,maxSlopeErr);
 					}
 				
 					for(j= 0; j < indx; j++)
@@ -852,12 +852,12 @@ namespace RalraNor.Gear
 					}
 					// Results are indexed by iPageNo, so even slots hold left flanks and odd slots
 					// hold right flanks.
-					roundval[iPageNo]=procesparamnew;
-					smal[iPageNo]=linearnesserrorright;
-					smal1[iPageNo]=linearnesserrorleft;
-					minval[iPageNo]=gearvalrel*devscale;
-					meangebingval[iPageNo]=parallelerror;
-					helseitval[iPageNo]=offsetheight;
+					angleDevs[iPageNo]=angleDeviation;
+					totalDevs[iPageNo]=totalDeviation;
+					formDevs[iPageNo]=formDeviation;
+					vphiDevs[iPageNo]=maxSlopeErr*devscale;
+					crownDevs[iPageNo]=crownValue;
+					crownLocs[iPageNo]=crownPos;
 				}
 			}
 
@@ -868,20 +868,20 @@ namespace RalraNor.Gear
 			// grade -2, the entered values stay.
 			if (qualitygrade >=0)
 			{
-				GearQual(qualitystandard,"T","fHA",ref qg,ref tolanglealdev,rssample,normdiametpit,abshelixangle,refdiamtimescaleabs,scaledfacewidth,referencediametgear,unitflag);
-				GearQual(qualitystandard,"T","FA",ref qg,ref tolprofdev,rssample,normdiametpit,abshelixangle,refdiamtimescaleabs,scaledfacewidth,referencediametgear,unitflag);
-				GearQual(qualitystandard,"T","ffA",ref qg,ref tolformdev,rssample,normdiametpit,abshelixangle,refdiamtimescaleabs,scaledfacewidth,referencediametgear,unitflag);
-				GearQual(qualitystandard,"T","Vphi",ref qg,ref tolprofangleerr,rssample,normdiametpit,abshelixangle,refdiamtimescaleabs,scaledfacewidth,referencediametgear,unitflag);
+				GearQual(qualitystandard,"T","fHA",ref qg,ref tolanglealdev,rssample,normdiametpit,abshelixangle,refDiam,scaledfacewidth,referencediametgear,unitflag);
+				GearQual(qualitystandard,"T","FA",ref qg,ref tolprofdev,rssample,normdiametpit,abshelixangle,refDiam,scaledfacewidth,referencediametgear,unitflag);
+				GearQual(qualitystandard,"T","ffA",ref qg,ref tolformdev,rssample,normdiametpit,abshelixangle,refDiam,scaledfacewidth,referencediametgear,unitflag);
+				GearQual(qualitystandard,"T","Vphi",ref qg,ref tolprofangleerr,rssample,normdiametpit,abshelixangle,refDiam,scaledfacewidth,referencediametgear,unitflag);
 			}
 
-			double topflankalev=0.0;
-			double topheadrightal=0.0;
-			double deviatrightal=0.0;
-			double toprootleftal=0.0;
-			double devialeftval=0.0;
-			double deviatrightfl=0.0;
-			double toprootleftfl=0.0;
-			double devialeftfl=0.0;
+			double maxAngleDevRight=0.0;
+			double maxAngleDevLeft=0.0;
+			double maxTotalDevLeft=0.0;
+			double maxVphiRight=0.0;
+			double maxFormDevLeft=0.0;
+			double maxTotalDevRight=0.0;
+			double maxVphiLeft=0.0;
+			double maxFormDevRight=0.0;
 			int k;
 			int k1;
 			
@@ -889,37 +889,37 @@ namespace RalraNor.Gear
 			// (right) slots kept apart.
 			for(j= 0; j < numProfilesInPage;j++)
 			{
-				topheadrightal =Math.Max(topheadrightal,Math.Abs(roundval[2*j]));
-				topflankalev  = Math.Max(topflankalev ,Math.Abs(roundval[2*j+1]));
-				deviatrightal  = Math.Max(deviatrightal ,smal[2*j]);
-				deviatrightfl =Math.Max(deviatrightfl,smal[2*j+1]);
-				devialeftval    = Math.Max(devialeftval   ,smal1[2*j]);
-				devialeftfl   = Math.Max(devialeftfl  ,smal1[2*j+1]);
-				toprootleftfl  = Math.Max(toprootleftfl ,minval[2*j]);
-				toprootleftal  = Math.Max(toprootleftal ,minval[2*j+1]);
+				maxAngleDevLeft =Math.Max(maxAngleDevLeft,Math.Abs(angleDevs[2*j]));
+				maxAngleDevRight  = Math.Max(maxAngleDevRight ,Math.Abs(angleDevs[2*j+1]));
+				maxTotalDevLeft  = Math.Max(maxTotalDevLeft ,totalDevs[2*j]);
+				maxTotalDevRight =Math.Max(maxTotalDevRight,totalDevs[2*j+1]);
+				maxFormDevLeft    = Math.Max(maxFormDevLeft   ,formDevs[2*j]);
+				maxFormDevRight   = Math.Max(maxFormDevRight  ,formDevs[2*j+1]);
+				maxVphiLeft  = Math.Max(maxVphiLeft ,vphiDevs[2*j]);
+				maxVphiRight  = Math.Max(maxVphiRight ,vphiDevs[2*j+1]);
 			}
 			
 			double rs=0;
 			// -2 means no grade was found. The later output treats -1 as "XX" and skips -2.
 			k=-2;
 			k1=-2;
-			GearQual(qualitystandard,"Q","fHA",ref k,ref rs, topflankalev,normdiametpit,abshelixangle,refdiamtimescaleabs,scaledfacewidth,referencediametgear,unitflag);
-			GearQual(qualitystandard,"Q","fHA",ref k1,ref rs, topheadrightal,normdiametpit,abshelixangle,refdiamtimescaleabs,scaledfacewidth,referencediametgear,unitflag);
+			GearQual(qualitystandard,"Q","fHA",ref k,ref rs, maxAngleDevRight,normdiametpit,abshelixangle,refDiam,scaledfacewidth,referencediametgear,unitflag);
+			GearQual(qualitystandard,"Q","fHA",ref k1,ref rs, maxAngleDevLeft,normdiametpit,abshelixangle,refDiam,scaledfacewidth,referencediametgear,unitflag);
 
 			int k2=-2, k3=-2;
-			GearQual(qualitystandard,"Q","FA",ref k2,ref rs, deviatrightfl,normdiametpit,abshelixangle,refdiamtimescaleabs,scaledfacewidth,referencediametgear,unitflag);
-			GearQual(qualitystandard,"Q","FA",ref k3,ref rs, deviatrightal,normdiametpit,abshelixangle,refdiamtimescaleabs,scaledfacewidth,referencediametgear,unitflag);
+			GearQual(qualitystandard,"Q","FA",ref k2,ref rs, maxTotalDevRight,normdiametpit,abshelixangle,refDiam,scaledfacewidth,referencediametgear,unitflag);
+			GearQual(qualitystandard,"Q","FA",ref k3,ref rs, maxTotalDevLeft,normdiametpit,abshelixangle,refDiam,scaledfacewidth,referencediametgear,unitflag);
 
 			int k4=-2, k5=-2;
-			GearQual(qualitystandard,"Q","ffA",ref k4,ref rs, devialeftfl,normdiametpit,abshelixangle,refdiamtimescaleabs,scaledfacewidth,referencediametgear,unitflag);
-			GearQual(qualitystandard,"Q","ffA",ref k5,ref rs, devialeftval,normdiametpit,abshelixangle,refdiamtimescaleabs,scaledfacewidth,referencediametgear,unitflag);
+			GearQual(qualitystandard,"Q","ffA",ref k4,ref rs, maxFormDevRight,normdiametpit,abshelixangle,refDiam,scaledfacewidth,referencediametgear,unitflag);
+			GearQual(qualitystandard,"Q","ffA",ref k5,ref rs, maxFormDevLeft,normdiametpit,abshelixangle,refDiam,scaledfacewidth,referencediametgear,unitflag);
 
 			int k6=-2, k7=-2;
-			GearQual(qualitystandard,"Q","Vphi",ref k6,ref rs, toprootleftal,normdiametpit,abshelixangle,refdiamtimescaleabs,scaledfacewidth,referencediametgear,unitflag);
-			GearQual(qualitystandard,"Q","Vphi",ref k7,ref rs, toprootleftfl,normdiametpit,abshelixangle,refdiamtimescaleabs,scaledfacewidth,referencediametgear,unitflag);
+			GearQual(qualitystandard,"Q","Vphi",ref k6,ref rs, maxVphiRight,normdiametpit,abshelixangle,refDiam,scaledfacewidth,referencediametgear,unitflag);
+			GearQual(qualitystandard,"Q","Vphi",ref k7,ref rs, maxVphiLeft,normdiametpit,abshelixangle,refDiam,scaledfacewidth,referencediametgear,unitflag);
 			
 			////
-			string strxmlstring, plotCmd, strscaling, strVScale, strpixel, indentationsagittal, indentationsagittal1;
+			string strxmlstring, plotCmd, strscaling, strVScale, strpixel, strColumn, strMarkColumn;
 			string outfilepath="";
 			// Only Chinese and English layouts are chosen here. Every culture other than zh-CN
 			// falls back to English.
@@ -946,7 +946,7 @@ namespace RalraNor.Gear
 			plotCmd = "SetMargins 0, 17, 15, 20, 20";
 			WriteToPlotterServer(plotCmd);
 
-			double evaElLength, diffrreihendat;
+			double evaElLength, sampleStep;
 			int pointer;
 
 			LPoint pointp;
@@ -985,13 +985,13 @@ namespace RalraNor.Gear
 					
 					// The fitted curve is sampled at 20 points with 19 equal steps. The first and
 					// last samples land exactly on the ends of the range.
-					diffrreihendat=(evalrehefachoord-evalregfacchoord)/19.0;
+					sampleStep=(evalRollMax-evalRollMin)/19.0;
 					pointer=20;
 					DrawData.Clear();
 					for(j2=0;j2 < pointer;j2++)
 					{
 						pointp=new LPoint();
-						evaElLength=evalregfacchoord+j2*diffrreihendat;
+						evaElLength=evalRollMin+j2*sampleStep;
 
 						// The x value is multiplied by toothSide, so left-flank deviations are
 						// mirrored. y is multiplied by gearsign1, so the roll length points the
@@ -1050,14 +1050,14 @@ namespace RalraNor.Gear
 			// The ticks at each end of the range are 4/magnification wide, centred on zero
 			// deviation.
 			factorcurve[0,0]=-2.0/crownmagnfdev;
-			factorcurve[0,1]=evalregfacchoord;
+			factorcurve[0,1]=evalRollMin;
 			factorcurve[1,0]=2.0/crownmagnfdev;
-			factorcurve[1,1]=evalregfacchoord;
+			factorcurve[1,1]=evalRollMin;
 
 			factorcurve1[0,0]=-2.0/crownmagnfdev;
-			factorcurve1[0,1]=evalrehefachoord;
+			factorcurve1[0,1]=evalRollMax;
 			factorcurve1[1,0]=2.0/crownmagnfdev;
-			factorcurve1[1,1]=evalrehefachoord;
+			factorcurve1[1,1]=evalRollMax;
 
 			// This loop runs 2*numProfilesInPage + 1 times. The extra pass draws the ticks in the
 			// shared scale field, profilescale1[8].
@@ -1254,38 +1254,38 @@ namespace RalraNor.Gear
 				// ia gives the table column for each flank slot. The column after it carries the
 				// out-of-tolerance mark.
 				int[] ia = new int[8]{8, 14,6, 16,4, 18, 2, 20};
-				indentationsagittal=string.Format("{0}",ia[toothSide]);
-				indentationsagittal1=string.Format("{0}",ia[toothSide]+1);
+				strColumn=string.Format("{0}",ia[toothSide]);
+				strMarkColumn=string.Format("{0}",ia[toothSide]+1);
 
-				strpixel=string.Format("{0:F1}",roundval[toothSide]);
-				plotCmd="AddString  \"T4\", \""+strpixel+"\", 1,"+indentationsagittal;
+				strpixel=string.Format("{0:F1}",angleDevs[toothSide]);
+				plotCmd="AddString  \"T4\", \""+strpixel+"\", 1,"+strColumn;
 				WriteToPlotterServer(plotCmd);
 				
 				// A tolerance of 0.01 or less counts as unset, so no out-of-tolerance mark is
 				// drawn.
-				if ((tolanglealdev>.010) && (Math.Abs(roundval[toothSide])>tolanglealdev))
+				if ((tolanglealdev>.010) && (Math.Abs(angleDevs[toothSide])>tolanglealdev))
 				{
-					plotCmd="AddString  \"T4\", \""+"@@25C4"+"\", 1,"+indentationsagittal1;
+					plotCmd="AddString  \"T4\", \""+"@@25C4"+"\", 1,"+strMarkColumn;
 					WriteToPlotterServer(plotCmd);
 				}
 
-				strpixel=string.Format("{0:F1}",smal[toothSide]);
-				plotCmd="AddString  \"T4\", \""+strpixel+"\", 2,"+indentationsagittal;
+				strpixel=string.Format("{0:F1}",totalDevs[toothSide]);
+				plotCmd="AddString  \"T4\", \""+strpixel+"\", 2,"+strColumn;
 				WriteToPlotterServer(plotCmd);
 
-				if (tolprofdev>.010 && smal[toothSide]>tolprofdev)
+				if (tolprofdev>.010 && totalDevs[toothSide]>tolprofdev)
 				{
-					plotCmd="AddString  \"T4\", \""+"@@25C4"+"\", 2,"+indentationsagittal1;
+					plotCmd="AddString  \"T4\", \""+"@@25C4"+"\", 2,"+strMarkColumn;
 					WriteToPlotterServer(plotCmd);
 				}
 				
-				strpixel=string.Format("{0:F1}",smal1[toothSide]);
-				plotCmd="AddString  \"T4\", \""+strpixel+"\", 3,"+indentationsagittal;
+				strpixel=string.Format("{0:F1}",formDevs[toothSide]);
+				plotCmd="AddString  \"T4\", \""+strpixel+"\", 3,"+strColumn;
 				WriteToPlotterServer(plotCmd);
 
-				if (tolformdev>.010 && smal1[toothSide]>tolformdev)
+				if (tolformdev>.010 && formDevs[toothSide]>tolformdev)
 				{
-					plotCmd="AddString  \"T4\", \""+"@@25C4"+"\", 3,"+indentationsagittal1;
+					plotCmd="AddString  \"T4\", \""+"@@25C4"+"\", 3,"+strMarkColumn;
 					WriteToPlotterServer(plotCmd);
 				}
 
@@ -1301,15 +1301,15 @@ namespace RalraNor.Gear
 				//crown
 				if (strCrownEval=="Y")
 				{
-					strpixel=string.Format("{0:F1}",meangebingval[toothSide]);
-					plotCmd="AddString  \"T4\", \""+strpixel+"\", 4,"+indentationsagittal;
+					strpixel=string.Format("{0:F1}",crownDevs[toothSide]);
+					plotCmd="AddString  \"T4\", \""+strpixel+"\", 4,"+strColumn;
 					WriteToPlotterServer(plotCmd);
 
 					// The crown is flagged when it falls outside [mincrown, maxcrown], with both
 					// limits scaled to output units.
-					if ((meangebingval[toothSide]>maxcrown*maxr) || (meangebingval[toothSide]<mincrown*maxr))
+					if ((crownDevs[toothSide]>maxcrown*maxr) || (crownDevs[toothSide]<mincrown*maxr))
 					{
-						plotCmd="AddString  \"T4\", \""+"@@25C4"+"\", 4,"+indentationsagittal1;
+						plotCmd="AddString  \"T4\", \""+"@@25C4"+"\", 4,"+strMarkColumn;
 						WriteToPlotterServer(plotCmd);
 					}
 				}
@@ -1317,13 +1317,13 @@ namespace RalraNor.Gear
 				// The fifth row is printed only for AGMA.
 				if (qualitystandard==0)
 				{
-					strpixel=string.Format("{0:F1}",minval[toothSide]);
-					plotCmd="AddString  \"T4\", \""+strpixel+"\", 5,"+indentationsagittal;
+					strpixel=string.Format("{0:F1}",vphiDevs[toothSide]);
+					plotCmd="AddString  \"T4\", \""+strpixel+"\", 5,"+strColumn;
 					WriteToPlotterServer(plotCmd);
 
-					if (tolprofangleerr>.010 && minval[toothSide]>tolprofangleerr)
+					if (tolprofangleerr>.010 && vphiDevs[toothSide]>tolprofangleerr)
 					{
-						plotCmd="AddString  \"T4\", \""+"@@25C4"+"\", 5,"+indentationsagittal1;
+						plotCmd="AddString  \"T4\", \""+"@@25C4"+"\", 5,"+strMarkColumn;
 						WriteToPlotterServer(plotCmd);
 					}
 				}

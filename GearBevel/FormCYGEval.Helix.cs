@@ -39,7 +39,7 @@ namespace RalraNor.Gear
 
 			double var = cgear.BasicParams.AddendumModifier;
 			string qlt;
-			double lenUnit       = cgear.BasicParams.FaceWidth;
+			double faceWidth     = cgear.BasicParams.FaceWidth;
 			int Lunit            = (cgear.BasicParams.Unit == CYGearUnit.CYG_MM?1:0);
 			double dMod          = cgear.BasicParams.NormModule;
 			if (Lunit==0)
@@ -124,7 +124,7 @@ namespace RalraNor.Gear
 				tolScale=1000.0;
 			}
 
-			lenUnit *= unitFactor;
+			faceWidth *= unitFactor;
 
 			// -2 marks "no required grade". It stops the tolerance lookup further down and hides
 			// the grade in the table.
@@ -175,14 +175,14 @@ namespace RalraNor.Gear
 			soq=tolScale*helix.EvaParams.TolHelixError;
 
 			double gamma;
-			double witdh_b,m,diameter_0,phi;
+			double baseDiam,m,diameter_0,phi;
 
 			// gamma is the transverse pressure angle, and m is the base radius. For example, with
-			// 20 teeth, module 2, alpha 20° and beta 0: gamma is 20°, witdh_b is 40*cos20° ≈ 37.59
+			// 20 teeth, module 2, alpha 20° and beta 0: gamma is 20°, baseDiam is 40*cos20° ≈ 37.59
 			// and m ≈ 18.79. phi is the base helix angle.
 			gamma=System.Math.Atan(System.Math.Tan(alpha)/System.Math.Cos(beta));
-			witdh_b=(toothnum)*dMod*System.Math.Cos(gamma)/System.Math.Cos(beta);
-			m=0.5*witdh_b;
+			baseDiam=(toothnum)*dMod*System.Math.Cos(gamma)/System.Math.Cos(beta);
+			m=0.5*baseDiam;
 			phi=System.Math.Asin(System.Math.Sin(beta)*System.Math.Cos(alpha));
 			diameter_0=(toothnum)*dMod/System.Math.Cos(beta);
 	
@@ -206,7 +206,7 @@ namespace RalraNor.Gear
 			int[]    ptn_r   = new int[num];
 			int[]    ptn_l   = new int[num];
 
-			int    left=0;
+			int    numPoints=0;
 			int    max=0;
 			double drs=0.0;
 			double xt=0.0;
@@ -214,10 +214,10 @@ namespace RalraNor.Gear
 			double crown=0.0;
 
 			double[] gridbuf       = new double[7];
-			double[] d3nl1         = new double[3];
+			double[] cramerNum     = new double[3];
 			double[] par1          = new double[3];
 			double[] par3          = new double[3];
-			double[] d3el1         = new double[6];
+			double[] refPoint      = new double[6];
 			double[] fHBdev        = new double[8];
 			double[] FBdev         = new double[8];
 			double[] ffBdev        = new double[8];
@@ -244,14 +244,14 @@ namespace RalraNor.Gear
 					maxpgrid=npt_l[u];
 			}
 
-			double[,] spsmat       = new double[8,3];
+			double[,] fitCoefs     = new double[8,3];
 
 			double[,] gridcpy      = null;
-			double[,,] p3gmat      = null;
-			double[,,] p3gmatr     = null;
+			double[,,] leftTraces  = null;
+			double[,,] rightTraces = null;
 
-			p3gmat                  = new double[num,maxpgrid,9];
-			p3gmatr                 = new double[num,maxpgrid,9];
+			leftTraces              = new double[num,maxpgrid,9];
+			rightTraces             = new double[num,maxpgrid,9];
 			
 			for (int jc=0; jc<num; jc++)
 			{
@@ -259,7 +259,7 @@ namespace RalraNor.Gear
 				{
 					for (int je=0; je<9; je++)
 					{
-						p3gmat[jc,jd,je]=0.0;
+						leftTraces[jc,jd,je]=0.0;
 					}
 				}
 			}
@@ -270,7 +270,7 @@ namespace RalraNor.Gear
 				{
 					for (int je=0; je<9; je++)
 					{
-						p3gmatr[jc,jd,je]=0.0;
+						rightTraces[jc,jd,je]=0.0;
 					}
 				}
 			}
@@ -292,16 +292,16 @@ namespace RalraNor.Gear
 					if (k==1)     //evaluation for right part
 					{
 						drs=1.0;
-						left = npt_r[i];
+						numPoints = npt_r[i];
 					}
 					else          //evaluation for left part
 					{
 						drs=-1.0;
-						left = npt_l[i];
+						numPoints = npt_l[i];
 					}
 
-					gridcpy = new double[left,9];
-					for (int ia=0;ia<left;ia++)
+					gridcpy = new double[numPoints,9];
+					for (int ia=0;ia<numPoints;ia++)
 					{
 						for (int ib=0;ib<9;ib++)
 						{
@@ -310,7 +310,7 @@ namespace RalraNor.Gear
 					}
 					
 					max=-1;
-					for (int ii=0;ii<left;ii++)
+					for (int ii=0;ii<numPoints;ii++)
 					{
 						if (k==1)  //right
 						{
@@ -402,12 +402,12 @@ namespace RalraNor.Gear
 
 					int nij=id;
 					
-					d3el1[0]=gridcpy[nij,0];
-					d3el1[1]=gridcpy[nij,1];
-					d3el1[2]=gridcpy[nij,2];
-					d3el1[3]=gridcpy[nij,3];
-					d3el1[4]=gridcpy[nij,4];
-					d3el1[5]=gridcpy[nij,5];
+					refPoint[0]=gridcpy[nij,0];
+					refPoint[1]=gridcpy[nij,1];
+					refPoint[2]=gridcpy[nij,2];
+					refPoint[3]=gridcpy[nij,3];
+					refPoint[4]=gridcpy[nij,4];
+					refPoint[5]=gridcpy[nij,5];
 		
 					double theta0=gridcpy[nij,6];
 
@@ -512,24 +512,24 @@ namespace RalraNor.Gear
 								px3sum*px1sum*px2sum+
 								px2sum*px3sum*px1sum-System.Math.Pow(px2sum,3.0)-
 								System.Math.Pow(px1sum,2.0)*px4sum-pgsum*System.Math.Pow(px3sum,2.0);
-							d3nl1[0]=px2ysum*px2sum*pgsum+
+							cramerNum[0]=px2ysum*px2sum*pgsum+
 								px3sum*px1sum*py1sum+
 								px2sum*pxysum*px1sum-py1sum*System.Math.Pow(px2sum,2.0)-
 								System.Math.Pow(px1sum,2.0)*px2ysum-pgsum*pxysum*px3sum;
-							d3nl1[1]=px4sum*pxysum*pgsum+
+							cramerNum[1]=px4sum*pxysum*pgsum+
 								px2ysum*px1sum*px2sum+
 								px2sum*px3sum*py1sum-px2sum*pxysum*px2sum-
 								py1sum*px1sum*px4sum-pgsum*px3sum*px2ysum;
-							d3nl1[2]=px4sum*px2sum*py1sum+
+							cramerNum[2]=px4sum*px2sum*py1sum+
 								px3sum*pxysum*px2sum+
 								px2ysum*px3sum*px1sum-System.Math.Pow(px2sum,2.0)*px2ysum-
 								px1sum*pxysum*px4sum-py1sum*System.Math.Pow(px3sum,2.0);
 
 							if (System.Math.Abs(detd)>dirat)
 							{
-								par1[0]=d3nl1[0]/detd;
-								par1[1]=d3nl1[1]/detd;
-								par1[2]=d3nl1[2]/detd;
+								par1[0]=cramerNum[0]/detd;
+								par1[1]=cramerNum[1]/detd;
+								par1[2]=cramerNum[2]/detd;
 							}
 							else
 							{
@@ -654,7 +654,7 @@ namespace RalraNor.Gear
 					par1[2] -= offset;
 					for (int c=0;c<3;c++)
 					{
-						spsmat[ixx,c]=par1[c];
+						fitCoefs[ixx,c]=par1[c];
 					}
 
 					//helix form error relative to the highest point
@@ -700,9 +700,9 @@ namespace RalraNor.Gear
 						for (int c=0;c<9;c++)
 						{
 							if (k==1)
-								p3gmatr[i,j,c]=gridcpy[j,c];
+								rightTraces[i,j,c]=gridcpy[j,c];
 							else
-								p3gmat[i,j,c]=gridcpy[j,c];
+								leftTraces[i,j,c]=gridcpy[j,c];
 						}
 					}
 					// The point count is stored per tooth so the plot loop can read back exactly
@@ -729,16 +729,16 @@ namespace RalraNor.Gear
 			if (qlevel>=0)
 			{
 				GearQual(qstd, "T", "fHB", ref qgrade, ref svbr, tlfnow, dMod, dhangle, diameter_0,
-					lenUnit, toothnum, Lunit);
+					faceWidth, toothnum, Lunit);
 
 				GearQual(qstd, "T", "FB", ref qgrade, ref tlr, tlfnow, dMod, dhangle, diameter_0, 
-					lenUnit, toothnum, Lunit);
+					faceWidth, toothnum, Lunit);
 
 				GearQual(qstd, "T", "ffB", ref qgrade, ref tlra, tlfnow, dMod, dhangle, diameter_0,
-					lenUnit, toothnum, Lunit);
+					faceWidth, toothnum, Lunit);
 
 				GearQual(qstd, "T", "Vpsi", ref qgrade, ref soq, tlfnow, dMod, dhangle, diameter_0,
-					lenUnit, toothnum, Lunit);
+					faceWidth, toothnum, Lunit);
 			}
 
 			double maxfHB_r=0.0;
@@ -773,14 +773,14 @@ namespace RalraNor.Gear
 			int qVpsi_r=-2;
 			int qVpsi_l=-2;
 			// Grades start at -2, which hides them in the table. -1 is printed as XX.
-			GearQual(qstd, "Q", "fHB", ref qfHB_r, ref tolDummy, maxfHB_r, dMod, dhangle, diameter_0, lenUnit, toothnum, Lunit);
-			GearQual(qstd, "Q", "fHB", ref qfHB_l, ref tolDummy, maxfHB_l, dMod, dhangle, diameter_0, lenUnit, toothnum, Lunit);
-			GearQual(qstd, "Q", "FB", ref qFB_r, ref tolDummy, maxFB_r, dMod, dhangle, diameter_0, lenUnit, toothnum, Lunit);
-			GearQual(qstd, "Q", "FB", ref qFB_l, ref tolDummy, maxFB_l, dMod, dhangle, diameter_0, lenUnit, toothnum, Lunit);
-			GearQual(qstd, "Q", "ffB", ref qffB_r, ref tolDummy, maxffB_r, dMod, dhangle, diameter_0, lenUnit, toothnum, Lunit);
-			GearQual(qstd, "Q", "ffB", ref qffB_l, ref tolDummy, maxffB_l, dMod, dhangle, diameter_0, lenUnit, toothnum, Lunit);
-			GearQual(qstd, "Q", "Vpsi", ref qVpsi_r, ref tolDummy, maxVpsi_r, dMod, dhangle, diameter_0, lenUnit, toothnum, Lunit);
-			GearQual(qstd, "Q", "Vpsi", ref qVpsi_l, ref tolDummy, maxVpsi_l, dMod, dhangle, diameter_0, lenUnit, toothnum, Lunit);
+			GearQual(qstd, "Q", "fHB", ref qfHB_r, ref tolDummy, maxfHB_r, dMod, dhangle, diameter_0, faceWidth, toothnum, Lunit);
+			GearQual(qstd, "Q", "fHB", ref qfHB_l, ref tolDummy, maxfHB_l, dMod, dhangle, diameter_0, faceWidth, toothnum, Lunit);
+			GearQual(qstd, "Q", "FB", ref qFB_r, ref tolDummy, maxFB_r, dMod, dhangle, diameter_0, faceWidth, toothnum, Lunit);
+			GearQual(qstd, "Q", "FB", ref qFB_l, ref tolDummy, maxFB_l, dMod, dhangle, diameter_0, faceWidth, toothnum, Lunit);
+			GearQual(qstd, "Q", "ffB", ref qffB_r, ref tolDummy, maxffB_r, dMod, dhangle, diameter_0, faceWidth, toothnum, Lunit);
+			GearQual(qstd, "Q", "ffB", ref qffB_l, ref tolDummy, maxffB_l, dMod, dhangle, diameter_0, faceWidth, toothnum, Lunit);
+			GearQual(qstd, "Q", "Vpsi", ref qVpsi_r, ref tolDummy, maxVpsi_r, dMod, dhangle, diameter_0, faceWidth, toothnum, Lunit);
+			GearQual(qstd, "Q", "Vpsi", ref qVpsi_l, ref tolDummy, maxVpsi_l, dMod, dhangle, diameter_0, faceWidth, toothnum, Lunit);
 
 			//Now produce the measure report
 
@@ -865,25 +865,25 @@ namespace RalraNor.Gear
 					ixx++;
 					if (k==-1)
 					{
-						left=ptn_l[i];
-						gridcpy=new double[left,9];
-						for (int j=0;j<left;j++)
+						numPoints=ptn_l[i];
+						gridcpy=new double[numPoints,9];
+						for (int j=0;j<numPoints;j++)
 						{
 							for (int p=0;p<9;p++)
 							{
-								gridcpy[j,p]=p3gmat[i,j,p];
+								gridcpy[j,p]=leftTraces[i,j,p];
 							}
 						}
 					}
 					if (k==1)
 					{
-						left=ptn_r[i];
-						gridcpy=new double[left,9];
-						for (int j=0;j<left;j++)
+						numPoints=ptn_r[i];
+						gridcpy=new double[numPoints,9];
+						for (int j=0;j<numPoints;j++)
 						{
 							for (int q=0;q<9;q++)
 							{
-								gridcpy[j,q]=p3gmatr[i,j,q];
+								gridcpy[j,q]=rightTraces[i,j,q];
 							}
 						}
 					}
@@ -891,15 +891,15 @@ namespace RalraNor.Gear
 					str=System.String.Format("{0:F2}",boxlineLoc[ixx]);
 
 					// Twenty points with nineteen steps cover ai to bi inclusive.
-					double escape_percent=(bi-ai)/19.0;
+					double sampleStep=(bi-ai)/19.0;
 					uint fillnum=20;
 					graList.Clear();
 					for (int j=0;j<(int)(fillnum);j++)
 					{
 						LPoint point1 = new LPoint();
-						double y1=ai+j*escape_percent;
+						double y1=ai+j*sampleStep;
 						// k is -1 for the left flank, so its curves are mirrored horizontally.
-						point1.x=k*((spsmat[ixx,0]*y1+spsmat[ixx,1])*y1+spsmat[ixx,2]);
+						point1.x=k*((fitCoefs[ixx,0]*y1+fitCoefs[ixx,1])*y1+fitCoefs[ixx,2]);
 						point1.y=y1;
 						point1.p=0.0;
 						point1.d=0.0;
@@ -915,7 +915,7 @@ namespace RalraNor.Gear
 
 					str=String.Format("{0:F2}",boxlineLoc[ixx]);
 
-					fillnum=(uint)left;
+					fillnum=(uint)numPoints;
 					graList.Clear();
 
 					for (int gind=0;gind<(int)(fillnum);gind++)

@@ -139,13 +139,13 @@ namespace RalraNor.Gear
 			// This is the transverse pressure angle. From it, the base diameter is
 			// z*mn*cos(at)/cos(beta). For example, z = 20, mn = 2, alpha = 20 and beta = 0 give
 			// 40*cos 20 = 37.59.
-			double transPressAngle    = Math.Atan(Math.Tan(radpressangle)/Math.Cos(radhelixangle));
-			double baseDiam   = referencediametgear*normdiametpit*Math.Cos(transPressAngle)/ Math.Cos(radhelixangle);
+			double transPressAngle   = Math.Atan(Math.Tan(radpressangle)/Math.Cos(radhelixangle));
+			double baseDiam          = referencediametgear*normdiametpit*Math.Cos(transPressAngle)/ Math.Cos(radhelixangle);
 			double baseradabs        = 0.5*baseDiam;
 			// The base helix angle follows from sin(beta_b) = sin(beta)*cos(alpha_n). It is zero
 			// for a spur gear.
 			double baseheliangleabs  = Math.Asin(Math.Sin(radhelixangle)*Math.Cos(radpressangle));
-			double refDiam  = referencediametgear*normdiametpit/Math.Cos(radhelixangle);
+			double refDiam              = referencediametgear*normdiametpit/Math.Cos(radhelixangle);
 			
 			string strCrownEval;
 			if (crownstr==1) 

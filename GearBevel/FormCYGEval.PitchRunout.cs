@@ -361,7 +361,7 @@ namespace RalraNor.Gear
             double inva = Math.Tan(sinalpha) - sinalpha;
             double invaAngle = inva * RAD2DEG;
 
-            double[] gm = new double[7];
+            double[] pointVals = new double[7];
             // j = 1 reads RightPoints and stores the result in cumPitchLeft. j = 2 reads
             // LeftPoints and stores it in cumPitchRight. The table names follow this pairing
             // everywhere below.
@@ -382,40 +382,40 @@ namespace RalraNor.Gear
                     double probeRadius;
                     if (j == 1)
                     {
-                        gm[0] = FACTOR_LENGTH * ((DrarenoBevelPoint)pitchresult.RightPoints[ii]).X;
-                        gm[1] = FACTOR_LENGTH * ((DrarenoBevelPoint)pitchresult.RightPoints[ii]).Y;
-                        gm[2] = FACTOR_LENGTH * ((DrarenoBevelPoint)pitchresult.RightPoints[ii]).Z;
+                        pointVals[0] = FACTOR_LENGTH * ((DrarenoBevelPoint)pitchresult.RightPoints[ii]).X;
+                        pointVals[1] = FACTOR_LENGTH * ((DrarenoBevelPoint)pitchresult.RightPoints[ii]).Y;
+                        pointVals[2] = FACTOR_LENGTH * ((DrarenoBevelPoint)pitchresult.RightPoints[ii]).Z;
                         probeRadius = FACTOR_LENGTH * ((DrarenoBevelPoint)pitchresult.RightPoints[ii]).TipDiam / 2.0;
                     }
                     else
                     {
-                        gm[0] = FACTOR_LENGTH * ((DrarenoBevelPoint)pitchresult.LeftPoints[ii]).X;
-                        gm[1] = FACTOR_LENGTH * ((DrarenoBevelPoint)pitchresult.LeftPoints[ii]).Y;
-                        gm[2] = FACTOR_LENGTH * ((DrarenoBevelPoint)pitchresult.LeftPoints[ii]).Z;
+                        pointVals[0] = FACTOR_LENGTH * ((DrarenoBevelPoint)pitchresult.LeftPoints[ii]).X;
+                        pointVals[1] = FACTOR_LENGTH * ((DrarenoBevelPoint)pitchresult.LeftPoints[ii]).Y;
+                        pointVals[2] = FACTOR_LENGTH * ((DrarenoBevelPoint)pitchresult.LeftPoints[ii]).Z;
                         // The probe radius is always taken from the RightPoints entry, even when
                         // the left flank is processed.
                         probeRadius = FACTOR_LENGTH * ((DrarenoBevelPoint)pitchresult.RightPoints[ii]).TipDiam / 2.0;
                     }
 
-                    double radiusNearestGreen = Math.Sqrt(Math.Pow(gm[0], 2.0) + Math.Pow(gm[1], 2.0));
+                    double pointRadius = Math.Sqrt(Math.Pow(pointVals[0], 2.0) + Math.Pow(pointVals[1], 2.0));
 
                     // The involute roll needs a point outside the base circle. Otherwise sqrt and
                     // acos have no real result, so the whole evaluation is abandoned.
-                    if (radiusNearestGreen > baseRadius2)
+                    if (pointRadius > baseRadius2)
                     {
                         // Tangent length from the point to the base circle. This equals the roll
                         // length of the involute through the point.
-                        double ct = Math.Sqrt(radiusNearestGreen * radiusNearestGreen - Math.Pow(baseRadius2, 2.0));
-                        double cr = Math.Acos(gm[0] / radiusNearestGreen) * RAD2DEG;
+                        double ct = Math.Sqrt(pointRadius * pointRadius - Math.Pow(baseRadius2, 2.0));
+                        double cr = Math.Acos(pointVals[0] / pointRadius) * RAD2DEG;
 
                         // Acos only returns 0..180 degrees, so points with negative Y are mapped
                         // into 180..360 to keep the polar angle unique.
-                        if (gm[1] < 0.0)
+                        if (pointVals[1] < 0.0)
                         {
                             cr = 360.0 - cr;
                         }
 
-                        double ca = cr + sideSign * Math.Acos(baseRadius2 / radiusNearestGreen) * RAD2DEG;
+                        double ca = cr + sideSign * Math.Acos(baseRadius2 / pointRadius) * RAD2DEG;
                         // Roll angle of the flank point after the probe radius is taken off along
                         // the base tangent, projected with cos(beta_b). This is in degrees.
                         double cb = ca - sideSign * (ct - Sign_OutSide * probeRadius * Math.Cos(baseHelixAngle)) / baseRadius2 * RAD2DEG;		// ICS, unsymmetrical ECURS
@@ -423,27 +423,27 @@ namespace RalraNor.Gear
                         // Unit flank normal: the transverse parts are scaled by cos(beta_b) and
                         // the axial part by sin(beta_b). Its sign follows the flank, internal or
                         // external, and the helix hand.
-                        gm[3] = Sign_OutSide * sideSign * Math.Sin(ca * DEG2RAD) * Math.Cos(baseHelixAngle);
-                        gm[4] = -Sign_OutSide * sideSign * Math.Cos(ca * DEG2RAD) * Math.Cos(baseHelixAngle);
-                        gm[5] = Sign_OutSide * sideSign * Sign_ECURS * Math.Sin(baseHelixAngle);
+                        pointVals[3] = Sign_OutSide * sideSign * Math.Sin(ca * DEG2RAD) * Math.Cos(baseHelixAngle);
+                        pointVals[4] = -Sign_OutSide * sideSign * Math.Cos(ca * DEG2RAD) * Math.Cos(baseHelixAngle);
+                        pointVals[5] = Sign_OutSide * sideSign * Sign_ECURS * Math.Sin(baseHelixAngle);
 
                         // probe radius compensation along the flank normal
-                        gm[0] = gm[0] - probeRadius * gm[3];
-                        gm[1] = gm[1] - probeRadius * gm[4];
-                        gm[2] = gm[2] - probeRadius * gm[5];
+                        pointVals[0] = pointVals[0] - probeRadius * pointVals[3];
+                        pointVals[1] = pointVals[1] - probeRadius * pointVals[4];
+                        pointVals[2] = pointVals[2] - probeRadius * pointVals[5];
 
                         if ((ii == 0) && (j == 1))
                         {
                             if (Math.Abs(pitchError_ZCoordNominal) <= 0.1)
                             {
-                                pitchError_ZCoordNominal = gm[2];
+                                pitchError_ZCoordNominal = pointVals[2];
                             }
                         }
                         // Moves every point back to the common reference Z along the base helix,
                         // so that points probed at different heights can be compared.
-                        double CB1 = cb + Sign_ECURS * (pitchError_ZCoordNominal - gm[2]) * Math.Tan(baseHelixAngle) / baseRadius2 * RAD2DEG;
+                        double CB1 = cb + Sign_ECURS * (pitchError_ZCoordNominal - pointVals[2]) * Math.Tan(baseHelixAngle) / baseRadius2 * RAD2DEG;
 
-                        gm[6] = CB1;
+                        pointVals[6] = CB1;
 
                         // Adding the pitch-circle involute refers the angle to the pitch circle.
                         // The sign is opposite for the two flanks.
@@ -453,7 +453,7 @@ namespace RalraNor.Gear
                         {
                             for (i = 0; i < 7; i++)
                             {
-                                cumPitchLeft[ii, i] = gm[i];
+                                cumPitchLeft[ii, i] = pointVals[i];
                             }
                             cumPitchLeft[ii, 7] = CB;
                         }
@@ -461,7 +461,7 @@ namespace RalraNor.Gear
                         {
                             for (i = 0; i < 7; i++)
                             {
-                                cumPitchRight[ii, i] = gm[i];
+                                cumPitchRight[ii, i] = pointVals[i];
                             }
                             cumPitchRight[ii, 7] = CB;
                         }
@@ -658,8 +658,8 @@ namespace RalraNor.Gear
                 // Angular gap between the two flanks of one tooth, wrapped into [-180, 180). Its
                 // arc at the pitch radius times cos(beta) is used as the measured normal value.
                 double CB = (((CBR - CBL + 180.0) % 360.0) + 360.0) % 360.0 - 180.0;
-                double mCSmap1 = pitchRadius * Math.Abs(CB) * DEG2RAD * Math.Cos(beta); //pitch measured
-                cumPitchLeft[i, 3] = mCSmap1;
+                double pitchMeasured = pitchRadius * Math.Abs(CB) * DEG2RAD * Math.Cos(beta); //pitch measured
+                cumPitchLeft[i, 3] = pitchMeasured;
             }
 
             for (i = 0; i < nbrOfteeth; i++)
@@ -877,7 +877,7 @@ namespace RalraNor.Gear
                 totalRunoutRight = totalRunoutRight * factorMeas2Micr;
 
 
-                int aa = 0;
+                int spanRow = 0;
                 // With an even tooth count, each space pairs with the one 180 degrees across.
                 // Over-ball span = chord between the two ball centres, from the law of cosines,
                 // plus or minus the ball diameter.
@@ -888,58 +888,58 @@ namespace RalraNor.Gear
                         double TrKompRight0 = cumPitchComposite[i, 0];
                         double TrKompRight1 = cumPitchComposite[i, 1];
 
-                        int aaa = Imod(i + nbrOfteeth / 2, nbrOfteeth);
-                        double TrKompLeft0 = cumPitchComposite[aaa, 0];
-                        double TrKompLeft1 = cumPitchComposite[aaa, 1];
+                        int oppositeSpace = Imod(i + nbrOfteeth / 2, nbrOfteeth);
+                        double TrKompLeft0 = cumPitchComposite[oppositeSpace, 0];
+                        double TrKompLeft1 = cumPitchComposite[oppositeSpace, 1];
 
-                        double k01 = (((TrKompLeft1 - TrKompRight1 + 180.0) % 360.0) + 360.0) % 360.0 - 180.0;
+                        double spaceAngleDiff = (((TrKompLeft1 - TrKompRight1 + 180.0) % 360.0) + 360.0) % 360.0 - 180.0;
 
-                        double k001 = Math.Sqrt(TrKompRight0 * TrKompRight0 + TrKompLeft0 * TrKompLeft0 - 2.0 * Math.Cos(k01 * DEG2RAD) * TrKompRight0 * TrKompLeft0);
-                        double k002 = k001 + Sign_OutSide * pitchError_BallSize;
+                        double ballChord = Math.Sqrt(TrKompRight0 * TrKompRight0 + TrKompLeft0 * TrKompLeft0 - 2.0 * Math.Cos(spaceAngleDiff * DEG2RAD) * TrKompRight0 * TrKompLeft0);
+                        double overBallSpan = ballChord + Sign_OutSide * pitchError_BallSize;
 
-                        cumPitchComposite[i, 3] = k002 / FACTOR_LENGTH;
+                        cumPitchComposite[i, 3] = overBallSpan / FACTOR_LENGTH;
                         cumPitchComposite[i, 4] = i + 1.0;
-                        cumPitchComposite[i, 5] = aaa + 1.0;
+                        cumPitchComposite[i, 5] = oppositeSpace + 1.0;
                     }
                 }
                 else if (Imod(nbrOfteeth, 2) == 1)
                 {
-                    aa = -1;
+                    spanRow = -1;
                     for (i = 0; i < (nbrOfteeth + 1) / 2; i++)
                     {
                         double TrKompRight0 = cumPitchComposite[i, 0];
                         double TrKompRight1 = cumPitchComposite[i, 1];
 
-                        int aaa = Imod(i + nbrOfteeth / 2, nbrOfteeth);
-                        int aaaa = Imod(i + nbrOfteeth / 2 + 1, nbrOfteeth);
+                        int oppositeSpace = Imod(i + nbrOfteeth / 2, nbrOfteeth);
+                        int nextOppositeSpace = Imod(i + nbrOfteeth / 2 + 1, nbrOfteeth);
 
-                        double TrKompLeft0 = cumPitchComposite[aaa, 0];
-                        double TrKompLeft1 = cumPitchComposite[aaa, 1];
+                        double TrKompLeft0 = cumPitchComposite[oppositeSpace, 0];
+                        double TrKompLeft1 = cumPitchComposite[oppositeSpace, 1];
 
-                        double TrKompLeft02 = cumPitchComposite[aaaa, 0];
-                        double TrKompLeft12 = cumPitchComposite[aaaa, 1];
+                        double TrKompLeft02 = cumPitchComposite[nextOppositeSpace, 0];
+                        double TrKompLeft12 = cumPitchComposite[nextOppositeSpace, 1];
 
-                        double k01 = (((TrKompLeft1 - TrKompRight1 + 180.0) % 360.0) + 360.0) % 360.0 - 180.0;
-                        double k001 = Math.Sqrt(TrKompRight0 * TrKompRight0 + TrKompLeft0 * TrKompLeft0 - 2.0 * Math.Cos(k01 * DEG2RAD) * TrKompRight0 * TrKompLeft0);
+                        double spaceAngleDiff = (((TrKompLeft1 - TrKompRight1 + 180.0) % 360.0) + 360.0) % 360.0 - 180.0;
+                        double ballChord = Math.Sqrt(TrKompRight0 * TrKompRight0 + TrKompLeft0 * TrKompLeft0 - 2.0 * Math.Cos(spaceAngleDiff * DEG2RAD) * TrKompRight0 * TrKompLeft0);
 
-                        double ddd = k001 + Sign_OutSide * pitchError_BallSize;
+                        double overBallSpan = ballChord + Sign_OutSide * pitchError_BallSize;
 
-                        aa = aa + 1;
-                        cumPitchComposite[aa, 3] = ddd / FACTOR_LENGTH;
-                        cumPitchComposite[aa, 4] = i + 1.0;
-                        cumPitchComposite[aa, 5] = aaa + 1.0;
+                        spanRow = spanRow + 1;
+                        cumPitchComposite[spanRow, 3] = overBallSpan / FACTOR_LENGTH;
+                        cumPitchComposite[spanRow, 4] = i + 1.0;
+                        cumPitchComposite[spanRow, 5] = oppositeSpace + 1.0;
 
-                        double k02 = (((TrKompLeft12 - TrKompRight1 + 180.0) % 360.0) + 360.0) % 360.0 - 180.0;
-                        double k002 = Math.Sqrt(TrKompRight0 * TrKompRight0 + TrKompLeft02 * TrKompLeft02 - 2.0 * Math.Cos(k02 * DEG2RAD) * TrKompRight0 * TrKompLeft02);
+                        double spaceAngleDiff2 = (((TrKompLeft12 - TrKompRight1 + 180.0) % 360.0) + 360.0) % 360.0 - 180.0;
+                        double ballChord2 = Math.Sqrt(TrKompRight0 * TrKompRight0 + TrKompLeft02 * TrKompLeft02 - 2.0 * Math.Cos(spaceAngleDiff2 * DEG2RAD) * TrKompRight0 * TrKompLeft02);
 
-                        double ddf = k002 + Sign_OutSide * pitchError_BallSize;
-                        aa = aa + 1;
+                        double overBallSpan2 = ballChord2 + Sign_OutSide * pitchError_BallSize;
+                        spanRow = spanRow + 1;
                         // The wrap keeps the second write of the last odd-count round inside rows
                         // 0..z-1.
-                        aa = Imod(aa, nbrOfteeth);
-                        cumPitchComposite[aa, 3] = ddf / FACTOR_LENGTH;
-                        cumPitchComposite[aa, 4] = i + 1.0;
-                        cumPitchComposite[aa, 5] = aaaa + 1.0;
+                        spanRow = Imod(spanRow, nbrOfteeth);
+                        cumPitchComposite[spanRow, 3] = overBallSpan2 / FACTOR_LENGTH;
+                        cumPitchComposite[spanRow, 4] = i + 1.0;
+                        cumPitchComposite[spanRow, 5] = nextOppositeSpace + 1.0;
                     }
                 }
                 //右齿公法线差

@@ -66,10 +66,10 @@ namespace RalraNor.Gear
 			int nProfileEvalPageCount	=main.mesCylGear.measFeatures.featProfile.TeethNumber/4;
 			// Rounds the integer quotient up so a partial group gets its own page, e.g. 10 teeth
 			// gives 10/4=2, then 2 < 2.5 so 3 pages.
-			if(nProfileEvalPageCount < (double)main.mesCylGear.measFeatures.featProfile.TeethNumber/4.0) nProfileEvalPageCount++;
+			if(nProfileEvalPageCount < main.mesCylGear.measFeatures.featProfile.TeethNumber/4.0) nProfileEvalPageCount++;
 			m_numProfilePages=nProfileEvalPageCount;
 			int nHelixEvalPageCount		=main.mesCylGear.measFeatures.featHelix.TeethNumber/4;
-			if(nHelixEvalPageCount < (double)main.mesCylGear.measFeatures.featHelix.TeethNumber/4.0) nHelixEvalPageCount++;
+			if(nHelixEvalPageCount < main.mesCylGear.measFeatures.featHelix.TeethNumber/4.0) nHelixEvalPageCount++;
 			m_numHelixPages=nHelixEvalPageCount;
 			// Loops over the longer of the two page counts; each feature is evaluated only while
 			// the page index is still inside its own count.
@@ -186,10 +186,10 @@ namespace RalraNor.Gear
 			if(chkProfileHelix.Checked)
 			{
 				int nProfileEvalPageCount	=measCYGFeature.featProfile.TeethNumber/4;
-				if(nProfileEvalPageCount < (double)measCYGFeature.featProfile.TeethNumber/4.0) nProfileEvalPageCount++;
+				if(nProfileEvalPageCount < measCYGFeature.featProfile.TeethNumber/4.0) nProfileEvalPageCount++;
 				m_numProfilePages=nProfileEvalPageCount;
 				int nHelixEvalPageCount		=measCYGFeature.featHelix.TeethNumber/4;
-				if(nHelixEvalPageCount < (double)measCYGFeature.featHelix.TeethNumber/4.0) nHelixEvalPageCount++;
+				if(nHelixEvalPageCount < measCYGFeature.featHelix.TeethNumber/4.0) nHelixEvalPageCount++;
 				m_numHelixPages=nHelixEvalPageCount;
 				int numEvalPage=Math.Max(m_numProfilePages, m_numHelixPages);
 				m_PageNo=0;

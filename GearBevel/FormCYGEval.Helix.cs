@@ -86,7 +86,7 @@ namespace RalraNor.Gear
 					hDirection=0;
 					break;
 			}
-			double toothnum=(double)teethnumber;
+			double toothnum=teethnumber;
 			double press_angle=dPressAngle;
  
 			double alpha=press_angle*DEG2RAD;  //rad

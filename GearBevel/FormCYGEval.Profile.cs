@@ -64,7 +64,7 @@ namespace RalraNor.Gear
 			else if (objCYParams.HelixDirection == CYGearHelixDirection.RightHand) helixdirection=2;
 			
 			int    numberteethmeasuredgear = numberteeth;
-			double referencediametgear = (double)(numberteeth);
+			double referencediametgear = numberteeth;
 			double ref_pressangle = pressangle;
 
 			double radpressangle 	= ref_pressangle*DEG2RAD;

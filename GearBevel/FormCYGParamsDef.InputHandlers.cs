@@ -491,10 +491,7 @@ namespace RalraNor.Gear
                 // of the helix angle. For example, 20 teeth, module 2 and 0° give 40; at 30° they
                 // give 40 / 0.866 ≈ 46.19. A 90° helix angle makes the cosine near zero and the
                 // diameter huge.
-                if (rdoInch.Checked)
-                    dPitchDia = nNumTeeth / dNorModule / Math.Cos(dHeliAngle * GearMath.DEG2RAD);
-                else
-                    dPitchDia = nNumTeeth * dNorModule / Math.Cos(dHeliAngle * GearMath.DEG2RAD);
+                dPitchDia = PitchDiameter(nNumTeeth, dNorModule, dHeliAngle, rdoInch.Checked);
 
                 // The grade is passed by ref, so a later call in the same case gets whatever value
                 // the previous call left in it.
@@ -534,10 +531,7 @@ namespace RalraNor.Gear
                     dConvert = 25.4;
                     dScale = 10000;
                 }
-                if (cyBase.Unit == CYGearUnit.Inch)
-                    dPitchDia = nNumTeeth / dNorModule / Math.Cos(dHeliAngle * GearMath.DEG2RAD);
-                else
-                    dPitchDia = nNumTeeth * dNorModule / Math.Cos(dHeliAngle * GearMath.DEG2RAD);
+                dPitchDia = PitchDiameter(nNumTeeth, dNorModule, dHeliAngle, cyBase.Unit == CYGearUnit.Inch);
 
                 dQualityGrade = nGrade;
                 switch (cyBase.QualityStandard)
@@ -656,10 +650,7 @@ namespace RalraNor.Gear
                 }
                 // Same pitch-diameter formula: tooth count × normal module (÷ normal diametral
                 // pitch in inch mode) / cos(helix angle).
-                if (rdoInch.Checked)
-                    dPitchDia = nNumTeeth / dNorModule / Math.Cos(dHeliAngle * GearMath.DEG2RAD);
-                else
-                    dPitchDia = nNumTeeth * dNorModule / Math.Cos(dHeliAngle * GearMath.DEG2RAD);
+                dPitchDia = PitchDiameter(nNumTeeth, dNorModule, dHeliAngle, rdoInch.Checked);
 
                 dQualityGrade = nGrade;
                 if (rdoAGMA.Checked)
@@ -693,10 +684,7 @@ namespace RalraNor.Gear
                     dConvert = 25.4;
                     dScale = 10000;
                 }
-                if (cyBase.Unit == CYGearUnit.Inch)
-                    dPitchDia = nNumTeeth / dNorModule / Math.Cos(dHeliAngle * GearMath.DEG2RAD);
-                else
-                    dPitchDia = nNumTeeth * dNorModule / Math.Cos(dHeliAngle * GearMath.DEG2RAD);
+                dPitchDia = PitchDiameter(nNumTeeth, dNorModule, dHeliAngle, cyBase.Unit == CYGearUnit.Inch);
 
                 dQualityGrade = nGrade;
                 switch (cyBase.QualityStandard)
@@ -804,10 +792,7 @@ namespace RalraNor.Gear
                 }
                 // Same pitch-diameter formula: tooth count × normal module (÷ normal diametral
                 // pitch in inch mode) / cos(helix angle).
-                if (rdoInch.Checked)
-                    dPitchDia = nNumTeeth / dNorModule / Math.Cos(dHeliAngle * GearMath.DEG2RAD);
-                else
-                    dPitchDia = nNumTeeth * dNorModule / Math.Cos(dHeliAngle * GearMath.DEG2RAD);
+                dPitchDia = PitchDiameter(nNumTeeth, dNorModule, dHeliAngle, rdoInch.Checked);
 
                 dQualityGrade = nGrade;
                 if (rdoAGMA.Checked)
@@ -841,10 +826,7 @@ namespace RalraNor.Gear
                     dConvert = 25.4;
                     dScale = 10000;
                 }
-                if (cyBase.Unit == CYGearUnit.Inch)
-                    dPitchDia = nNumTeeth / dNorModule / Math.Cos(dHeliAngle * GearMath.DEG2RAD);
-                else
-                    dPitchDia = nNumTeeth * dNorModule / Math.Cos(dHeliAngle * GearMath.DEG2RAD);
+                dPitchDia = PitchDiameter(nNumTeeth, dNorModule, dHeliAngle, cyBase.Unit == CYGearUnit.Inch);
 
                 dQualityGrade = nGrade;
                 switch (cyBase.QualityStandard)
@@ -913,6 +895,17 @@ namespace RalraNor.Gear
                     txtCYGHelixEvalTolFormDev.Text = String.Format("{0:F4}", dEvalTol / dScale);
                     break;
             }
+        }
+
+        /// <summary>
+        /// Pitch diameter for the tolerance calls: tooth count times the normal module, or
+        /// divided by the normal diametral pitch in inch mode, over the cosine of the helix angle.
+        /// </summary>
+        private static double PitchDiameter(int numTeeth, double normModule, double helixAngle, bool inch)
+        {
+            if (inch)
+                return numTeeth / normModule / Math.Cos(helixAngle * GearMath.DEG2RAD);
+            return numTeeth * normModule / Math.Cos(helixAngle * GearMath.DEG2RAD);
         }
 
         /// <summary>

@@ -293,6 +293,21 @@ namespace RalraNor.Gear {
 		#endregion
 		#endregion
 		
+		/// <summary>
+		/// True when the plot magnification reads as an integer and every tolerance as a number.
+		/// </summary>
+		private static bool ParsesAll(string magnification, params string[] tolerances)
+		{
+			int    magn;
+			double val;
+			bool   valid = int.TryParse(magnification, out magn);
+			foreach (string s in tolerances)
+			{
+				valid = valid && double.TryParse(s, out val);
+			}
+			return valid;
+		}
+
 		private void btnTopographParams_Click(object sender, System.EventArgs e)
 		{
 			FormMain	main = (FormMain) this.MdiParent;	
@@ -329,19 +344,12 @@ namespace RalraNor.Gear {
 			{
 				// The plot magnification is read as an integer; text that does not parse (such as
 				// "2.5" or an empty field) is refused before any parameter is written.
-				int    magn;
-				double val;
-				bool   valid = int.TryParse(dlg.txtTopoEvalPlotMagn.Text, out magn);
-				foreach (string s in new string[] {
+				if (!ParsesAll(dlg.txtTopoEvalPlotMagn.Text,
 					dlg.txtTopoTolTotalDevCV.Text, dlg.txtTopoTolTotalDevCC.Text,
 					dlg.txtTopoTolLineAtFaceCV.Text, dlg.txtTopoTolLineAtFaceCC.Text,
 					dlg.txtTopoTolLineAtRootCV.Text, dlg.txtTopoTolLineAtRootCC.Text,
 					dlg.txtTopoTolProfileAtToeCV.Text, dlg.txtTopoTolProfileAtToeCC.Text,
-					dlg.txtTopoTolProfileAtHeelCV.Text, dlg.txtTopoTolProfileAtHeelCC.Text })
-				{
-					valid = valid && double.TryParse(s, out val);
-				}
-				if (!valid)
+					dlg.txtTopoTolProfileAtHeelCV.Text, dlg.txtTopoTolProfileAtHeelCC.Text))
 				{
 					MessageBox.Show("Invalid parameter value.");
 					return;
@@ -393,19 +401,12 @@ namespace RalraNor.Gear {
 			
 			if (dlg.ShowDialog() == DialogResult.OK)	// User click Apply button to save print settings.
 			{
-				int    magn;
-				double val;
-				bool   valid = int.TryParse(dlg.txtPitchEvalPlotMagn.Text, out magn);
-				foreach (string s in new string[] {
+				if (!ParsesAll(dlg.txtPitchEvalPlotMagn.Text,
 					dlg.txtPitchEvalTolTotalIndexVariationCV.Text, dlg.txtPitchEvalTolTotalIndexVariationCC.Text,
 					dlg.txtPitchEvalTolAdjacentPitchVariationCV.Text, dlg.txtPitchEvalTolAdjacentPitchVariationCC.Text,
 					dlg.txtPitchEvalTolPitchVariationCV.Text, dlg.txtPitchEvalTolPitchVariationCC.Text,
 					dlg.txtPitchEvalTolSpacingVariationCV.Text, dlg.txtPitchEvalTolSpacingVariationCC.Text,
-					dlg.txtPitchEvalTolRunout.Text })
-				{
-					valid = valid && double.TryParse(s, out val);
-				}
-				if (!valid)
+					dlg.txtPitchEvalTolRunout.Text))
 				{
 					MessageBox.Show("Invalid parameter value.");
 					return;

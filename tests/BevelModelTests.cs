@@ -118,6 +118,14 @@ namespace Gear.Tests
 			Assert.Equal(7, grade);
 			q.GearBVTolQua(ref grade, ref tol, 0, "T", "fp", tol7 + 1e-9, 100, 5, 0, "N");
 			Assert.Equal(8, grade);
+
+			// the cylindrical gear's AGMA pitch tolerance in mm serves grade 7 as the inch path
+			// and the grade search do: 20 um is grade 7, whose tolerance holds it
+			double fp7 = 0;
+			GearMath.GearTols(0, "Q", "fp", ref grade, ref fp7, 20, 2, 0, 62, 20, 31, 1, 0, 0, 0);
+			Assert.Equal(7, grade);
+			GearMath.GearTols(0, "T", "fp", ref grade, ref fp7, 0, 2, 0, 62, 20, 31, 1, 0, 0, 0);
+			Assert.Equal(25, fp7);
 		}
 	}
 }

@@ -355,7 +355,7 @@ namespace RalraNor.Gear.SpiralBevelGear.Lib
 	                                if (QorT == "T")
 	                                {
 	                                    // Trap the exceptions
-	                                    if (QNum < 8 || QNum > 15 || y < 6 | y > Math.Min(1200, 10000 / Module) | Module < 1.25 | Module > 50)
+	                                    if (QNum < 6 || QNum > 15 || y < 6 | y > Math.Min(1200, 10000 / Module) | Module < 1.25 | Module > 50)
 	                                    {
 	                                        TolVal = 0;
 	                                        return;

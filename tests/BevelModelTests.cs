@@ -126,6 +126,14 @@ namespace Gear.Tests
 			Assert.Equal(7, grade);
 			GearMath.GearTols(0, "T", "fp", ref grade, ref fp7, 0, 2, 0, 62, 20, 31, 1, 0, 0, 0);
 			Assert.Equal(25, fp7);
+
+			// DIN cumulative pitch tolerance rises with the grade: module 12, diameter 2000
+			double Fp9 = 0;
+			grade = 9;
+			GearMath.GearTols(1, "T", "Fp", ref grade, ref Fp9, 0, 12, 0, 2000, 20, 31, 1, 0, 0, 0);
+			Assert.Equal(180, Fp9);
+			GearMath.GearTols(1, "Q", "Fp", ref grade, ref Fp9, 150, 12, 0, 2000, 20, 31, 1, 0, 0, 0);
+			Assert.Equal(9, grade);
 		}
 	}
 }

@@ -3,6 +3,7 @@ using System.Text;
 using System.Net;
 using System.Net.Sockets;
 using System.Diagnostics;
+using System.Globalization;
 using System.Collections;
 using System.Runtime.InteropServices;
 using Microsoft.Win32;
@@ -170,7 +171,7 @@ namespace RalraNor.Gear.SpiralBevelGear.Plot
 		private bool setMargins(int pageNo, float left, float right, float top, float bottom)
 		{
 			string stringPlotterCommand = "SetMargins " + pageNo.ToString() + "," +
-				left.ToString() + "," + right.ToString() + "," + top.ToString() + "," + bottom.ToString() +
+				left.ToString(CultureInfo.InvariantCulture) + "," + right.ToString(CultureInfo.InvariantCulture) + "," + top.ToString(CultureInfo.InvariantCulture) + "," + bottom.ToString(CultureInfo.InvariantCulture) +
 				"\r\n";
 
 			byteArray =  new byte[stringPlotterCommand.Length];
@@ -270,8 +271,8 @@ namespace RalraNor.Gear.SpiralBevelGear.Plot
 
 		private bool drawLine(string path, string pen, float x1, float y1, float x2, float y2)
 		{
-			string stringPlotterCommand = "DrawLine  \"" + path  + "\",\"" + pen + "\"," + x1.ToString() +
-				"," + y1.ToString() + "," + x2.ToString() + "," + y2.ToString() + "\r\n";
+			string stringPlotterCommand = "DrawLine  \"" + path  + "\",\"" + pen + "\"," + x1.ToString(CultureInfo.InvariantCulture) +
+				"," + y1.ToString(CultureInfo.InvariantCulture) + "," + x2.ToString(CultureInfo.InvariantCulture) + "," + y2.ToString(CultureInfo.InvariantCulture) + "\r\n";
 			byteArray =  new byte[stringPlotterCommand.Length];
 			this.socketClient.Send(encoding.GetBytes(stringPlotterCommand));
 			return true;
@@ -288,8 +289,8 @@ namespace RalraNor.Gear.SpiralBevelGear.Plot
 			// Only path, text, x, y, w and phi reach the command. Height, font, size, colour,
 			// align, merge and flags are sent as the fixed values written here.
 			text = "DrawString  \"" + path  + "\",\"" + text  + "\"," 
-					+ x.ToString() + "," + y.ToString() + ", " + w.ToString() 
-					+ ", 5, "+ phi.ToString() +", \"AR\", 3, \"Black\", 131073, 0\r\n";
+					+ x.ToString(CultureInfo.InvariantCulture) + "," + y.ToString(CultureInfo.InvariantCulture) + ", " + w.ToString(CultureInfo.InvariantCulture) 
+					+ ", 5, "+ phi.ToString(CultureInfo.InvariantCulture) +", \"AR\", 3, \"Black\", 131073, 0\r\n";
 
 			byteArray =  new byte[text.Length];
 			this.socketClient.Send(encoding.GetBytes(text));
@@ -457,13 +458,13 @@ namespace RalraNor.Gear.SpiralBevelGear.Plot
 		{
 			// AddCurve defines the curve. AddPoints then ends with '&' so its data continues on
 			// the next line.
-			string stringPlotterCommand = "AddCurve \"" + path  + "\"," + x.ToString() + "," 
-									+ y.ToString() + ", \"" + curveName + "\", 0, 2" + "\r\n";
+			string stringPlotterCommand = "AddCurve \"" + path  + "\"," + x.ToString(CultureInfo.InvariantCulture) + "," 
+									+ y.ToString(CultureInfo.InvariantCulture) + ", \"" + curveName + "\", 0, 2" + "\r\n";
 
 			this.socketClient.Send(encoding.GetBytes(stringPlotterCommand));
 
-			stringPlotterCommand = "AddPoints \"" + path  + "\"," + x.ToString() + "," 
-						+ y.ToString() + ", \"" + curveName + "\",&" ;
+			stringPlotterCommand = "AddPoints \"" + path  + "\"," + x.ToString(CultureInfo.InvariantCulture) + "," 
+						+ y.ToString(CultureInfo.InvariantCulture) + ", \"" + curveName + "\",&" ;
 
 			this.socketClient.Send(encoding.GetBytes(stringPlotterCommand));
 
@@ -506,12 +507,12 @@ namespace RalraNor.Gear.SpiralBevelGear.Plot
 			// Bar charts send the style's numeric value in the attribute list. All other styles
 			// send fixed attributes with only the colour varying.
 			if (styleCurve == CurveStyle.BarChart)
-				stringPlotterCommand = "SetCurveAtt \"" + path  + "\"," + x.ToString() + "," 
-									+ y.ToString() + ", \"" + curveName + "\", 1, 1, 1, 1," 
+				stringPlotterCommand = "SetCurveAtt \"" + path  + "\"," + x.ToString(CultureInfo.InvariantCulture) + "," 
+									+ y.ToString(CultureInfo.InvariantCulture) + ", \"" + curveName + "\", 1, 1, 1, 1," 
                                     + ((int)colorCurve).ToString() + ", 3, 0, 1," + Convert.ToInt32(styleCurve).ToString() + ", 0\r\n";
 			else
-				stringPlotterCommand = "SetCurveAtt \"" + path  + "\"," + x.ToString() + "," 
-					+ y.ToString() + ", \"" + curveName + "\", 10,1, 1, 1," 
+				stringPlotterCommand = "SetCurveAtt \"" + path  + "\"," + x.ToString(CultureInfo.InvariantCulture) + "," 
+					+ y.ToString(CultureInfo.InvariantCulture) + ", \"" + curveName + "\", 10,1, 1, 1," 
 					+ Convert.ToInt32(colorCurve).ToString() + ", 0, 0, 0, 1, 0\r\n";
 			
 			byteArray =  new byte[stringPlotterCommand.Length];
@@ -525,8 +526,8 @@ namespace RalraNor.Gear.SpiralBevelGear.Plot
 		}
 		private bool setPScale(string path, float x, float y, int axis, float pscale, float mp, float mr)
 		{
-			string stringPlotterCommand = "SetPScale  \"" + path  + "\"," + x.ToString() +
-				"," + y.ToString() + "," + axis.ToString() + "," + pscale.ToString() + "," + mp.ToString() + "," + mr.ToString() + "\r\n";
+			string stringPlotterCommand = "SetPScale  \"" + path  + "\"," + x.ToString(CultureInfo.InvariantCulture) +
+				"," + y.ToString(CultureInfo.InvariantCulture) + "," + axis.ToString() + "," + pscale.ToString(CultureInfo.InvariantCulture) + "," + mp.ToString(CultureInfo.InvariantCulture) + "," + mr.ToString(CultureInfo.InvariantCulture) + "\r\n";
 			byteArray =  new byte[stringPlotterCommand.Length];
 			this.socketClient.Send(encoding.GetBytes(stringPlotterCommand));
 			return true;
@@ -539,7 +540,7 @@ namespace RalraNor.Gear.SpiralBevelGear.Plot
 		private bool setFramePScale(string path, int axis, float pscale, float mp, float mr)
 		{
 			string stringPlotterCommand = "SetFramePScale  \"" + path  + "\"," + axis.ToString() 
-								+ "," + pscale.ToString() + "," + mp.ToString() + "," + mr.ToString() + "\r\n";
+								+ "," + pscale.ToString(CultureInfo.InvariantCulture) + "," + mp.ToString(CultureInfo.InvariantCulture) + "," + mr.ToString(CultureInfo.InvariantCulture) + "\r\n";
 
 			byteArray =  new byte[stringPlotterCommand.Length];
 			this.socketClient.Send(encoding.GetBytes(stringPlotterCommand));

@@ -140,6 +140,19 @@ namespace Gear.Tests
 			Assert.Equal(4, Count(page, "<Pt2d "));
 			Assert.Contains("<Pt2d X=\"3.25\" Y=\"9\" Cls=\"10\" CrvAt=\"34\" />", page);
 			Assert.Contains("<Pt2d X=\"17\" Y=\"3.25\" Cls=\"10\" CrvAt=\"34\" />", page);
+
+			// a client on a thread with a decimal-comma culture (this one, not FormMain's UI thread)
+			System.Globalization.CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+			Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+			try
+			{
+				ps = Page("P-4712");
+				ps.SetMargins(0, 17.5f, 15, 12, 9);
+				page = srv.Save(ps, -1)[0];
+				ps.Disconnect();
+			}
+			finally { Thread.CurrentThread.CurrentCulture = culture; }
+			Assert.Contains("<Spacing Left=\"17.5\" Right=\"15\" Top=\"12\" Bottom=\"9\" />", page);
 		}
 
 		[Fact]

@@ -37,6 +37,7 @@ namespace RalraNor.Gear
 				using (Stream stream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read))
 				{
 					IFormatter formatter = new BinaryFormatter();
+					formatter.Binder = new GearFileBinder();
 					gears = (ArrayList)formatter.Deserialize(stream);
 					measParams = (Hashtable)formatter.Deserialize(stream);
 					topographs = (Hashtable)formatter.Deserialize(stream);

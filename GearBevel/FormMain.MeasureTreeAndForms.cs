@@ -290,6 +290,7 @@ namespace RalraNor.Gear
         public void OpenFile(string FileName)
         {
             IFormatter formatter = new BinaryFormatter();
+            formatter.Binder = new GearFileBinder();
             Stream stream = new FileStream(FileName, FileMode.Open, FileAccess.Read, FileShare.Read);
 
             //read the file format 

@@ -58,6 +58,7 @@ namespace RalraNor.Gear
                     this.fileType = 0;
                     this.logWriter.WriteLine("FilterIndex = 1, Open an new gear file.");
                     IFormatter formatter = new BinaryFormatter();
+                    formatter.Binder = new GearFileBinder();
                     Stream serializationStream = new FileStream(this.openBevelFileDlg.FileName, FileMode.Open, FileAccess.Read, FileShare.Read);
                     this.SchemaNumber = (int) formatter.Deserialize(serializationStream);
                     this.gearType = (GearType) formatter.Deserialize(serializationStream);

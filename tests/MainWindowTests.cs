@@ -203,6 +203,13 @@ namespace Gear.Tests
 				Assert.Equal(42, f.cylinderGear.BasicParams.ToothNum);
 				using (Answer(FileDlg(g2))) Click(f, "saveAsToolStripMenuItem");
 				Assert.Equal(g2, f.ActiveFileName);
+				string other = Path.Combine(dir, "other.pdg");   // a type no gear file holds is refused, not made
+				using (Stream s = File.Create(other))
+					foreach (object o in new object[] { f.SchemaNumber, GearType.CylinderGear, new FileInfo(g2) })
+						new BinaryFormatter().Serialize(s, o);
+				using (Answer(FileDlg(other), Box("OK", s => said = s))) Click(f, "openToolStripMenuItem");
+				Assert.Contains("System.IO.FileInfo", said);
+				Assert.Null(f.cylinderGear);
 				Shut(f);
 			});
 			Assert.True(File.Exists(g2));

@@ -220,6 +220,7 @@ namespace Gear.Tests
 		{
 			BevelGear gear = new BevelGear("S1");
 			gear.BasicParams.ToothNum = 23;
+			gear.BasicParams.MeanSpiralAngle = 35;
 			string spb = Path.Combine(dir, "old.spb");
 			using (Stream s = File.Create(spb))
 				foreach (object o in new object[] { new ArrayList { gear }, new Hashtable { { "S1", new MeasParams { PrehitDist = 3.5 } } }, new Hashtable { { "S1", new Topograph { NumOfTeeth = 4 } } }, new Hashtable() })
@@ -231,6 +232,7 @@ namespace Gear.Tests
 				Assert.Equal(23, ((BevelGear)f.bevelGears[0]).BasicParams.ToothNum);
 				Assert.Equal(3.5, f.mesBevel.measParams.PrehitDist);
 				Assert.Equal(4, f.mesBevel.measFeatures.featTopograph.NumOfTeeth);
+				Assert.Contains("Spiral Angle :  35", f.tvwParams.Nodes[0].Nodes[2].Nodes.Cast<TreeNode>().Select(n => n.Text)); // the geometry line of the mean spiral angle
 				Shut(f);
 			});
 		}

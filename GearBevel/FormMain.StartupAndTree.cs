@@ -679,9 +679,8 @@ namespace RalraNor.Gear
             treeNodey = new TreeNode(strItem + " : " + pr.EvaParams.TolFormDev.ToString());
             treeNodex.Nodes.Add(treeNodey);
 
-            // This label shows StartEvalRange.
             strItem = rm.GetString("ToleranceofProfileError");
-            treeNodey = new TreeNode(strItem + " : " + pr.EvaParams.StartEvalRange.ToString());
+            treeNodey = new TreeNode(strItem + " : " + pr.EvaParams.TolProfError.ToString());
             treeNodex.Nodes.Add(treeNodey);
 
             treeNodePlotRv.Nodes.Add(treeNodex);

@@ -174,9 +174,12 @@ namespace Gear.Tests
 				Assert.Contains("Tooth number must be an integer larger than 0", said);
 				p.txtCYGTeethNumber.Text = "31";
 				p.txtCYGProfileMeasEditToothNo.Text = p.txtCYGHelixMeasEditToothNo.Text = "1,16";
+				p.txtCYGProfileEvalTolProfError.Text = "7.5";
 				Click(p, "btnOK");
 				Click(n, "btnOK");
 				Assert.Equal(31, f.cylinderGear.BasicParams.ToothNum);
+				TreeNode profile = f.tvwParams.Nodes[2].Nodes[1].Nodes.Cast<TreeNode>().First(t => t.Text == Str.GetString("Profile")); // Evaluate > Features > Profile
+				Assert.Contains(Str.GetString("ToleranceofProfileError") + " : 7.5", profile.Nodes.Cast<TreeNode>().Select(t => t.Text));
 				Assert.True(File.Exists(Path.Combine(dir, "G7.pdg")));
 				NewGear(f, 0, "B1");
 				Assert.Equal("B1", ((BevelGear)f.bevelGears[0]).Name);

@@ -662,9 +662,8 @@ namespace RalraNor.Gear
             treeNodey = new TreeNode(strItem + " : " + pr.EvaParams.MagnDev.ToString());
             treeNodex.Nodes.Add(treeNodey);
 
-            // This label shows MagnDev, the same value as the deviation line above.
             strItem = rm.GetString("MagnificationofRange");
-            treeNodey = new TreeNode(strItem + " : " + pr.EvaParams.MagnDev.ToString());
+            treeNodey = new TreeNode(strItem + " : " + pr.EvaParams.MagnRange.ToString());
             treeNodex.Nodes.Add(treeNodey);
 
             strItem = rm.GetString("ToleranceofProfileAngleDev");
@@ -714,9 +713,8 @@ namespace RalraNor.Gear
             treeNodey = new TreeNode(strItem + " : " + he.EvaParams.TolTotalDev.ToString());
             treeNodex.Nodes.Add(treeNodey);
 
-            // The form and lead labels both show TolHelixError.
             strItem = rm.GetString("ToleranceofHelixFormDev");
-            treeNodey = new TreeNode(strItem + " : " + he.EvaParams.TolHelixError.ToString());
+            treeNodey = new TreeNode(strItem + " : " + he.EvaParams.TolFormDev.ToString());
             treeNodex.Nodes.Add(treeNodey);
 
             strItem = rm.GetString("ToleranceofLeadError");

@@ -175,11 +175,15 @@ namespace Gear.Tests
 				p.txtCYGTeethNumber.Text = "31";
 				p.txtCYGProfileMeasEditToothNo.Text = p.txtCYGHelixMeasEditToothNo.Text = "1,16";
 				p.txtCYGProfileEvalTolProfError.Text = "7.5";
+				p.txtCYGProfileEvalMagnRange.Text = "3";
+				p.txtCYGHelixEvalTolFormDev.Text = "8.5";
 				Click(p, "btnOK");
 				Click(n, "btnOK");
 				Assert.Equal(31, f.cylinderGear.BasicParams.ToothNum);
 				TreeNode profile = f.tvwParams.Nodes[2].Nodes[1].Nodes.Cast<TreeNode>().First(t => t.Text == Str.GetString("Profile")); // Evaluate > Features > Profile
 				Assert.Contains(Str.GetString("ToleranceofProfileError") + " : 7.5", profile.Nodes.Cast<TreeNode>().Select(t => t.Text));
+				Assert.Contains(Str.GetString("MagnificationofRange") + " : 3", profile.Nodes.Cast<TreeNode>().Select(t => t.Text));
+				Assert.Contains(Str.GetString("ToleranceofHelixFormDev") + " : 8.5", profile.NextNode.Nodes.Cast<TreeNode>().Select(t => t.Text)); // Helix/Lead
 				Assert.True(File.Exists(Path.Combine(dir, "G7.pdg")));
 				NewGear(f, 0, "B1");
 				Assert.Equal("B1", ((BevelGear)f.bevelGears[0]).Name);

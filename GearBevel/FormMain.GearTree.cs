@@ -202,7 +202,7 @@ namespace RalraNor.Gear
                     node3 = new TreeNode(strSam + " :  " + bvGear.BasicParams.NormModule.ToString());
                 }
                 node2.Nodes.Add(node3);
-                strSam = new System.Resources.ResourceManager(typeof(FormGearParams)).GetString("lblSpiralAngle.Text");
+                strSam = val.GetString("MeanSpiralAngle");
                 node3 = new TreeNode(strSam + " :  " + bvGear.BasicParams.MeanSpiralAngle.ToString());
                 node2.Nodes.Add(node3);
                 strSam = val.GetString("ToothWidth");
@@ -311,7 +311,7 @@ namespace RalraNor.Gear
                 strSam = val.GetString("NormalModule");
                 node31 = new TreeNode(strSam + " :  ");
                 node21.Nodes.Add(node31);
-                strSam = new System.Resources.ResourceManager(typeof(FormGearParams)).GetString("lblSpiralAngle.Text");
+                strSam = val.GetString("MeanSpiralAngle");
                 node31 = new TreeNode(strSam + " :  ");
                 node21.Nodes.Add(node31);
                 strSam = val.GetString("ToothWidth");

@@ -239,7 +239,7 @@ namespace Gear.Tests
 				Assert.Equal(23, ((BevelGear)f.bevelGears[0]).BasicParams.ToothNum);
 				Assert.Equal(3.5, f.mesBevel.measParams.PrehitDist);
 				Assert.Equal(4, f.mesBevel.measFeatures.featTopograph.NumOfTeeth);
-				Assert.Contains("Spiral Angle :  35", f.tvwParams.Nodes[0].Nodes[2].Nodes.Cast<TreeNode>().Select(n => n.Text)); // the geometry line of the mean spiral angle
+				Assert.Contains("Mean spiral angle :  35", f.tvwParams.Nodes[0].Nodes[2].Nodes.Cast<TreeNode>().Select(n => n.Text)); // the geometry line of the mean spiral angle
 				Shut(f);
 			});
 		}

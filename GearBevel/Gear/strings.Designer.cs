@@ -658,6 +658,12 @@ namespace Gear {
             }
         }
         
+        internal static string MeanSpiralAngle {
+            get {
+                return ResourceManager.GetString("MeanSpiralAngle", resourceCulture);
+            }
+        }
+        
         internal static string MeasDiam {
             get {
                 return ResourceManager.GetString("MeasDiam", resourceCulture);

@@ -26,8 +26,11 @@ namespace RalraNor.Gear
 			// MDI child of the main window.
 			FormMain main = (FormMain) this.MdiParent;
 			
-			// Each field is parsed with the current culture's number format, and text that does
-			// not parse throws FormatException.
+			// Each field is parsed with the current culture's number format. Text that does not
+			// parse, such as an emptied box, is refused with a message and Apply stays enabled;
+			// the fields before it have been stored by then.
+			try
+			{
 			main.mesCylGear.measParams.PrehitDist         = Convert.ToDouble(txtCYGPrehitDist.Text);
 			main.mesCylGear.measParams.RetractDist        = Convert.ToDouble(txtCYGRetractDist.Text);
 			main.mesCylGear.measParams.TouchSpeed         = Convert.ToDouble(txtCYGTouchSpeed.Text);
@@ -46,6 +49,12 @@ namespace RalraNor.Gear
 			// The checkbox asks for multiple tips, so the stored single-tip flag is its inverse.
 			main.mesCylGear.measParams.UserSingleOneTip   = ! chkCYGUseMultipleTips.Checked;
 			main.mesCylGear.measParams.AAngle             = Convert.ToDouble(txtCYGAAngle.Text);
+			}
+			catch (FormatException ex)
+			{
+				MessageBox.Show("Invalid parameter is defined, " + ex.Message);
+				return;
+			}
 			main.mesCylGear.measParams.UseDiffPrb4ProfNLead = chkUseAnotherPrbProfNLead.Checked;
 			main.mesCylGear.measParams.ProbeFile4ProfNLead  = txtUseDiffPrf4ProfLead.Text;
 			main.mesCylGear.measParams.UseAnalogProbe     = chkCYGAnalogProbe.Checked;

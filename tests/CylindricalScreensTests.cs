@@ -224,6 +224,12 @@ namespace Gear.Tests
 			Assert.NotEmpty(((ToothPoints)mf.featHelix.MeasuredData[1]).LeftPoints);
 			Assert.Equal(66.0, mf.featTipRoot.majDiam, 6);
 			Assert.Equal(57.0, mf.featTipRoot.minDiam, 6);
+			// A settings box emptied, another setting changed, Apply: refused with a message.
+			Call(main, "measureToolStripMenuItem1_Click");
+			main.frmCYGMeasure.txtCYGPrehitDist.Text = "";
+			main.frmCYGMeasure.chkAutoSave.Checked = !main.frmCYGMeasure.chkAutoSave.Checked;
+			Assert.StartsWith("Invalid parameter is defined", Answering(() => Call(main.frmCYGMeasure, "btnApply_Click")).Single());
+			Call(main.frmCYGMeasure, "btnClose_Click");
 			string report = Report(main, true, false);
 			Assert.Contains("AddString  \"T5\", \"10.6\", 1, 3", report);
 			Shut(main);

@@ -189,9 +189,8 @@ namespace RalraNor.Gear
                     double yRight = ((DrarenoBevelPoint)(cylPitch.RightPoints[0])).Y;
                     double xLeft = ((DrarenoBevelPoint)(cylPitch.LeftPoints[0])).X;
                     double yLeft = ((DrarenoBevelPoint)(cylPitch.LeftPoints[0])).Y;
-                    // This also writes the last read left Z into RightPoints[0].Z. All filled
-                    // points then share that Z.
-                    double fZ = ((DrarenoBevelPoint)(cylPitch.RightPoints[0])).Z = ptTmp.Z;
+                    // All filled points take the Z of the last left point read.
+                    double fZ = ptTmp.Z;
                     //last tooth to fill in this segment
                     int toothNo;
                     // Gap teeth run from just after this segment to just before the next segment

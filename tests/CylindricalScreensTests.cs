@@ -234,6 +234,15 @@ namespace Gear.Tests
 			Assert.Contains("AddString  \"T5\", \"10.6\", 1, 3", report);
 			Shut(main);
 
+			// A helical gear in two segments: the first right pitch point keeps its own Z (the
+			// ball centre, above the measuring height on the right flank, below it on the left),
+			// the same as the next right point.
+			main = SpurGear(p => { p.rdoRightHelix.Checked = true; p.txtHelixAngle.Text = "15"; p.chkSegmentGear.Checked = true; p.txtIntervalNo.Text = "1-15,16-31"; });
+			Measure(main);
+			mf = main.mesCylGear.measFeatures;
+			Assert.Equal(((DrarenoBevelPoint)mf.featPitch.RightPoints[1]).Z, ((DrarenoBevelPoint)mf.featPitch.RightPoints[0]).Z, 6);
+			Shut(main);
+
 			// A helical gear with root teeth listed but no tip teeth: the root circle is measured.
 			main = SpurGear(p => { p.rdoRightHelix.Checked = true; p.txtHelixAngle.Text = "15"; p.txtTipTeethNo.Text = ""; });
 			Measure(main);

@@ -438,8 +438,7 @@ namespace RalraNor.Gear
                         dEnd[2] = measParams.ClearanceHeight;
                     prtWrapper.InsertMovePoint(dEnd);
                     
-                    if (Pitch.MeasureNow)
-                         prtWrapper.InsertTipCommand(pDataE, measParams.ProbeHasWrist, true);
+                    prtWrapper.InsertTipCommand(pDataE, measParams.ProbeHasWrist, true);
                     prtWrapper.InsertMovePoint(dEnd);
                     prtWrapper.InsertIfEndCommand();
                 }

@@ -179,10 +179,12 @@ namespace Gear.Tests
 			Shut(main);
 		}); }
 
-		// Measure with a new program for all four features, run at once.
-		static void Measure(FormMain main, Func<PointData, double> deviation = null)
+		// Measure with a new program for all four features, run at once; aligned runs between
+		// the alignment and the measurement.
+		static void Measure(FormMain main, Func<PointData, double> deviation = null, Action aligned = null)
 		{
 			string aln = Align(main);
+			if (aligned != null) aligned();
 			main.pcdApplication.Machines.Item(1).SurfaceDeviation = deviation;
 			Call(main, "measureToolStripMenuItem1_Click");
 			FormCYGMeasure f = main.frmCYGMeasure;
@@ -241,6 +243,24 @@ namespace Gear.Tests
 			Measure(main);
 			mf = main.mesCylGear.measFeatures;
 			Assert.Equal(((DrarenoBevelPoint)mf.featPitch.RightPoints[1]).Z, ((DrarenoBevelPoint)mf.featPitch.RightPoints[0]).Z, 6);
+			Shut(main);
+
+			// Pitch switched off after the alignment, the probe with a 1 mm tip for the left flank
+			// of tooth 1: its left point, before the profile, is probed with that tip.
+			main = SpurGear();
+			Measure(main, null, () =>
+			{
+				main.mesCylGear.measFeatures.featPitch.MeasureNow = false;
+				double h = 180.0 / 31 * Math.PI / 180;
+				PointData o = new PointData(0, 0, 0, 0, 0, 1), l = new PointData(Math.Cos(h), Math.Sin(h), 0, 0, 0, 1);
+				main.currentMatrix.TransformDataBack(ref o, ENUM_TRANSFORMATION_TYPES.DMIS_MATRIX_ROTANDXLATE, ENUM_PLANE_TYPE.DMIS_NONE);
+				main.currentMatrix.TransformDataBack(ref l, ENUM_TRANSFORMATION_TYPES.DMIS_MATRIX_ROTANDXLATE, ENUM_PLANE_TYPE.DMIS_NONE);
+				File.AppendAllText(Probe(main), string.Format(CultureInfo.InvariantCulture, "LEFT {0} {1} {2} 1\n", l.X - o.X, l.Y - o.Y, l.Z - o.Z));
+			});
+			PointData tip = new PointData();
+			main.pcdApplication.ActivePartProgram.Commands.Item("TFL0PNT").Item(1).FeatureCommand.GetData(ref tip, FDATA_TYPES.PVT_ELETITA,
+				FDATA_DATASET.DS_WORKSET, FDATA_COORDSYS.CS_DEFAULT, "", ENUM_PLANE_TYPE.PLANE_TYPE_IJK);
+			Assert.Equal(0.5, tip.X, 6);
 			Shut(main);
 
 			// A helical gear with root teeth listed but no tip teeth: the root circle is measured.

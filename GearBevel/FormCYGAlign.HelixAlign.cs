@@ -661,8 +661,12 @@ namespace RalraNor.Gear
 				// Runs after either pass, but only when CreateFeatures succeeded.
 				prtWrapper.InsertClearPlaneMove();
 			}
-			// Returns true even when CreateFeatures fails. In that case only the DCC mode, the
-			// clearance plane and the optional tip and clearance move have been inserted.
+			else
+			{
+				// Only the DCC mode, the clearance plane and the optional tip and clearance move
+				// have been inserted, and no alignment.
+				return false;
+			}
 			return true;
 		}
 

@@ -556,6 +556,8 @@ public partial class FormCYGAlign : Form
 			}
 			prtWrapper.InsertClearPlaneMove();
 		}
+		else
+			return false;
 		return true;
 	}
 }

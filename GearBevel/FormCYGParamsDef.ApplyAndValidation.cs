@@ -461,6 +461,9 @@ namespace RalraNor.Gear
         {
           char[] charArr = new char[] { ',' };
           string[] arrTeethIndex = teethList.Split(charArr);
+          // An empty or non-numeric entry, as from a trailing comma, throws FormatException here,
+          // which TryApply shows, rather than later when the measuring program is made.
+          foreach (string tooth in arrTeethIndex) Convert.ToInt32(tooth);
           measFeature.featProfile.TeethNumber = arrTeethIndex.Length;
         }
 
@@ -507,6 +510,7 @@ namespace RalraNor.Gear
         {
           char[] charArr = new char[] { ',' };
           string[] arrTeethIndex = teethList.Split(charArr);
+          foreach (string tooth in arrTeethIndex) Convert.ToInt32(tooth);
           measFeature.featHelix.TeethNumber = arrTeethIndex.Length;
         }
 
@@ -553,6 +557,7 @@ namespace RalraNor.Gear
         {
           char[] charArr = new char[] { ',' };
           string[] arrTeethIndex = teethList.Split(charArr);
+          foreach (string tooth in arrTeethIndex) Convert.ToInt32(tooth);
           measFeature.featTipRoot.TipTeethNumber = arrTeethIndex.Length;
         }
 
@@ -574,6 +579,7 @@ namespace RalraNor.Gear
         {
           char[] charArr = new char[] { ',' };
           string[] arrTeethIndex = teethList.Split(charArr);
+          foreach (string tooth in arrTeethIndex) Convert.ToInt32(tooth);
           measFeature.featTipRoot.RootTeethNumber = arrTeethIndex.Length;
         }
 

@@ -448,8 +448,8 @@ namespace Gear.Tests
 		static void Press(Form f, string button) { ((Button)f.Controls.Find(button, false)[0]).PerformClick(); }
 
 		// The tooth list and segment editors: the profile teeth and the segments (3 even ones
-		// from tooth 1 to 10) edited in their dialogs reach the new gear; an empty tooth list and
-		// a first segment not starting at tooth 1 are refused.
+		// from tooth 1 to 10) edited in their dialogs reach the new gear; an empty tooth list, a
+		// trailing comma and a first segment not starting at tooth 1 are refused.
 		[Fact]
 		public void ToothListAndSegmentsAreEdited() { OnUi(() =>
 		{
@@ -458,6 +458,8 @@ namespace Gear.Tests
 			p.rdoSpur.Checked = true;
 			Edit<FormEditToothno>(p, "btnProfEditToothNo_Click", d => d.txtToothNo.Text = "");
 			Assert.Equal(new[] { Str.GetString("NonZeroTeetnNumberProfile") }, Answering(() => Call(p, "btnOK_Click")));
+			Edit<FormEditToothno>(p, "btnProfEditToothNo_Click", d => d.txtToothNo.Text = "2,9,");
+			Assert.StartsWith("Invalid parameter is defined", Answering(() => Call(p, "btnOK_Click")).Single());
 			Edit<FormEditToothno>(p, "btnProfEditToothNo_Click", d => d.txtToothNo.Text = "2,9,20");
 			p.chkSegmentGear.Checked = true;
 			p.txtIntervalNo.Text = "2-10";

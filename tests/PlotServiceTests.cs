@@ -77,6 +77,18 @@ namespace Gear.Tests
 			int drawn = Ink(f => ps.ExportPage(601, f, 400, 560, "png"));
 			Assert.True(drawn > empty + 100, "curve pixels: " + empty + " -> " + drawn);
 			ps.DelPage(601);
+
+			// a reversed auto-scaled x axis drawn before its curve has points keeps its direction
+			PlotPage(602);
+			Assert.True(ps.SetAxisRevMode("602/lp", 0, 0, false, true, 2) && ps.SetAxisAutoScale("602/lp", 0, 0, false, true));
+			Assert.True(ps.SetCurveAtt("602/lp", 0, 0, "c1", 1, true, false, false, 0, 0, 0, 0, 0, false));
+			Ink(f => ps.ExportPage(602, f, 400, 560, "png"));
+			Assert.True(ps.AddPoints("602/lp", 0, 0, "c1", Parabola()));
+			Ink(f => ps.ExportPage(602, f, 400, 560, "png"));
+			string saved = Path.Combine(dir, "p602.xml");
+			Assert.True(ps.SavePage(602, saved));
+			Assert.Contains("<M M1=\"10\" M2=\"0\"", File.ReadAllText(saved));
+			ps.DelPage(602);
 		}
 
 		[Fact]

@@ -833,8 +833,9 @@ namespace Drareno.Plotting
             if (AutoScale && !FixedScale)
             {
                 // On a reversed axis min and max are swapped first, so the shrink and SetM keep
-                // the reversed direction.
-                if (IsReversed)
+                // the reversed direction. Unchanged sentinels (no data) are not swapped, so SetM
+                // still refuses them.
+                if (IsReversed && min != float.MaxValue)
                 {
                     float h = min;
                     min = max;

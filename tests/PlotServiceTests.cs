@@ -142,6 +142,9 @@ namespace Gear.Tests
 				IPageRef back = PageUtil.Load(n);
 				Assert.Equal(zip, back.Page.Archive);
 				Assert.NotNull(back.Page.FindFrame("lp"));
+				// an entry named without the page extension keeps its name after the archive's
+				back.Page.File = Path.GetFileNameWithoutExtension(back.Page.File);
+				Assert.Equal(n, back.Page.DefaultFileName);
 			}
 		}
 

@@ -180,15 +180,16 @@ namespace Drareno.Drawing {
 					name = path + Path.DirectorySeparatorChar + name;
 			}
 
-			// Archived names take the form "archive@name", matching Name.
-			if (InArchive) name = archive + "@" + name;
-
 			// Any existing extension is replaced, so the result always ends with the page
-			// extension.
+			// extension. This is done before the archive is put in front, so a dot in the
+			// archive name is not taken for the page's extension.
 			if (!Path.HasExtension (name))
 				name += FileUtil.PAGE_EXT;
 			else
 				name = Path.ChangeExtension (name, FileUtil.PAGE_EXT);
+
+			// Archived names take the form "archive@name", matching Name.
+			if (InArchive) name = archive + "@" + name;
 
 			return name;
 		}

@@ -48,6 +48,13 @@ namespace Gear.Tests
 			Pt2d pt = (Pt2d)XmlFacade.Parse(new StringReader(xml));
 			Assert.Equal(5, pt.DevX, 3);
 			Assert.Equal(4, pt.DevY, 3);
+
+			// a control's standard cursor is read back in another process, where its handle differs
+			Button button = new Button();
+			button.Cursor = Cursors.Hand;
+			XmlFacade.Format(button, out xml);
+			xml = xml.Replace("Handle=\"" + Cursors.Hand.Handle.ToInt32() + "\"", "Handle=\"1\"");
+			Assert.Same(Cursors.Hand, ((Button)XmlFacade.Parse(new StringReader(xml))).Cursor);
 		}
 
 		[Fact]

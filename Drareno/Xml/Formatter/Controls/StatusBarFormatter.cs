@@ -159,17 +159,30 @@ namespace Drareno.Xml.Formatter.Controls
 		{
 			Cursor cursor = (Cursor) obj;
 			// Unlike the others, this formatter does not call base.Format. It writes a single
-			// element named by FormatName, carrying only a Handle attribute.
+			// element named by FormatName, carrying the Handle attribute and, for a standard
+			// cursor, its name in Cursors. A handle is valid only in the process that wrote it.
 			XmlElement child = doc.CreateElement(FormatName);
 			child.SetAttribute("Handle", XmlUtil.FromInt(cursor.Handle.ToInt32()));
+			foreach (System.Reflection.PropertyInfo p in typeof(Cursors).GetProperties())
+				if ((Cursor) p.GetValue(null, null) == cursor)
+					child.SetAttribute("Name", p.Name);
 			node.AppendChild(child);
 		}
 		
 		public override object Parse(XmlElement elt)
 		{
-			// The cursor is rebuilt from the stored handle value alone, and no other cursor data
-			// is read.
-			return new Cursor(new IntPtr(XmlUtil.ToInt(elt.GetAttribute("Handle"))));
+			// The cursor is the standard one of the stored name; an older file without a name
+			// gives the standard cursor of the same handle. Any other handle belonged to the
+			// writing process, so null is returned and the control keeps its default cursor.
+			string name = elt.GetAttribute("Name");
+			int handle = XmlUtil.ToInt(elt.GetAttribute("Handle"));
+			foreach (System.Reflection.PropertyInfo p in typeof(Cursors).GetProperties())
+			{
+				Cursor cursor = (Cursor) p.GetValue(null, null);
+				if (name.Length > 0 ? p.Name == name : cursor.Handle.ToInt32() == handle)
+					return cursor;
+			}
+			return null;
 		}
 		#endregion
 	}

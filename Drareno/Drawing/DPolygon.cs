@@ -52,13 +52,13 @@ namespace Drareno.Drawing
     }
 
     /// <summary>
-    /// The points are deep-copied, so editing the copy leaves the source unchanged. _spline is not
-    /// copied.
+    /// The points are deep-copied, so editing the copy leaves the source unchanged.
     /// </summary>
     public DPolygon(DPolygon p) : base(p)
     {
       Init();
       _closed = p._closed;
+      _spline = p._spline;
       foreach (IPoint m in p)
       {
         Add(new DPoint(m.X, m.Y));

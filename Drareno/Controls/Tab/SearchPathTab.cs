@@ -375,12 +375,12 @@ namespace Drareno.Controls.Tab
 
 		/// <summary>
 		/// Looks up the value before the guard; while loading or renaming, the selection change
-		/// must not overwrite _actFile or the file box.
+		/// must not overwrite _actFile or the file box. A cleared selection has no value.
 		/// </summary>
 		private void OnSelectedKeyChanged( object sender, System.EventArgs e )
 		{
 			String key = keyBox.SelectedItem as String;
-			String value = _files[key] as String;
+			String value = ( key != null ) ? _files[key] as String : null;
 
 			if( !_init && !_changeKey )
 			{

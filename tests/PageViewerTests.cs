@@ -201,6 +201,34 @@ namespace Gear.Tests
 		}
 
 		[Fact]
+		public void DeletingShortcutsInTheSettingsSearchPathTabShowsTheNextOne()
+		{
+			Form dlg = (Form)view.GetType().GetField("_settingsDialog", Any).GetValue(view);
+			view.BeginInvoke(new MethodInvoker(() => Click("Settings...")));
+			Wait(() => UI(() => dlg.Visible));
+			string[] r = UI(() =>
+			{
+				try
+				{
+					Drareno.Controls.Tab.SearchPathTab tab = Find<Drareno.Controls.Tab.SearchPathTab>(dlg)[0];
+					((TabControl)tab.Parent).SelectedTab = tab;
+					Func<string, Control> field = n => (Control)tab.GetType().GetField(n, Any).GetValue(tab);
+					ComboBox keys = (ComboBox)field("keyBox");
+					Button del = (Button)field("delFile");
+					for (int i = 0; i < 3; i++) ((Button)field("addFile")).PerformClick();
+					keys.SelectedItem = "<name_1>";
+					del.PerformClick();
+					string first = keys.Text + " " + field("valueBox").Text;
+					del.PerformClick();
+					return new[] { first, keys.Text + " " + field("valueBox").Text };
+				}
+				finally { dlg.DialogResult = DialogResult.Cancel; }
+			});
+			Wait(() => UI(() => !dlg.Visible));
+			Assert.Equal(new[] { "<name_2> <file_2>", "<name_3> <file_3>" }, r);
+		}
+
+		[Fact]
 		public void NotAPageFileIsRefusedAndTheViewerStaysUsable()
 		{
 			string bad = Path.Combine(dir, "bad.xml");

@@ -504,7 +504,11 @@ namespace Drareno.Controls.Tab
 
 				_files.Remove(_actFile);
 
+				// Removing the selected item may clear the name box and the selection; that is no
+				// rename, so _changeKey keeps OnKeyTextChanged and OnSelectedKeyChanged out.
+				_changeKey = true;
 				keyBox.Items.Remove(_actFile);
+				_changeKey = false;
 
 				if( keyBox.Items.Count > 0 )
 				{

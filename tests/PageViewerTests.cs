@@ -229,6 +229,47 @@ namespace Gear.Tests
 		}
 
 		[Fact]
+		public void FileButtonInThePagePropertiesPointsLeftWhilePressed()
+		{
+			TabPage tab = Opened(SavedPage("props.xml", 751));
+			Form dlg = (Form)view.GetType().GetField("_pgPropsDialog", Any).GetValue(view);
+			view.BeginInvoke(new MethodInvoker(() => { Find<TabControl>(view)[0].SelectedTab = tab; Click("Properties..."); }));
+			Wait(() => UI(() => dlg.Visible));
+			bool[] left = UI(() =>
+			{
+				try
+				{
+					Drareno.Controls.Tab.FileInfoTab info = Find<Drareno.Controls.Tab.FileInfoTab>(dlg)[0];
+					((TabControl)info.Parent).SelectedTab = info;
+					Button button = (Button)info.GetType().GetField("fileButton", Any).GetValue(info);
+					Func<bool> pointsLeft = () =>
+					{
+						// the arrow is 10 pixels wide at (Width-1)/2-5: its base column has more ink than its tip's
+						using (Bitmap b = new Bitmap(button.Width, button.Height))
+						{
+							button.DrawToBitmap(b, new Rectangle(0, 0, b.Width, b.Height));
+							int r = (button.Width - 1) / 2 - 5, near = 0, far = 0;
+							for (int y = r; y < r + 10; y++)
+							{
+								if (b.GetPixel(r + 1, y).GetBrightness() < 0.3) near++;
+								if (b.GetPixel(r + 8, y).GetBrightness() < 0.3) far++;
+							}
+							return near < far;
+						}
+					};
+					bool released = pointsLeft();
+					button.PerformClick();
+					bool pressed = pointsLeft();
+					button.PerformClick();
+					return new[] { released, pressed };
+				}
+				finally { dlg.DialogResult = DialogResult.Cancel; }
+			});
+			Wait(() => UI(() => !dlg.Visible));
+			Assert.Equal(new[] { false, true }, left); // as its comment says: pressed points left, released points right
+		}
+
+		[Fact]
 		public void NotAPageFileIsRefusedAndTheViewerStaysUsable()
 		{
 			string bad = Path.Combine(dir, "bad.xml");

@@ -35,12 +35,12 @@ namespace Drareno.Forms
 			pts[0] = new Point(0, 5);
 			pts[1] = new Point(9, 1);
 			pts[2] = new Point(9, 9);
-			_toRight = pts;
+			_toLeft = pts;
 			pts = new Point[3];
 			pts[0] = new Point(9, 5);
 			pts[1] = new Point(0, 1);
 			pts[2] = new Point(0, 9);
-			_toLeft = pts;
+			_toRight = pts;
 		}
 		static Point[] _toRight;
 		static Point[] _toLeft;

@@ -692,19 +692,29 @@ namespace RalraNor.Gear
         }
 
         /// <summary>
-        /// Measure needs all seven boxes non-empty. The ID, clearance height and offset boxes do
-        /// not take part. Each Tag here must already hold a bool, as the designer sets, because the
-        /// cast fails on null.
+        /// Measure needs all seven boxes non-empty. The feature ID boxes do not take part. Each Tag
+        /// here must already hold a bool, as the designer sets, because the cast fails on null.
+        /// Apply (which Measure calls) converts the six number boxes, so both stay off while one of
+        /// them does not read as a number, such as an empty box or "1..5".
         /// </summary>
         private void ValidateAll()
         {
+            double value;
+            bool numbersRead = double.TryParse(this.txtClearanceHeight.Text, out value) &&
+                double.TryParse(this.txtZOriginOffSet.Text, out value) &&
+                double.TryParse(this.textPrehitDist.Text, out value) &&
+                double.TryParse(this.textRetractDist.Text, out value) &&
+                double.TryParse(this.textTouchSpeed.Text, out value) &&
+                double.TryParse(this.textMoveSpeed.Text, out value);
             this.btnMeasure.Enabled = (bool)this.txtProbeFile.Tag &&
                 (bool)this.txtAlignFile.Tag &&
                 (bool)this.txtAlignId.Tag &&
                 (bool)this.textPrehitDist.Tag &&
                 (bool)this.textRetractDist.Tag &&
                 (bool)this.textTouchSpeed.Tag &&
-                (bool)this.textMoveSpeed.Tag;
+                (bool)this.textMoveSpeed.Tag &&
+                numbersRead;
+            this.btnApply.Enabled &= numbersRead;
         }
 
         /// <summary>
@@ -796,6 +806,7 @@ namespace RalraNor.Gear
                     break;
             }
             this.btnApply.Enabled = true;
+            this.ValidateAll();
         }
 
         private void comboZAxis_TextChanged(object sender, System.EventArgs e)
@@ -819,6 +830,7 @@ namespace RalraNor.Gear
                     break;
             }
             this.btnApply.Enabled = true;
+            this.ValidateAll();
         }
 
         private void comboYOrigin_TextChanged(object sender, System.EventArgs e)
@@ -836,6 +848,7 @@ namespace RalraNor.Gear
                     break;
             }
             this.btnApply.Enabled = true;
+            this.ValidateAll();
         }
 
         private void comboZOrigin_TextChanged(object sender, System.EventArgs e)
@@ -859,6 +872,7 @@ namespace RalraNor.Gear
                     break;
             }
             this.btnApply.Enabled = true;
+            this.ValidateAll();
         }
 
         /// <summary>
@@ -1021,6 +1035,7 @@ namespace RalraNor.Gear
 				isDcc = false;
 			}
 			this.btnApply.Enabled = true;
+			this.ValidateAll();
 		}
 		
 		public void ApplicationEvents_OnOpenRemotePanelDialog2(PCDLRN.PartProgram PartProg, int DialogId, int hWnd, string Message, int BtnId1, int BtnId2, int BtnId3, int BtnId4, int BtnId5, int DefaultBtn)
@@ -1066,6 +1081,7 @@ namespace RalraNor.Gear
 		private void checkBoxFaceRoot_CheckedChanged(object sender, System.EventArgs e)
 		{
 			this.btnApply.Enabled = true;
+			this.ValidateAll();
 		}
 
 		private void chkUseClearanceHeight_CheckedChanged(object sender, System.EventArgs e)
@@ -1108,7 +1124,7 @@ namespace RalraNor.Gear
             mp.alnZOrig = this.comboZOrigin.SelectedIndex;
             wnd.UpdateItemsTree();
             // Apply turns itself off here and is turned back on by the next edit in any box, combo
-            // or check box.
+            // or check box, while every number box reads as a number (ValidateAll).
             wnd.isDirty = true;
             btn.Enabled = false;
         }

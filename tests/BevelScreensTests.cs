@@ -222,6 +222,20 @@ namespace Gear.Tests
 			// the saved alignment: Z up from the plane, origin at the circle's centre, 43 above the plane
 			string[] line = Array.Find(File.ReadAllLines(aln), l => l.StartsWith("GEAR ")).Split(' ');
 			Assert.Equal(new[] { "0", "0", "1", "100", "200", "-257" }, new[] { line[7], line[8], line[9], line[10], line[11], line[12] });
+
+			// a number box left empty or with two decimal points is refused: Apply and Measure stay off until it reads as a number
+			Menu(f, "alignmentCreationToolStripMenuItem");
+			FormAlignment a = f.frmAlignment;
+			a.txtClearanceHeight.Text = "";
+			Assert.False(Get<Button>(a, "btnApply").Enabled);
+			a.txtClearanceHeight.Text = "50";
+			a.textPrehitDist.Text = "1..5";
+			Get<CheckBox>(a, "checkBoxFaceRoot").CheckState = CheckState.Checked;   // as a click sets it
+			Assert.False(Get<Button>(a, "btnApply").Enabled);
+			Assert.False(Get<Button>(a, "btnMeasure").Enabled);
+			a.textPrehitDist.Text = "1.5";
+			Click(a, "btnApply");
+			Assert.Equal(1.5, f.mesBevel.measParams.alnPrehitDist);
 			Close(f);
 		}
 

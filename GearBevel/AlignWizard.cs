@@ -1366,9 +1366,11 @@ namespace RalraNor.Gear
                     }
 
                  
+                    // From step Count on, the feature taken is the last one again (see
+                    // actPrtProgram_OnAddObject), so the index stops at Count-1.
                     if ((stepWizard >= 1) && (stepWizard < wizardArray.Count + 3))
                     {
-                        DeleteFeature(((FeatAlign)wizardArray[stepWizard]).featureID );
+                        DeleteFeature(((FeatAlign)wizardArray[Math.Min(stepWizard, wizardArray.Count - 1)]).featureID );
                     }
                     if (stepWizard == (wizardArray.Count + 3))
                     {

@@ -236,6 +236,29 @@ namespace Gear.Tests
 			a.textPrehitDist.Text = "1.5";
 			Click(a, "btnApply");
 			Assert.Equal(1.5, f.mesBevel.measParams.alnPrehitDist);
+			// with the face cone: the circle taken again at the check step after the last feature, then Back (which indexed past the feature list)
+			using (Answer(DialogResult.Yes))
+			{
+				Click(a, "btnMeasure");
+				AlignWizard w = f.frmAlignWizard;
+				PCDLRN.PartProgram pp = w.ActivePartProgram;
+				Hit(pp, new double[] { 60, 200, -300, 0, 0, 1 }, null);
+				Hit(pp, new double[] { 140, 200, -300, 0, 0, 1 }, null);
+				Hit(pp, new double[] { 100, 260, -300, 0, 0, 1 }, PCDLRN.OBTYPE.OB_PLANE);
+				Click(w, "buttonDone");
+				for (int k = 0; k < 2; k++)
+				{
+					for (int n = 0; n < 4; n++)
+					{
+						double c = Math.Cos(n * Math.PI / 2), s = Math.Sin(n * Math.PI / 2);
+						Hit(pp, new[] { 100 + 40 * c, 200 + 40 * s, -310, c, s, 0 }, n == 3 ? PCDLRN.OBTYPE.OB_CIRCLE : (PCDLRN.OBTYPE?)null);
+					}
+					if (k == 0) Click(w, "buttonDone");
+				}
+				Click(w, "btnBack");
+				Assert.False(w.buttonDone.Enabled);
+				Click(w, "buttonCancel");
+			}
 			Close(f);
 		}
 

@@ -1630,8 +1630,9 @@ namespace RalraNor.Gear
         private void btnReMeasureDCC_Click(object sender, System.EventArgs e)
         {
             //The following should only occur in the Feature Comand Level. For Now.
-            string ID = ((FeatAlign)wizardArray[stepWizard]).featureID;
-            FeatType type = ((FeatAlign)wizardArray[stepWizard]).Type ;
+            // From step Count on, the feature taken is the last one again, as in btnBack_Click.
+            string ID = ((FeatAlign)wizardArray[Math.Min(stepWizard, wizardArray.Count - 1)]).featureID;
+            FeatType type = ((FeatAlign)wizardArray[Math.Min(stepWizard, wizardArray.Count - 1)]).Type ;
             int HitNum = System.Convert.ToInt32(txtHitNum.Text);
             double Xval=0.0;
             double Yval=0.0;

@@ -257,6 +257,9 @@ namespace Gear.Tests
 				}
 				Click(w, "btnBack");
 				Assert.False(w.buttonDone.Enabled);
+				// Re Measure DCC at that step, with its hit count given, re-measures the last feature (it indexed past the list too)
+				Get<TextBox>(w, "txtHitNum").Text = "4";
+				Click(w, "btnReMeasureDCC");
 				Click(w, "buttonCancel");
 			}
 			Close(f);

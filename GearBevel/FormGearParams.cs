@@ -979,9 +979,15 @@ namespace RalraNor.Gear {
 				// AGMA2009: the diameter through the concave reference point, 2·√(x² + y²). A
 				// point at x = 30, y = 40 gives 100. The reference indices are 1-based. The
 				// coordinates pass through float, so only about seven significant digits survive.
-				double xt = (float) tPointMatrix.ConcavePoints[indexOfLine - 1, indexOfCol - 1].X;
-				double yt = (float) tPointMatrix.ConcavePoints[indexOfLine - 1, indexOfCol - 1].Y;
-				dlLength = 2*Math.Sqrt(xt*xt + yt*yt);
+				// Without that point (no master flank yet, or the reference point outside its grid)
+				// the mid-face diameter is used, as Analysis.ToleranceGeometry does.
+				dlLength = 2 * (dlOuterPitchConeDist - 0.5 * dlToothWidth) * Math.Sin(dlHalfAngle * Math.PI/180.0);
+				if (tPointMatrix != null && indexOfLine >= 1 && indexOfCol >= 1 && indexOfLine <= tPointMatrix.CC_Rows
+					&& indexOfCol <= tPointMatrix.CC_Columns && tPointMatrix.ConcavePoints[indexOfLine - 1, indexOfCol - 1] != null) {
+					double xt = (float) tPointMatrix.ConcavePoints[indexOfLine - 1, indexOfCol - 1].X;
+					double yt = (float) tPointMatrix.ConcavePoints[indexOfLine - 1, indexOfCol - 1].Y;
+					dlLength = 2*Math.Sqrt(xt*xt + yt*yt);
+				}
 				if (txtBevelUnit == "Y") {
 					dlLength = dlLength*25.4;
 					dNormMod = 25.4/dNormMod;

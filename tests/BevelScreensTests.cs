@@ -209,6 +209,22 @@ namespace Gear.Tests
 			new DrarenoBevelQualityNumber().GearBVTolQua(ref grade, ref Fp, 2, "T", "Fp", 0.0, 85, 5, 0, "N");
 			Assert.True(Fp > 0);
 			Assert.Equal(Fp, f.mesBevel.measFeatures.featPitch.EvaParams.tolPitch.totalIndexVariationCV, 4);
+			// AGMA 2009 before any master flank: the mid-face diameter 85 stands in for the one through the concave reference point
+			Menu(f, "modifyGeometricParametersToolStripMenuItem");
+			p = f.frmBVGParams;
+			p.rdoAGMA2009.Checked = true;
+			Click(p, "btnOK");
+			Menu(f, "modifyGeometricParametersToolStripMenuItem");
+			p = f.frmBVGParams;
+			p.tabCtrlParams.SelectedTab = p.tabPagePitch;
+			Pump();
+			Click(p, "btnPitchCalcTols");
+			Click(p, "btnOK");
+			grade = 7;
+			Fp = 0;
+			new DrarenoBevelQualityNumber().GearBVTolQua(ref grade, ref Fp, 0, "T", "Fp", 0.0, 85, 5, 0, "N");
+			Assert.True(Fp > 0);
+			Assert.Equal(Fp, f.mesBevel.measFeatures.featPitch.EvaParams.tolPitch.totalIndexVariationCV, 4);
 			Close(f);
 		}
 

@@ -108,6 +108,23 @@ namespace Gear.Tests
 			return f;
 		}
 
+		// The wizard's hand hits: three on the plane at machine Z -300, four on the circle of radius 40 about X 100, Y 200.
+		static void HitPlane(PCDLRN.PartProgram pp)
+		{
+			Hit(pp, new double[] { 60, 200, -300, 0, 0, 1 }, null);
+			Hit(pp, new double[] { 140, 200, -300, 0, 0, 1 }, null);
+			Hit(pp, new double[] { 100, 260, -300, 0, 0, 1 }, PCDLRN.OBTYPE.OB_PLANE);
+		}
+
+		static void HitCircle(PCDLRN.PartProgram pp)
+		{
+			for (int n = 0; n < 4; n++)
+			{
+				double c = Math.Cos(n * Math.PI / 2), s = Math.Sin(n * Math.PI / 2);
+				Hit(pp, new[] { 100 + 40 * c, 200 + 40 * s, -310, c, s, 0 }, n == 3 ? PCDLRN.OBTYPE.OB_CIRCLE : (PCDLRN.OBTYPE?)null);
+			}
+		}
+
 		/// <summary>Alignment Creation > Measure, then the wizard: plane BV_PLN at machine Z -300 and circle BV_CIR
 		/// (radius 40 about X 100, Y 200) by hand; Done builds and runs the alignment program.</summary>
 		static string Align(FormMain f)
@@ -122,15 +139,9 @@ namespace Gear.Tests
 				Click(a, "btnMeasure");
 				AlignWizard w = f.frmAlignWizard;
 				PCDLRN.PartProgram pp = w.ActivePartProgram;
-				Hit(pp, new double[] { 60, 200, -300, 0, 0, 1 }, null);
-				Hit(pp, new double[] { 140, 200, -300, 0, 0, 1 }, null);
-				Hit(pp, new double[] { 100, 260, -300, 0, 0, 1 }, PCDLRN.OBTYPE.OB_PLANE);
+				HitPlane(pp);
 				Click(w, "buttonDone");
-				for (int n = 0; n < 4; n++)
-				{
-					double c = Math.Cos(n * Math.PI / 2), s = Math.Sin(n * Math.PI / 2);
-					Hit(pp, new[] { 100 + 40 * c, 200 + 40 * s, -310, c, s, 0 }, n == 3 ? PCDLRN.OBTYPE.OB_CIRCLE : (PCDLRN.OBTYPE?)null);
-				}
+				HitCircle(pp);
 				Click(w, "buttonDone");
 			}
 			return a.txtAlignFile.Text;
@@ -258,19 +269,11 @@ namespace Gear.Tests
 				Click(a, "btnMeasure");
 				AlignWizard w = f.frmAlignWizard;
 				PCDLRN.PartProgram pp = w.ActivePartProgram;
-				Hit(pp, new double[] { 60, 200, -300, 0, 0, 1 }, null);
-				Hit(pp, new double[] { 140, 200, -300, 0, 0, 1 }, null);
-				Hit(pp, new double[] { 100, 260, -300, 0, 0, 1 }, PCDLRN.OBTYPE.OB_PLANE);
+				HitPlane(pp);
 				Click(w, "buttonDone");
-				for (int k = 0; k < 2; k++)
-				{
-					for (int n = 0; n < 4; n++)
-					{
-						double c = Math.Cos(n * Math.PI / 2), s = Math.Sin(n * Math.PI / 2);
-						Hit(pp, new[] { 100 + 40 * c, 200 + 40 * s, -310, c, s, 0 }, n == 3 ? PCDLRN.OBTYPE.OB_CIRCLE : (PCDLRN.OBTYPE?)null);
-					}
-					if (k == 0) Click(w, "buttonDone");
-				}
+				HitCircle(pp);
+				Click(w, "buttonDone");
+				HitCircle(pp);
 				Click(w, "btnBack");
 				Assert.False(w.buttonDone.Enabled);
 				// Re Measure DCC at that step, with its hit count given, re-measures the last feature (it indexed past the list too)

@@ -1611,14 +1611,14 @@ namespace RalraNor.Gear
                                 
                 tmpPnt = new DrarenoBevelPoint(Radius, 0.0, curZ, 0.0, 0.0, 1.0);
                 tmpPnt = GearMath.RotatePoint(tmpPnt, StartAng);
-                retPnt = new DrarenoBevelPoint(pln.X + tmpPnt.X, pln.Y + tmpPnt.Y, pln.Z + tmpPnt.Z, 0.0, 0.0, 1.0);
+                retPnt = new DrarenoBevelPoint(pln.X + tmpPnt.X, pln.Y + tmpPnt.Y, tmpPnt.Z, 0.0, 0.0, 1.0);
                 arrHits.Add(retPnt);
                 // Each hit is rotated from the previous one, so the step is applied cumulatively.
                 // A PointNum of 1 or less yields only the start hit.
                 for (int pCnt = 1; pCnt < PointNum; pCnt++)
                 {
                     tmpPnt = GearMath.RotatePoint(tmpPnt, pAng);
-                    retPnt = new DrarenoBevelPoint(pln.X + tmpPnt.X, pln.Y + tmpPnt.Y, pln.Z + tmpPnt.Z, 0.0, 0.0, 1.0);
+                    retPnt = new DrarenoBevelPoint(pln.X + tmpPnt.X, pln.Y + tmpPnt.Y, tmpPnt.Z, 0.0, 0.0, 1.0);
                     arrHits.Add(retPnt);
                 }
             }

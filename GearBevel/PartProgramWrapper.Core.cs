@@ -370,9 +370,9 @@ namespace RalraNor.Gear
             return insertHitFeature(OBTYPE.OB_CIRCLE, OBTYPE.OB_END_MEAS, hitNum, featID, Out, useVectors);
         }
 
-        // A feature block: start command, a safe-plane move, its hits (an outside circle gets a
-        // safe-plane move between hits, as the callers step through the block), end command. The
-        // insertion point ends after the block.
+        // A feature block: start command, a safe-plane move where the hits use vectors, its hits
+        // (an outside circle gets a safe-plane move between hits, as the callers step through the
+        // block), end command. The insertion point ends after the block.
         private PCDLRN.Command insertHitFeature(OBTYPE start, OBTYPE end, int hitNum, string featID, bool Out, bool useVectors)
         {
             PCDLRN.Commands cmds = partProgram.Commands;
@@ -383,7 +383,8 @@ namespace RalraNor.Gear
             newCommand.SetToggleString(Out ? 1 : 2, ENUM_FIELD_TYPES.OBF_FLD_INOUT, 0);
             newCommand.SetToggleString(useVectors ? 2 : 1, ENUM_FIELD_TYPES.OBF_FLD_BEST_FIT_MODE, 0);
             newCommand.PutText(hitNum.ToString(), ENUM_FIELD_TYPES.OBF_FLD_CYLINDER_ATTEMPTS, 0);
-            cmds.Add(OBTYPE.MOVE_TO_SAFE_PLANE, true);
+            if (useVectors)
+                cmds.Add(OBTYPE.MOVE_TO_SAFE_PLANE, true);
             for (int i = 0; i < hitNum; i++)
             {
                 if (i > 0 && Out && start == OBTYPE.OB_CIRCLE)

@@ -270,6 +270,16 @@ namespace Gear.Tests
 				AlignWizard w = f.frmAlignWizard;
 				PCDLRN.PartProgram pp = w.ActivePartProgram;
 				HitPlane(pp);
+				// Re Measure DCC of the plane at machine Z -300 puts each of its new hits on the plane
+				Get<TextBox>(w, "txtHitNum").Text = "3";
+				w.txtStartAng.Text = "0";
+				w.txtEndAng.Text = "360";
+				Click(w, "btnReMeasureDCC");
+				PCDLRN.Commands cmds = pp.Commands;
+				int pln = Enumerable.Range(1, cmds.Count).First(i => cmds.Item(i).ID == "BV_PLN");
+				string[] z = Enumerable.Range(pln + 1, cmds.Count - pln).Select(i => cmds.Item(i)).TakeWhile(c => c.Type != PCDLRN.OBTYPE.OB_END_MEAS)
+					.Where(c => c.IsHit).Select(c => c.GetText(PCDLRN.ENUM_FIELD_TYPES.OB_ZAXIS, 0)).ToArray();
+				Assert.Equal(new[] { "-300", "-300", "-300" }, z);
 				Click(w, "buttonDone");
 				HitCircle(pp);
 				Click(w, "buttonDone");
